@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using Carbon.DataModel;
+using Carbon.Logger;
+using Carbon.ThreadManaging;
+using Carbon.IxneNia;
+
+namespace Carbon.Storage
+{
+    public class CarContainerFilteringRepository
+    {
+        List<CarContainer> CarContainerList;
+
+        public CarContainerFilteringRepository()
+        {
+            CarContainerList = new List<CarContainer>();
+        }
+
+        public void Add(CarContainer vehicle)
+        {
+            lock (CarContainerList)
+            {
+                CarContainerList.Add(vehicle);
+            }
+        }
+        /// <summary>
+        /// FIFO: returns the oldest vehicle, or null when the list is empty. Remove drops the first
+        /// matching element, which is the one just read.
+        /// </summary>
+        public CarContainer GetFirstAndDelete()
+        {
+            CarContainer firstInLine = null;
+            lock (CarContainerList)
+            {
+                if (CarContainerList.Count > 0)
+                {
+                    firstInLine = CarContainerList.First();
+                    CarContainerList.Remove(firstInLine);
+                }
+            }
+            return firstInLine;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in servers for Carbon: starts the named stand-ins on 127.0.0.1 and runs until stdin closes
+// or the process is killed. Usage: CarbonStandIns.exe <name>=<port> ...
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace Carbon.StandIns
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			List<IDisposable> running = new List<IDisposable>();
+			foreach (string arg in args)
+			{
+				string[] parts = arg.Split('=');
+				int port = int.Parse(parts[1]);
+				switch (parts[0])
+				{
+					default:
+						Console.Error.WriteLine("unknown stand-in: " + parts[0]);
+						return 2;
+				}
+				Console.WriteLine(parts[0] + " listening on 127.0.0.1:" + port);
+			}
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+	}
+}

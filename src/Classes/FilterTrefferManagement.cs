@@ -1,5 +1,4 @@
 using Carbon.Configs;
-using Carbon.Controller.Filter;
 using Carbon.DataModel;
 using Carbon.Logger;
 using System;
@@ -298,9 +297,8 @@ namespace Carbon.Classes
         }
 
         /// <summary>
-        /// The swap happens only when a subscriber exists. Without one, oldFilter stays registered
-        /// and newFilter is not added. Add throws if newFilter is already a key, and that exception
-        /// is not caught here.
+        /// Swaps oldFilter for newFilter in the registry, then raises the event. Add throws if
+        /// newFilter is already a key, and that exception is not caught here.
         /// </summary>
         public static void UpdateFilterContainer(FilterContainer oldFilter, FilterContainer newFilter)
         {
@@ -308,10 +306,10 @@ namespace Carbon.Classes
             {
                 if (filterCarContainerDictionary.ContainsKey(oldFilter))
                 {
+                    filterCarContainerDictionary.Remove(oldFilter);
+                    filterCarContainerDictionary.Add(newFilter, newFilter.FilterId);
                     if (myFilterTrefferManagement_UpdateFilterContainer != null)
                     {
-                        filterCarContainerDictionary.Remove(oldFilter);
-                        filterCarContainerDictionary.Add(newFilter, newFilter.FilterId);
                         myFilterTrefferManagement_UpdateFilterContainer(oldFilter, newFilter);
                     }
                 }

@@ -1,4 +1,3 @@
-using Carbon.Domain.Interfaces;
 using System;
 using System.Data;
 using System.Drawing;
@@ -11,7 +10,6 @@ using Carbon.Storage.Repositories;
 using Carbon.Logger;
 using Carbon.Controllers;
 using Carbon.Enums;
-using Carbon.Views.Filter;
 using Carbon.DataModel;
 using Carbon.Views;
 using Features.DataModels;
@@ -19,9 +17,7 @@ using MobileLookupData.Enums;
 using ImportSource = MobileLookupData.Enums;
 using System.Collections.Generic;
 using System.Linq;
-using Extensions;
 using Carbon;
-using GaLa;
 
 namespace Carbon.Controllers
 {
@@ -278,7 +274,7 @@ namespace Carbon.Controllers
             {
                 if (filterContainer.PriceMax > -1)
                 {
-                    pricefiltertext = pricefiltertext + " - bis " + filterContainer.PriceMax.ToString("###,###,###") + " €";
+                    pricefiltertext = pricefiltertext + " - bis " + filterContainer.PriceMax.ToString("N0") + " €";
                 }
             }
 

@@ -1,13 +1,7 @@
 using Carbon.Configs;
-using Carbon.Configs.Boersen.Mobile;
-using Carbon.Controller;
 using Carbon.Enums;
 using Carbon.Logger;
-using Carbon.LogicProvider;
 using Carbon.LibraryDataCenter;
-using Carbon.WPF_ParkingPlace;
-using Carbon.WPF_Tabs_Filters;
-using DimensionLibraryPlugIn;
 using Features.DataModels;
 using MobileLookupData.Enums;
 using Newtonsoft.Json;
@@ -15,13 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Text;
 using System.Xml;
-using Carbon.GlobalProperty;
-using Carbon.ViewModels.WPF_TabItems;
-using Carbon.ViewModels.WPF_TabItems.Fahrzeugangebote;
-using Carbon.WebMarketClasses;
-using ContactFormSchemaBundle;
 using MergedLookupLibrary.DataModels;
 
 namespace Carbon.DataModel
@@ -920,7 +908,7 @@ namespace Carbon.DataModel
         /// </summary>
         public int GetHashCodeForFiltering()
         {
-            if (!string.IsNullOrEmpty(JsonString)) { JsonString = JsonConvert.SerializeObject(this); };
+            if (string.IsNullOrEmpty(JsonString)) { JsonString = JsonConvert.SerializeObject(this); };
             return JsonString.GetHashCode();
         }
 
@@ -944,10 +932,10 @@ namespace Carbon.DataModel
             CreateXmlElement(new XmlData("fromThread", fromThread.ToString(), xmlVehicle, doc, ignoreEmptyElements));
             CreateXmlElement(new XmlData("vehicleclass", Class.ToString(), xmlVehicle, doc, ignoreEmptyElements));
             CreateXmlElement(new XmlData("foundDate", FoundDate.ToString(), xmlVehicle, doc, ignoreEmptyElements));
-            // These dates are written with a fixed pattern and read back with Convert.ToDateTime,
-            // which parses using the current culture.
-            CreateXmlElement(new XmlData("creationDate", CreationDate.ToString("dd-MM-yyyy hh:mm:ss"), xmlVehicle, doc, ignoreEmptyElements));
-            CreateXmlElement(new XmlData("modificationDate", ModificationDate.ToString("dd-MM-yyyy hh:mm:ss"), xmlVehicle, doc, ignoreEmptyElements));
+            // These dates are written year first on the 24-hour clock, which Convert.ToDateTime
+            // reads back under any culture.
+            CreateXmlElement(new XmlData("creationDate", CreationDate.ToString("yyyy-MM-dd HH:mm:ss"), xmlVehicle, doc, ignoreEmptyElements));
+            CreateXmlElement(new XmlData("modificationDate", ModificationDate.ToString("yyyy-MM-dd HH:mm:ss"), xmlVehicle, doc, ignoreEmptyElements));
             CreateXmlElement(new XmlData("dbID", DbId.ToString(), xmlVehicle, doc, ignoreEmptyElements));
             CreateXmlElement(new XmlData("carID", carid.ToString(), xmlVehicle, doc, ignoreEmptyElements));
             CreateXmlElement(new XmlData("hasChanged", HasChanged.ToString(), xmlVehicle, doc, ignoreEmptyElements));
@@ -1278,8 +1266,6 @@ namespace Carbon.DataModel
         /// <returns>True wenn die Umwandlung gelungen ist.</returns>
         public bool LoadXmlVehicleElement(XmlElement xmlvehicle)
         {
-            var result = false;
-
             #region Fahrzeug selbst
 
             this.Market = EnumConverter.ToVehicleMarket(this.ReadXmlElement(xmlvehicle, "boerse/text()"));
@@ -1402,7 +1388,7 @@ namespace Carbon.DataModel
             this.hu_au = this.ReadXmlElement(xmlvehicle, "hu_au/text()");
             this.FeaturesCSV = this.ReadXmlElement(xmlvehicle, "featureCSV/text()");
             this.FeaturesCSVOriginalKey = this.ReadXmlElement(xmlvehicle, "featureCSVOC/text()");
-            this.FeaturesCSVOriginalKeyEdited = this.ReadXmlElement(xmlvehicle, "featureCSVOC/text()").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            this.FeaturesCSVOriginalKeyEdited = this.ReadXmlElement(xmlvehicle, "featureCSVED/text()").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
             // Each key is resolved for the listing's market first, then for Mobile, and finally,
             // for Autoscout24 listings only, from the extended Autoscout24 set. The extended set
@@ -1627,7 +1613,7 @@ namespace Carbon.DataModel
 
             #endregion Filert.NET spezifische
 
-            return result;
+            return true;
         }
 
         /// <summary>

@@ -1,29 +1,15 @@
 using Carbon.DataModel;
-using Carbon.DataModel.Base;
-using Carbon.Dtos;
 using Carbon.Enums;
-using Carbon.FilterErstellung;
 using Carbon.KategorieVerwaltung;
-using Carbon.Services.Connector.Module;
-using Carbon.Services.Filter.Module;
 using Carbon.Storage;
 using Carbon.WPF_FilterInput;
 using Features.DataModels;
-using Features.DataModels.FilterFeature;
 using MergedLookupLibrary.DataModels;
 using MobileLookupData.Enums;
-using MobileTypeConverter.MobileTypes.Packages;
-using NodaTime;
-using RestLibrary;
-using RestLibrary.Module.Request.Types.Request;
-using RestLibrary.Module.Response.Common;
-using RestLibrary.Module.Response.Exceptions;
-using RestLibrary.Module.Response.Types.Response;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using VisitenkartenModels;
 
 namespace Carbon.DataModel
 {
@@ -387,6 +373,8 @@ namespace Carbon.DataModel
             doFilterAutoscout = container.doFilterAutoscout;
             doFilterMobile = container.doFilterMobile;
             doFilterEbayKleinanzeigen = container.doFilterEbayKleinanzeigen;
+            doFilterBCA = container.doFilterBCA;
+            CreationDate = container.CreationDate;
             Filtername = container.Filtername;
             Make = container.Make;
             // Goes through the Models setter, so a null Models on the source throws here.

@@ -1,16 +1,7 @@
 using System;
-using System.Collections.Concurrent;
-using System.Threading;
 using Carbon.DataModel;
-using Carbon.FrontendIntegrator;
-using Carbon.Helpers;
 using Carbon.Logger;
-using Carbon.MultiTransfer.Helpers;
-using Carbon.StoreWorker;
-using Carbon.Utilities;
-using MobileLookupData;
 
-using Carbon.Classes.Network.ManagedSockets;
 using Carbon.Configs;
 
 namespace Carbon.ExchangeInterfaces

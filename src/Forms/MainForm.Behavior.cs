@@ -9,35 +9,23 @@ namespace Carbon.Forms {
   using System.Threading;
   using System.Diagnostics;
   using Microsoft.Win32;
-  using VO.Components;
   using Carbon.Logger;
   using Carbon.Logger.ShutdownLogger;
-  using Carbon.Enumeration;
-  using Carbon.Interfaces;
   using Carbon.ExchangeInterfaces.Base.Worker;
   using Carbon.ExchangeInterfaces.AutoScout24;
   using Carbon.App;
   using Carbon.Classes;
-  using Carbon.Mobile;
   using Carbon.Debugging.Windows;
-  using Carbon.Debugging.Forms;
   using Carbon.Configs;
   using Carbon.Filtering;
   using Carbon.Views;
-  using Carbon.Media;
   using Carbon.Telephony;
-  using Carbon.MarketCapturing;
   using Carbon.DataModel;
-  using Carbon.Filer;
   using Carbon.Helpers;
   using Carbon.Storage;
   using Carbon.Import;
-  using Carbon.Mobile.Services;
-  using Carbon.Helpers.Extensions;
   using Carbon.SingleInstances;
   using Carbon.Views.Window;
-  using Carbon.Views.CarList;
-  using Carbon.Views.FilterList;
   using Carbon.Views.Browser;
   using Carbon.WPF_MessageBox;
   using Carbon.WPF_ParkingPlace;
@@ -48,7 +36,6 @@ namespace Carbon.Forms {
   using Carbon.ExchangeInterfaces.eBayKleinanzeigen;
   using Carbon.ExchangeInterfaces.Mobile;
   using VO.Classes;
-  using Carbon.Classes.JsonHelper;
 
   public partial class MainForm {
     /// <summary> Open Logging Window </summary>
@@ -722,7 +709,7 @@ namespace Carbon.Forms {
     private void StopMobileSpider() {
       // The field is nulled inside the callback, after the worker has stopped, rather than
       // immediately.
-      this.mobileWorker.StopAndExecuteWhenStopped(delegate() {
+      this.mobileWorker?.StopAndExecuteWhenStopped(delegate() {
         this.DisposeMobileSpider(); this.mobileWorker = null;
       });
     }

@@ -530,18 +530,18 @@ namespace Carbon.Forms
 		private string GetLatestFilterFilePath()
 		{
 			string latestFilterFilePath = string.Empty;
-			// Pick order: the current Draromex .dfg file, then the newest timestamped Draromex .dfg,
+			// Pick order: the current Autoreader .dfg file, then the newest timestamped Autoreader .dfg,
 			// then the current filter.xml, then the newest timestamped Filter .xml. The first hit
 			// wins, so an existing .dfg always beats any .xml.
 			string regExDraromexFilter = "((A|a)utoreader_(\\d{4})-(\\d{2})-(\\d{2})_(\\d{6}).dfg)";
 			string regExNormalFilter = "((F|f)ilter_(\\d{4})-(\\d{2})-(\\d{2})_(\\d{6}).xml)";
 			string currentFilterFilePath = AppPaths.FilterPathWithFile("filter", "xml");
-			string currentDraromexFilterFilePath = AppPaths.FilterPathWithFile("Draromex", "dfg");
+			string currentDraromexFilterFilePath = AppPaths.FilterPathWithFile(Storage.FilterContainerRepository.CRYPT_DATA_FILE_NAME, Storage.FilterContainerRepository.CRYPT_DATA_FILE_END);
 			List<string> dfgFilePaths = System.IO.Directory.GetFiles(AppPaths.FilterPath, "*.dfg", SearchOption.TopDirectoryOnly).ToList();
 			dfgFilePaths.Sort();
 			List<string> xmlFilePaths = System.IO.Directory.GetFiles(AppPaths.FilterPath, "*.xml", SearchOption.TopDirectoryOnly).ToList();
 			xmlFilePaths.Sort();
-			// The current Draromex file is returned at once, without the backup question below.
+			// The current Autoreader file is returned at once, without the backup question below.
 			if (dfgFilePaths.Contains(currentDraromexFilterFilePath))
 			{
 				return currentDraromexFilterFilePath;

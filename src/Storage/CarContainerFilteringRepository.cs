@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 using Carbon.DataModel;
-using Carbon.Logger;
-using Carbon.ThreadManaging;
-using Carbon.IxneNia;
 
 namespace Carbon.Storage
 {

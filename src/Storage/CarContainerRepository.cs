@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Carbon.DataModel;
 using Carbon.Logger;
 
@@ -136,7 +135,7 @@ namespace Carbon.Storage
             CarContainerRepository copy = new CarContainerRepository();
 
             foreach (var container in CarContainers)
-                copy.CarContainers.Add(container);
+                copy.Add(container);
 
             return copy;
         }

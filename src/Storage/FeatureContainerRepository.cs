@@ -1,12 +1,6 @@
-using IxneNia.DataCarriers;
 using System.Collections.Generic;
 using System.Linq;
-using Carbon.Blacklist;
-using Carbon.Logger;
-using Carbon.IxneNia;
 using MobileLookupData.Enums;
-using System;
-using Carbon.DataModel;
 using Carbon.Filtering;
 
 namespace Carbon.Storage

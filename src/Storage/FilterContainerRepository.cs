@@ -164,11 +164,12 @@ namespace Carbon.Storage
             string fileEnding = Path.GetExtension(filterFilename);
             lock (filterContainerListLockObject)
             {
-                // Without append, the current list is cleared inside the lock before the file is
-                // read. If the file then fails to load, the repository stays empty.
+                // Without append, the current list and its ids are cleared inside the lock before
+                // the file is read. If the file then fails to load, the repository stays empty.
                 if (!appendLoadedFilter)
                 {
                     filterContainerList.Clear();
+                    filterIds.Clear();
                 }
 
                 if (File.Exists(filterFilename))
@@ -286,6 +287,11 @@ namespace Carbon.Storage
                                 }
                             }
                         });
+                    }
+                    if (filterContainer.FilterId == 0)
+                    {
+                        SetUniqueFilterId(filterContainer);
+                        RepositoryNeedsResave = true;
                     }
                     XmlNode node_filterpriority = filter.SelectSingleNode("FilterPriority");
                     if (node_filterpriority != null)
@@ -1803,7 +1809,8 @@ namespace Carbon.Storage
                                 xmlDoc.LoadXml(resultDatas);
                                 // The last argument is false, so this parse only checks that the
                                 // written data can be read back. It adds nothing to the live list.
-                                TryParseXml(xmlDoc, false, false);
+                                if (!TryParseXml(xmlDoc, false, false))
+                                    return false;
                             }
                             catch(Exception)
                             {
@@ -1903,6 +1910,8 @@ namespace Carbon.Storage
             // The version is written with the current culture's format, which is why loading
             // replaces the dot with the local separator.
             version.Value = AppsConfig.filterVersionNumber.ToString();
+            lock (filterContainerListLockObject) // Der ZuKlickende-FilterReader hantiert interaktuell mit diesem Filter.
+            {
             var numberOfFilterInDocument = filterContainerList.Count;
             var numberAttribut = buildDocument.CreateAttribute("Anzahl");
             numberAttribut.Value = numberOfFilterInDocument.ToString("N0");
@@ -1911,8 +1920,6 @@ namespace Carbon.Storage
             myNode.Attributes.Append(numberAttribut);
 
             buildDocument.AppendChild(myNode);
-            lock (filterContainerListLockObject) // Der ZuKlickende-FilterReader hantiert interaktuell mit diesem Filter.
-            {
                 try
                 {
                     for (int index = 0; index < numberOfFilterInDocument; index++)
@@ -2655,7 +2662,7 @@ namespace Carbon.Storage
                     returnList.Add(singleContainer.GetAsCopy());
                 }
                 FilterListHasChanges = false;
-                return filterContainerList;
+                return returnList;
 
             }
         }
@@ -2739,7 +2746,7 @@ namespace Carbon.Storage
         #region Obsolete/Methode
 
         /// <summary>
-        /// Resolves the stored make by trying, in order, MMesaKey, AsApiKey, ASPublicApiValue,
+        /// Resolves the stored make by trying, in order, MMesaKey, AsApiKey, ASPublicApiKey,
         /// MMobileHomepageKey and finally the display value. The first hit wins, and null is
         /// returned when none match.
         /// </summary>
@@ -2774,7 +2781,7 @@ namespace Carbon.Storage
                 toReturn = LibDataCenter.Instance.InstanceMergedLookupLib().GetMakes().FirstOrDefault(x => x.AsApiKey.Equals(AsApiKey));
 
             if (toReturn == null && !(string.IsNullOrEmpty(ASPublicApiKey)))
-                toReturn = LibDataCenter.Instance.InstanceMergedLookupLib().GetMakes().FirstOrDefault(x => x.ASPublicApiValue.Equals(ASPublicApiKey));            
+                toReturn = LibDataCenter.Instance.InstanceMergedLookupLib().GetMakes().FirstOrDefault(x => x.ASPublicApiKey.Equals(ASPublicApiKey));            
 
             if (toReturn == null && !(string.IsNullOrEmpty(MMobileHomepageKey)))
                 toReturn = LibDataCenter.Instance.InstanceMergedLookupLib().GetMakes().FirstOrDefault(x => x.MMobileHomepageKey.Equals(MMobileHomepageKey));

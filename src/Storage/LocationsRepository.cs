@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using System.Windows;
 using Carbon.App;
 using Carbon.Configs;
 using Carbon.DataModel;

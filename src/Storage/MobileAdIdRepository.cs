@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Carbon.Debugging.Analyzes;
-using Carbon.Logger;
-using Carbon.ThreadManaging;
-using Carbon.IxneNia;
 using System;
 using System.Windows.Forms;
 using Carbon.DataModel;
@@ -76,22 +73,18 @@ namespace Carbon.Storage
         {
             var items = Dequeue();
 
+            // Only ticks that deliver items move the timestamp. Empty ticks leave it alone.
             if (items != null && items.Count > 0)
             {
+                lastDequeTimeStamp = DateTime.Now;
                 this.action.Invoke(items);
             }
 
             // Until the first non-empty batch, the interval stays at 1000 ms. The interval is
-            // computed from the previous batch time before the timestamp moves to now.
+            // computed from this batch's time, so the next batch follows about a second after it.
             if (lastDequeTimeStamp != null)
             {
                 timer.Interval = CalculateNextTickTime(lastDequeTimeStamp);
-            }
-
-            // Only ticks that delivered items move the timestamp. Empty ticks leave it alone.
-            if (items != null && items.Count > 0)
-            {
-                lastDequeTimeStamp = DateTime.Now;
             }
         }
     }

@@ -25,13 +25,14 @@ namespace Carbon.Storage
     public void Load()
     {
       var parkingVehicles = new ParkingVehiclesManager().Load();
+      Clear();
 
       foreach (var container in parkingVehicles)
       {
         // The key is the market string followed by the car id, so the same id on two markets gives
         // two entries.
-        Keys.Add(container.Market.GetString() + container.carid);
-        ParkingVehicles.Add(container);
+        if (Keys.Add(container.Market.GetString() + container.carid))
+          ParkingVehicles.Add(container);
       }
     }
 

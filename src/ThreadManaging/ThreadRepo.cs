@@ -93,7 +93,7 @@ namespace Carbon.ThreadManaging
             if (IsSTAThread)
                 thread.SetApartmentState(ApartmentState.STA);
 
-            AddToThreadPool(thread,true);
+            AddToThreadPool(thread,startThread);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace Carbon.ThreadManaging
                         if (element.Thread.IsAlive)
                         {
                             element.Thread.Abort();
-                            madeItInaCylce = element.Thread.IsAlive;
+                            madeItInaCylce &= !element.Thread.IsAlive;
                         }      
                     }
                     catch (Exception)

@@ -17,6 +17,7 @@ namespace Carbon.StandIns
 				int port = int.Parse(parts[1]);
 				switch (parts[0])
 				{
+					case "licence": running.Add(new LicenceServer(port)); break;
 					default:
 						Console.Error.WriteLine("unknown stand-in: " + parts[0]);
 						return 2;

@@ -1,13 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
-using System.Xml.Linq;
 using Carbon.Configs;
 using Carbon.Classes.Network.ManagedSockets;
 using Carbon.ExchangeInterfaces.Base.Network;
 using Carbon.ExchangeInterfaces.Base.Parser;
-using Carbon.FrontendIntegrator;
-using Carbon.Helpers.File;
 using Carbon.Logger;
 using MobileLookupData.Enums;
 

@@ -1,5 +1,4 @@
 using Carbon.DataModel;
-using Carbon.Enums;
 
 namespace Carbon.Filtering.Updates
 {

@@ -22,8 +22,9 @@ namespace Carbon.Filtering.Updates
         public const string OLD_MAKE_NODE = "Marke";
 
         /// <summary>
-        /// Resolves the stored make by display name (case-insensitive), then rebuilds models and
-        /// exclusions for that make; without a make both lists end up null.
+        /// Resolves the stored make by display name, mobile or AS24 value or mobile key
+        /// (case-insensitive), keeping the make already set when none fits, then rebuilds models
+        /// and exclusions for that make; without a make both lists end up null.
         /// </summary>
         public virtual FilterContainer Start(FilterContainer filterContainer, XmlNode node)
         {
@@ -35,7 +36,8 @@ namespace Carbon.Filtering.Updates
                 if (makeNode != null)
                 {
                     filterContainer.SelectedMake = LibDataCenter.Instance.InstanceMergedLookupLib().GetMakes().FirstOrDefault(
-                        x => x.DisplayValue.ToLower().Equals(makeNode.InnerText.ToLower()));
+                        x => new[] { x.DisplayValue, x.MMesaValue, x.AsApiValue, x.MMesaKey }.Any(v => string.Equals(v, makeNode.InnerText.Trim(), StringComparison.CurrentCultureIgnoreCase)))
+                        ?? filterContainer.SelectedMake;
                 }
             }
             catch (Exception)

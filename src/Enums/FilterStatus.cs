@@ -1,0 +1,9 @@
+namespace Carbon.Enums
+{
+    /// <summary>
+    /// States collected in FilterContainer.Status.
+    /// </summary>
+    public enum FilterStatus
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Carbon.Enums
+{
+    /// <summary>
+    /// Last price change of a listing (CarContainer.LastPriceChange).
+    /// </summary>
+    public enum PriceChangeStatus
+    {
+    }
+}

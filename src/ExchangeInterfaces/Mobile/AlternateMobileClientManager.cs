@@ -1,0 +1,16 @@
+using System;
+using Carbon.DataModel;
+
+namespace Carbon.ExchangeInterfaces.Mobile
+{
+    /// <summary>
+    /// Receives the mobile.de vehicles that the alternate push feed sends.
+    /// </summary>
+    public class AlternateMobileClientManager : AlternateClientManager
+    {
+        public AlternateMobileClientManager(string softwareId, Version appVersion, string host, Action<CarContainer> carContainerFoundAction, string clientName)
+            : base(softwareId, appVersion, host, carContainerFoundAction, clientName)
+        {
+        }
+    }
+}

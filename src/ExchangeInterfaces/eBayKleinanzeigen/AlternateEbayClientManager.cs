@@ -1,0 +1,16 @@
+using System;
+using Carbon.DataModel;
+
+namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
+{
+    /// <summary>
+    /// Receives the eBay Kleinanzeigen vehicles that the alternate push feed sends.
+    /// </summary>
+    public class AlternateEbayClientManager : AlternateClientManager
+    {
+        public AlternateEbayClientManager(string softwareId, Version appVersion, string host, Action<CarContainer> carContainerFoundAction, string clientName)
+            : base(softwareId, appVersion, host, carContainerFoundAction, clientName)
+        {
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Carbon.App;
+using Carbon.Configs;
+
+namespace Carbon.Helpers
+{
+	public static class Helper
+	{
+		/// <summary> A copy of the list (null stays null). </summary>
+		public static List<string> CopyStringList(List<string> list)
+		{
+			return list == null ? null : new List<string>(list);
+		}
+
+		/// <summary> Equal text, ignoring case and surrounding blanks. </summary>
+		public static bool StringCompare(string first, string second)
+		{
+			if (first == null || second == null)
+			{
+				return first == second;
+			}
+			return string.Equals(first.Trim(), second.Trim(), StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary> A finished update download lies in the update folder (a ".part" file is still loading). </summary>
+		public static bool HasLocalUpdateFile()
+		{
+			return Directory.GetFiles(AppPaths.UpdatePath)
+				.Any(f => !f.EndsWith(".part", StringComparison.OrdinalIgnoreCase) && new FileInfo(f).Length > 0);
+		}
+
+		public static string GetUpdateDownloadURL()
+		{
+			return AppsConfig.UpdateURL;
+		}
+	}
+}

@@ -1,0 +1,40 @@
+#!/usr/bin/env bash
+# Builds if needed, points the settings at the stand-in servers from stubs/, starts them, runs
+# Carbon on Mono (under Xvfb where there is no display) and stops the stand-ins afterwards.
+set -u
+cd "$(dirname "$0")"
+command -v mono >/dev/null 2>&1 || { apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb xauth >/dev/null; } || exit 1
+
+dotnet build Carbon.slnx -nologo -v q || exit 1
+
+export MONO_IOMAP=all
+export XDG_CONFIG_HOME="${XDG_CONFIG_HOME:-$HOME/.config}"
+port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
+
+# The settings file (ApplicationData/Carbon/Config/config.xml) gets the stand-ins' addresses;
+# every other setting it holds stays as it is.
+config="$XDG_CONFIG_HOME/Carbon/Config/config.xml"
+mkdir -p "$(dirname "$config")"
+python3 - "$config" "127.0.0.1:$port" <<'PY'
+import os, sys, xml.etree.ElementTree as ET
+path, host = sys.argv[1], sys.argv[2]
+root = ET.parse(path).getroot() if os.path.exists(path) else ET.Element("Config")
+section = root.find("AppsConfig")
+if section is None:
+    section = ET.SubElement(root, "AppsConfig")
+for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence")):
+    element = section.find(name)
+    if element is None:
+        element = ET.SubElement(section, name)
+    element.text = value
+ET.ElementTree(root).write(path, encoding="utf-8", xml_declaration=True)
+PY
+
+mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" &
+standins=$!
+trap 'kill $standins 2>/dev/null' EXIT
+sleep 1
+
+run=(mono src/bin/Debug/net48/Carbon.exe)
+[ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1600x1000x24" "${run[@]}")
+"${run[@]}"

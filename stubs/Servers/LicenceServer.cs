@@ -1,0 +1,139 @@
+// Stand-in for the maker's licence server (logon.php and doubleid.php under any folder). It is a
+// stand-in that ALWAYS REFUSES: it knows no software id, so every logon is answered with a refusal
+// whose reason is taken from the request (missing id, key or MAC, or unknown id); it never answers
+// status=OK. Wire format (form-encoded POST or query string; answer: text lines "name=value"):
+//   logon.php   id, mac, key, keyfile, version, app, start -> status=UNKNOWNID|KEYWRONG|MACWRONG, reason=...
+//   doubleid.php id, key, mac -> double=0 (nobody is logged on here)
+// Any other path is answered with 404.
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+namespace Carbon.StandIns
+{
+	public class LicenceServer : IDisposable
+	{
+		private readonly HttpListener listener;
+		private readonly Thread thread;
+
+		public LicenceServer(int port)
+		{
+			listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			thread = new Thread(Run);
+			thread.IsBackground = true;
+			thread.Name = "LicenceServer";
+			thread.Start();
+		}
+
+		/// <summary>Number of requests answered so far.</summary>
+		public int RequestCount { get; private set; }
+
+		private void Run()
+		{
+			while (listener.IsListening)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = listener.GetContext();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				try
+				{
+					Answer(context);
+				}
+				catch (Exception ex)
+				{
+					Console.Error.WriteLine("licence: " + ex.Message);
+				}
+			}
+		}
+
+		private void Answer(HttpListenerContext context)
+		{
+			NameValueCollection values = new NameValueCollection(context.Request.QueryString);
+			if (context.Request.HasEntityBody)
+			{
+				using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+				{
+					ParseForm(reader.ReadToEnd(), values);
+				}
+			}
+			string script = context.Request.Url.AbsolutePath;
+			script = script.Substring(script.LastIndexOf('/') + 1).ToLowerInvariant();
+			string body;
+			int code = 200;
+			if (script == "logon.php")
+			{
+				body = Refuse(values);
+			}
+			else if (script == "doubleid.php")
+			{
+				body = "double=0\n";
+			}
+			else
+			{
+				code = 404;
+				body = "not found\n";
+			}
+			RequestCount++;
+			byte[] data = Encoding.UTF8.GetBytes(body);
+			context.Response.StatusCode = code;
+			context.Response.ContentType = "text/plain; charset=utf-8";
+			context.Response.ContentLength64 = data.Length;
+			context.Response.OutputStream.Write(data, 0, data.Length);
+			context.Response.Close();
+		}
+
+		private static void ParseForm(string form, NameValueCollection values)
+		{
+			foreach (string pair in form.Split('&'))
+			{
+				int i = pair.IndexOf('=');
+				if (i > 0)
+				{
+					values[Uri.UnescapeDataString(pair.Substring(0, i))] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' '));
+				}
+			}
+		}
+
+		/// <summary>The refusal for a logon request; there is no path to status=OK.</summary>
+		public static string Refuse(NameValueCollection values)
+		{
+			string id = (values["id"] ?? string.Empty).Trim();
+			if (id.Length == 0)
+			{
+				return "status=UNKNOWNID\nreason=Es wurde keine Software-ID angegeben.\n";
+			}
+			if ((values["key"] ?? string.Empty).Trim().Length == 0)
+			{
+				return "status=KEYWRONG\nreason=Für die ID " + id + " wurde kein Lizenzschlüssel angegeben.\n";
+			}
+			if ((values["mac"] ?? string.Empty).Trim().Length == 0)
+			{
+				return "status=MACWRONG\nreason=Für die ID " + id + " wurde keine MAC-Adresse übermittelt.\n";
+			}
+			return "status=UNKNOWNID\nreason=Die ID " + id + " ist dem Lizenzserver nicht bekannt.\n";
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				listener.Stop();
+				listener.Close();
+			}
+			catch (Exception)
+			{
+			}
+		}
+	}
+}

@@ -600,6 +600,8 @@ namespace Carbon.DataModel
                 }
 
                 container.DoPricingForFilteredVehicles = this.DoPricingForFilteredVehicles;
+                container.PriceMarginMin = this.PriceMarginMin;
+                container.PriceMarginMax = this.PriceMarginMax;
                 container.CreationDate = this.CreationDate;
                 container.FilterColor = this.FilterColor;
                 container.FilterSound = this.FilterSound;

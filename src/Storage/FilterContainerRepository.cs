@@ -2525,6 +2525,10 @@ namespace Carbon.Storage
                 {
                     SetUniqueFilterId(filterContainerParam);
                 }
+                else if (checkFilterId)
+                {
+                    filterIds.Add(filterContainerParam.FilterId);
+                }
 
                 filterContainerList.Add(filterContainerParam);
                 FilterListHasChanges = true;                
@@ -2572,6 +2576,10 @@ namespace Carbon.Storage
                         if (checkFilterId && !IsFilterIdUnique(filterContainer.FilterId))
                         {
                             SetUniqueFilterId(filterContainer);
+                        }
+                        else if (checkFilterId)
+                        {
+                            filterIds.Add(filterContainer.FilterId);
                         }
 
                         filterContainerList.Add(filterContainer);

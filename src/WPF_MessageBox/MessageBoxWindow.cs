@@ -4,14 +4,25 @@ using System.Windows.Controls;
 namespace Carbon.WPF_MessageBox
 {
 	/// <summary>
-	/// Message box of the program as a WPF window: text, an icon word and the buttons of the style.
-	/// Show returns true for OK/Yes.
+	/// Message box of the program; Show returns true for OK/Yes. The WPF window is reached only
+	/// from Show, so callers still run (and are compiled) where WPF does not run.
 	/// </summary>
-	public class MessageBoxWindow : Window
+	public static class MessageBoxWindow
+	{
+		public static bool Show(string title, string message, MessageIconStyle icon, MessageBoxButtonStyle buttons)
+		{
+			return MessageBoxWindowView.ShowMessage(title, message, icon, buttons);
+		}
+	}
+
+	/// <summary>
+	/// The WPF window of the message box: text, an icon word and the buttons of the style.
+	/// </summary>
+	public class MessageBoxWindowView : Window
 	{
 		private bool accepted;
 
-		public MessageBoxWindow(string title, string message, MessageIconStyle icon, MessageBoxButtonStyle buttons)
+		public MessageBoxWindowView(string title, string message, MessageIconStyle icon, MessageBoxButtonStyle buttons)
 		{
 			Title = title;
 			SizeToContent = SizeToContent.WidthAndHeight;
@@ -53,9 +64,9 @@ namespace Carbon.WPF_MessageBox
 			}
 		}
 
-		public static bool Show(string title, string message, MessageIconStyle icon, MessageBoxButtonStyle buttons)
+		public static bool ShowMessage(string title, string message, MessageIconStyle icon, MessageBoxButtonStyle buttons)
 		{
-			MessageBoxWindow window = new MessageBoxWindow(title, message, icon, buttons);
+			MessageBoxWindowView window = new MessageBoxWindowView(title, message, icon, buttons);
 			window.ShowDialog();
 			return window.accepted;
 		}

@@ -1,0 +1,94 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+
+namespace Carbon.Tests.Support
+{
+	/// <summary>Helpers shared by the test classes.</summary>
+	public static class TestSupport
+	{
+		private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+		/// <summary>A loopback port nothing listens on at the moment.</summary>
+		public static int FreePort()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		/// <summary>Runs the action on a new STA thread (WinForms) and rethrows what it throws; fails after the timeout.</summary>
+		public static void RunSta(Action action, int timeoutMs = 60000)
+		{
+			ExceptionDispatchInfo error = null;
+			var thread = new Thread(() =>
+			{
+				try { action(); }
+				catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
+			thread.Start();
+			if (!thread.Join(timeoutMs))
+			{
+				throw new TimeoutException("STA action did not end within " + timeoutMs + " ms");
+			}
+			error?.Throw();
+		}
+
+		/// <summary>Calls a (private) method of an object, or of a type when target is a Type.</summary>
+		public static object Call(object target, string method, params object[] args)
+		{
+			Type type = target as Type ?? target.GetType();
+			MethodInfo info = null;
+			for (Type t = type; info == null && t != null; t = t.BaseType)
+			{
+				info = t.GetMethod(method, Any | BindingFlags.DeclaredOnly);
+			}
+			try
+			{
+				return info.Invoke(target is Type ? null : target, args);
+			}
+			catch (TargetInvocationException ex)
+			{
+				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				throw;
+			}
+		}
+
+		/// <summary>Reads a (private) field or property of an object, or of a type when target is a Type.</summary>
+		public static object Get(object target, string name)
+		{
+			Type type = target as Type ?? target.GetType();
+			object instance = target is Type ? null : target;
+			for (Type t = type; t != null; t = t.BaseType)
+			{
+				FieldInfo field = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+				if (field != null) return field.GetValue(instance);
+				PropertyInfo property = t.GetProperty(name, Any | BindingFlags.DeclaredOnly);
+				if (property != null) return property.GetValue(instance);
+			}
+			throw new MissingMemberException(type.Name, name);
+		}
+
+		/// <summary>Sets a (private) field or property of an object, or of a type when target is a Type.</summary>
+		public static void Set(object target, string name, object value)
+		{
+			Type type = target as Type ?? target.GetType();
+			object instance = target is Type ? null : target;
+			for (Type t = type; t != null; t = t.BaseType)
+			{
+				FieldInfo field = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+				if (field != null) { field.SetValue(instance, value); return; }
+				PropertyInfo property = t.GetProperty(name, Any | BindingFlags.DeclaredOnly);
+				if (property != null) { property.SetValue(instance, value); return; }
+			}
+			throw new MissingMemberException(type.Name, name);
+		}
+	}
+}

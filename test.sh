@@ -32,6 +32,7 @@ failed=$(grep -o 'failed="[0-9]*"' "$work/results.xml" 2>/dev/null | head -1 | g
 errors=$(grep -o 'errors="[0-9]*"' "$work/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
 skipped=$(grep -o 'skipped="[0-9]*"' "$work/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
 total=${total:-0}; failed=$(( ${failed:-0} + ${errors:-0} )); skipped=${skipped:-0}
-[ -n "$(grep -o 'total=' "$work/results.xml" 2>/dev/null)" ] || failed=$((failed + 1))
+# No results file means the runner itself broke down: count that as a failure.
+[ -n "$(grep -o 'total=' "$work/results.xml" 2>/dev/null)" ] || { total=1; failed=1; }
 echo "$((total - failed - skipped)) passed, $failed failed"
 [ "$rc" -eq 0 ] && [ "$failed" -eq 0 ]

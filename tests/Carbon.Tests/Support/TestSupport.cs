@@ -22,19 +22,35 @@ namespace Carbon.Tests.Support
 			return port;
 		}
 
-		/// <summary>Runs the action on a new STA thread (WinForms) and rethrows what it throws; fails after the timeout.</summary>
+		private static readonly System.Collections.Concurrent.BlockingCollection<Action> uiActions = new System.Collections.Concurrent.BlockingCollection<Action>();
+		private static Thread uiThread;
+
+		/// <summary>
+		/// Runs the action on the one STA thread all WinForms tests share (as the program has one UI
+		/// thread: Mono's WinForms marshals to the first UI thread) and rethrows what it throws; fails
+		/// after the timeout.
+		/// </summary>
 		public static void RunSta(Action action, int timeoutMs = 60000)
 		{
+			lock (uiActions)
+			{
+				if (uiThread == null)
+				{
+					uiThread = new Thread(() => { foreach (Action next in uiActions.GetConsumingEnumerable()) next(); });
+					uiThread.SetApartmentState(ApartmentState.STA);
+					uiThread.IsBackground = true;
+					uiThread.Start();
+				}
+			}
 			ExceptionDispatchInfo error = null;
-			var thread = new Thread(() =>
+			var done = new ManualResetEventSlim();
+			uiActions.Add(() =>
 			{
 				try { action(); }
 				catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
+				finally { done.Set(); }
 			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.IsBackground = true;
-			thread.Start();
-			if (!thread.Join(timeoutMs))
+			if (!done.Wait(timeoutMs))
 			{
 				throw new TimeoutException("STA action did not end within " + timeoutMs + " ms");
 			}

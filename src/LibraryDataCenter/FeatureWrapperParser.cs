@@ -1,4 +1,3 @@
-using carbon_lite.space.Data.Parser.Intern;
 using Carbon.DataModel;
 using Features.DataModels;
 using MobileLookupData.Enums;
@@ -208,7 +207,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.Fuel,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -247,7 +246,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.Gear,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -286,7 +285,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.Schadstoff,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -325,7 +324,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.Umweltplakette,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -365,7 +364,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.DoorCountFrom,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -404,7 +403,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.Klima,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -441,7 +440,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.Airbag,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -477,7 +476,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.HydraulicInstallation,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -513,7 +512,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.ParkingAssistant,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -549,7 +548,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.SpeedControl,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -593,7 +592,7 @@ namespace Carbon.LibraryDataCenter
                             }
                             else
                             {
-                                carContainer.Features.Add(MobileLookupEnum.RadioType,
+                                carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                     new List<FeatureWrapper>() { featureWrapper });
                             }
                         }
@@ -666,7 +665,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.SlidingDoor,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -702,7 +701,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.HeadlightType,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -738,7 +737,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.BendingLightType,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -774,7 +773,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.DriveLine,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -810,7 +809,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.BreakDownService,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -846,7 +845,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.BatterieData,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -882,7 +881,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.Interior,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -918,7 +917,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.FahrerhausAustattung,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -990,7 +989,7 @@ namespace Carbon.LibraryDataCenter
                         }
                         else
                         {
-                            carContainer.Features.Add(MobileLookupEnum.WheelFormula,
+                            carContainer.Features.Add(featureWrapper.MobileLookupEnum,
                                 new List<FeatureWrapper>() { featureWrapper });
                         }
                     }
@@ -1038,7 +1037,7 @@ namespace Carbon.LibraryDataCenter
                             }
                             else
                             {
-                                carContainer.Features.Add(MobileLookupEnum.Usages,
+                                carContainer.Features.Add(MobileLookupEnum.Conditions,
                                     new List<FeatureWrapper>() { featureWrapper });
                             }
                         }

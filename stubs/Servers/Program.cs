@@ -18,6 +18,7 @@ namespace Carbon.StandIns
 				switch (parts[0])
 				{
 					case "licence": running.Add(new LicenceServer(port)); break;
+					case "spider": running.Add(new SpiderExchangeServer(port)); break;
 					default:
 						Console.Error.WriteLine("unknown stand-in: " + parts[0]);
 						return 2;

@@ -1,4 +1,6 @@
+using System.Xml;
 using Carbon.Configs;
+using Carbon.DataModel;
 using Carbon.ExchangeInterfaces.Base;
 using Carbon.ExchangeInterfaces.Base.Network;
 using Carbon.ExchangeInterfaces.Base.Parser;
@@ -22,5 +24,11 @@ namespace Carbon.ExchangeInterfaces.AutoScout24
     /// </summary>
     public class AS24SpiderExchangeParser : SpiderExchangeParserBase
     {
+        // AutoScout24 sends its ids (e.g. fuel "D"); equipment unknown to the general lookup goes
+        // through the AutoScout24 extended lookup (FeatureWrapperParser.SetEquipment).
+        protected override CarContainer ParseVehicle(XmlElement element)
+        {
+            return ReadMarketVehicle(element, VehicleMarket.Autoscout24, VehicleMarket.Autoscout24);
+        }
     }
 }

@@ -275,10 +275,8 @@ namespace Carbon.ExchangeInterfaces.Balancing
                 return_send_timeout -= send_increment;
             }
 
-            // The interval condition compares against max_interval (2000). Since return_interval
-            // never exceeds 2000 through AddTimeout, this branch is only taken if the interval was
-            // constructed above 2250.
-            if (send_timeout_count >= min_durations_count && (return_interval - 250) > max_interval && (return_interval - 250) >= 250)
+            // The interval comes down one step at a time, like the timeouts, but not below 250 ms.
+            if (send_timeout_count >= min_durations_count && (return_interval - 250) >= 250)
             {
                 return_interval -= 250;
             }

@@ -72,7 +72,7 @@ namespace Carbon.ExchangeInterfaces.Base
             // The extra sleep starts at 5000 ms, so the normal cycle is
             // exchangeSleepTimeInMilliseconds + 5000, e.g. 250 + 5000 = 5250 ms.
             additionalSleepTime = ERROR_SLEEP_TIME;
-            // Assigned here but never read; WaitUntilNextCycle uses its own local minSleepTime.
+            // The shortest wait between two requests, also when a cycle took longer than planned.
             minSleepTime = 100;
         }
 
@@ -387,7 +387,7 @@ namespace Carbon.ExchangeInterfaces.Base
         /// <summary>
         /// Priority order: API locked → 5000 ms; a pending error pause → that pause; otherwise the
         /// base plus extra sleep minus time already spent. Example: 5250 - 1200 ms spent → wait
-        /// 4050 ms. If more time was spent, there is no wait.
+        /// 4050 ms. If more time was spent, it still waits minSleepTime (100 ms).
         /// </summary>
         private void WaitUntilNextCycle(int cycletimeInMs)
         {
@@ -405,14 +405,14 @@ namespace Carbon.ExchangeInterfaces.Base
                 }
                 else
                 {
-                    int minSleepTime = exchangeSleepTimeInMilliseconds + additionalSleepTime;
-                    if (cycletimeInMs > minSleepTime)
+                    int cycleSleepTime = exchangeSleepTimeInMilliseconds + additionalSleepTime;
+                    if (cycletimeInMs > cycleSleepTime - minSleepTime)
                     {
-                        sleepTime = 0;
+                        sleepTime = minSleepTime;
                     }
                     else
                     {
-                        sleepTime = minSleepTime - cycletimeInMs;
+                        sleepTime = cycleSleepTime - cycletimeInMs;
                     }
                 }
             }

@@ -1,3 +1,5 @@
+using System.Xml;
+using Carbon.DataModel;
 using Carbon.ExchangeInterfaces.Base;
 using Carbon.ExchangeInterfaces.Base.Network;
 using Carbon.ExchangeInterfaces.Base.Parser;
@@ -21,5 +23,10 @@ namespace Carbon.ExchangeInterfaces.Mobile
     /// </summary>
     public class MobileSpiderExchangeParser : SpiderExchangeParserBase
     {
+        // mobile.de sends its own keys (e.g. fuel "DIESEL").
+        protected override CarContainer ParseVehicle(XmlElement element)
+        {
+            return ReadMarketVehicle(element, VehicleMarket.Mobile, VehicleMarket.Mobile);
+        }
     }
 }

@@ -1,4 +1,6 @@
+using System.Xml;
 using Carbon.Configs;
+using Carbon.DataModel;
 using Carbon.ExchangeInterfaces.Base;
 using Carbon.ExchangeInterfaces.Base.Network;
 using Carbon.ExchangeInterfaces.Base.Parser;
@@ -22,5 +24,10 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
     /// </summary>
     public class EbayKleinanzeigenSpiderExchangeParser : SpiderExchangeParserBase
     {
+        // Kleinanzeigen has no keys of its own in the lookup: its spider sends the mobile.de keys.
+        protected override CarContainer ParseVehicle(XmlElement element)
+        {
+            return ReadMarketVehicle(element, VehicleMarket.EbayKleinanzeigen, VehicleMarket.Mobile);
+        }
     }
 }

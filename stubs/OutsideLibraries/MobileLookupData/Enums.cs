@@ -33,6 +33,7 @@ namespace MobileLookupData.Enums
         WheelFormulas,
         Conditions,
         Usages,
+        DrivingMode,
     }
 
     /// <summary>

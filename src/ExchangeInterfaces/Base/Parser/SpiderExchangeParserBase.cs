@@ -1,6 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Xml;
 using Carbon.DataModel;
+using Carbon.Enums;
+using Carbon.Helpers;
+using Carbon.LibraryDataCenter;
+using MobileLookupData.Enums;
 
 namespace Carbon.ExchangeInterfaces.Base.Parser
 {
@@ -92,6 +99,106 @@ namespace Carbon.ExchangeInterfaces.Base.Parser
         {
             var vehicle = new CarContainer();
             return vehicle.LoadXmlVehicleElement(element) ? vehicle : null;
+        }
+
+        /// <summary>
+        /// Reads a market's vehicle element: attributes dbId, id and url; child elements make and
+        /// model (attribute key), color (attributes name, metallic), vehicleclass, category, price, mileage, power, firstRegistration
+        /// (MM/yyyy), zip, city, seller, phone, description, and the market's feature keys, each
+        /// given to its FeatureWrapperParser setter with keyMarket (see FeatureSetters). A vehicle
+        /// without an id is none.
+        /// </summary>
+        protected CarContainer ReadMarketVehicle(XmlElement element, VehicleMarket market, VehicleMarket keyMarket)
+        {
+            if (string.IsNullOrEmpty(element.GetAttribute("id")))
+                return null;
+
+            var vehicle = new CarContainer
+            {
+                Market = market,
+                Origin = VehicleOrigin.Spider,
+                Source = market + "-Spider",
+                FoundDate = DateTime.Now,
+                DbId = ReadInt(element, "dbId") ?? 0,
+                carid = element.GetAttribute("id"),
+                carurl = element.GetAttribute("url"),
+                Class = EnumConverter.ToVehicleClass(Text(element, "vehicleclass")),
+                Category = Text(element, "category"),
+                Price = ParseHelper.ParseToNullableInt(Text(element, "price")) ?? 0,
+                Mileage = ParseHelper.ParseToNullableInt(Text(element, "mileage")) ?? 0,
+                Power = ParseHelper.ParseToNullableInt(Text(element, "power")) ?? 0,
+                FirstRegistration = Text(element, "firstRegistration"),
+                zip = Text(element, "zip"),
+                ort = Text(element, "city"),
+                haendler_privat = Text(element, "seller"),
+                telefon = Text(element, "phone"),
+                freitext_info = Text(element, "description"),
+            };
+
+            DateTime firstRegistration;
+            if (DateTime.TryParseExact(vehicle.FirstRegistration, "MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out firstRegistration))
+                vehicle.FirstRegistrationDate = firstRegistration;
+
+            // Make and model: by the market's key (as the merged lookup knows it), else the text.
+            vehicle.MarkeOriginalKey = (element["make"] != null) ? element["make"].GetAttribute("key") : string.Empty;
+            vehicle.MakeObj = LibDataCenter.Instance.InstanceMergedLookupLib().GetMakes().FirstOrDefault(x => x.MMesaKey == vehicle.MarkeOriginalKey || x.AsApiKey == vehicle.MarkeOriginalKey);
+            vehicle.Marke = vehicle.MakeObj != null ? vehicle.MakeObj.DisplayValue : Text(element, "make");
+            vehicle.ModellOriginalKey = (element["model"] != null) ? element["model"].GetAttribute("key") : string.Empty;
+            vehicle.ModelObj = vehicle.MakeObj?.GetModels().SelectMany(x => x.GetModels()).FirstOrDefault(x => x.MMesaKey == vehicle.ModellOriginalKey || x.AsApiKey == vehicle.ModellOriginalKey);
+            vehicle.Modell = vehicle.ModelObj != null ? vehicle.ModelObj.DisplayValue : Text(element, "model");
+            vehicle.marke_modell = (vehicle.Marke + " " + vehicle.Modell).Trim();
+
+            // The colour's name and metallic flag come first: SetExteriorColour adds "-metallic" to the name.
+            vehicle.IsMetallic = element["color"] != null && element["color"].GetAttribute("metallic") == "true";
+            vehicle.colorExterior = element["color"] != null ? element["color"].GetAttribute("name") : string.Empty;
+            foreach (XmlElement child in element.ChildNodes.OfType<XmlElement>())
+            {
+                Action<VehicleMarket, CarContainer, string> setter;
+                if (FeatureSetters.TryGetValue(child.Name, out setter))
+                    setter(keyMarket, vehicle, child.InnerText);
+            }
+            vehicle.FeaturesCSVOriginalKey = Text(element, "features");
+
+            return vehicle;
+        }
+
+        /// <summary>
+        /// The feature elements of a market's vehicle and their setters; an element may come more
+        /// than once, "features" and "radio" hold comma separated keys.
+        /// </summary>
+        private static readonly Dictionary<string, Action<VehicleMarket, CarContainer, string>> FeatureSetters = new Dictionary<string, Action<VehicleMarket, CarContainer, string>>
+        {
+            { "fuel", FeatureWrapperParser.SetFuel },
+            { "gear", FeatureWrapperParser.SetGear },
+            { "color", FeatureWrapperParser.SetExteriorColour },
+            { "interior", FeatureWrapperParser.SetInterior },
+            { "emissionClass", FeatureWrapperParser.SetEmissionClass },
+            { "emissionSticker", FeatureWrapperParser.SetEnviSticker },
+            { "doors", FeatureWrapperParser.SetDoorCount },
+            { "climatisation", FeatureWrapperParser.SetClimatisation },
+            { "airbag", FeatureWrapperParser.SetAirbags },
+            { "hydraulicInstallation", FeatureWrapperParser.SetHydraulicInstallation },
+            { "parkingAssistant", FeatureWrapperParser.SetParkingAssistant },
+            { "speedControl", FeatureWrapperParser.SetSpeedControls },
+            { "radio", FeatureWrapperParser.SetRadio },
+            { "daytimeRunningLamp", FeatureWrapperParser.SetDaytimeRunningLamps },
+            { "slidingDoor", FeatureWrapperParser.SetSlidingDoor },
+            { "headlight", FeatureWrapperParser.SetHeadlightType },
+            { "bendingLight", FeatureWrapperParser.SetBendingLightTypes },
+            { "trailerCoupling", FeatureWrapperParser.SetTrailerCoulingType },
+            { "breakdownService", FeatureWrapperParser.SetBreakdownService },
+            { "battery", FeatureWrapperParser.SetBattery },
+            { "drivingCab", FeatureWrapperParser.SetDrivingCabs },
+            { "drivingMode", FeatureWrapperParser.SetDrivingModes },
+            { "wheelFormula", FeatureWrapperParser.SetWheelFormula },
+            { "condition", FeatureWrapperParser.SetConditions },
+            { "usage", FeatureWrapperParser.SetConditions },
+            { "features", (market, vehicle, keys) => FeatureWrapperParser.SetEquipment(market, vehicle, keys) },
+        };
+
+        private static string Text(XmlElement element, string name)
+        {
+            return element[name] != null ? element[name].InnerText.Trim() : string.Empty;
         }
 
         private static int? ReadInt(XmlElement element, string attribute)

@@ -181,6 +181,54 @@ namespace Features.Repository
         }
 
         /// <summary>
+        /// The entry of one category with the key on the market, or null (the ByKey lookups below;
+        /// categories without entries here always give null).
+        /// </summary>
+        private FeatureWrapper GetByKey(MobileLookupEnum mobileLookupEnum, VehicleMarket market, string key)
+        {
+            return features.FirstOrDefault(x => x.MobileLookupEnum == mobileLookupEnum && HasKey(x, key, market));
+        }
+
+        public FeatureWrapper GetFuelByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.Fuels, market, key); }
+        public FeatureWrapper GetGearByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.Gears, market, key); }
+        public FeatureWrapper GetClimatisationByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.Climatisations, market, key); }
+        public FeatureWrapper GetEmmisionClassByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.EmissionClasses, market, key); }
+        public FeatureWrapper GetEnviStickerByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.EmissionStickers, market, key); }
+        public FeatureWrapper GetExteriorColourByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.ExteriorColors, market, key); }
+        public FeatureWrapper GetInteriorByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.InteriorTypes, market, key); }
+        public FeatureWrapper GetDayTimeRunningLampByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.DaytimeRunningLamps, market, key); }
+        public FeatureWrapper GetParkingAssistsByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.ParkingAssistants, market, key); }
+        public FeatureWrapper GetSpeedControlByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.SpeedControls, market, key); }
+        public FeatureWrapper GetCouplingTypeByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.TrailerCouplingTypes, market, key); }
+        public FeatureWrapper GetHeadLightTypeByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.HeadlightTypes, market, key); }
+        public FeatureWrapper GetAirbagByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.Airbags, market, key); }
+        public FeatureWrapper GetBendingLightTypeByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.BendingLightsTypes, market, key); }
+        public FeatureWrapper GetSlidingDoorByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.SlidingDoorTypes, market, key); }
+        public FeatureWrapper GetBatteryByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.Batteries, market, key); }
+        public FeatureWrapper GetRadioTypeByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.RadioTypes, market, key); }
+        public FeatureWrapper GetBreakDownServiceByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.BreakdownServices, market, key); }
+        public FeatureWrapper GetHydraulicInstallationByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.HydraulicInstallations, market, key); }
+        public FeatureWrapper GetDrivingCabByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.DrivingCabs, market, key); }
+        public FeatureWrapper GetDrivingModebyKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.DrivingMode, market, key); }
+        public FeatureWrapper GetWheelFormulaByKey(VehicleMarket market, string key) { return GetByKey(MobileLookupEnum.WheelFormulas, market, key); }
+
+        /// <summary>
+        /// A condition or a usage (both describe the state of the vehicle) with the key on the market.
+        /// </summary>
+        public FeatureWrapper GetCondtionByKey(VehicleMarket market, string key)
+        {
+            return GetByKey(MobileLookupEnum.Conditions, market, key) ?? GetByKey(MobileLookupEnum.Usages, market, key);
+        }
+
+        /// <summary>
+        /// The door count with the key on any market, or with the display name (e.g. "4/5").
+        /// </summary>
+        public FeatureWrapper GetDoorCountByKeyOrValue(string keyOrValue)
+        {
+            return features.FirstOrDefault(x => x.MobileLookupEnum == MobileLookupEnum.Doorcounts && (HasKey(x, keyOrValue, VehicleMarket.Undefined) || x.DisplayName == keyOrValue));
+        }
+
+        /// <summary>
         /// The vehicle class with all its body categories (a new group and list on each call).
         /// Unknown classes give an empty group named after the class.
         /// </summary>

@@ -10,19 +10,24 @@ dotnet build Carbon.slnx -nologo -v q || exit 1
 export MONO_IOMAP=all
 export XDG_CONFIG_HOME="${XDG_CONFIG_HOME:-$HOME/.config}"
 port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
+free_port() { python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])'; }
+push_port=$(free_port); bridge_port=$(free_port); listing_port=$(free_port)
 
 # The settings file (ApplicationData/Carbon/Config/config.xml) gets the stand-ins' addresses;
 # every other setting it holds stays as it is.
 config="$XDG_CONFIG_HOME/Carbon/Config/config.xml"
 mkdir -p "$(dirname "$config")"
-python3 - "$config" "127.0.0.1:$port" <<'PY'
+python3 - "$config" "127.0.0.1:$port" "$push_port" "$bridge_port" "$listing_port" <<'PY'
 import os, sys, xml.etree.ElementTree as ET
 path, host = sys.argv[1], sys.argv[2]
+push, bridge, listing = "127.0.0.1:" + sys.argv[3], "http://127.0.0.1:%s/AdService.asmx" % sys.argv[4], "http://127.0.0.1:" + sys.argv[5]
 root = ET.parse(path).getroot() if os.path.exists(path) else ET.Element("Config")
 section = root.find("AppsConfig")
 if section is None:
     section = ET.SubElement(root, "AppsConfig")
-for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence")):
+for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence"),
+                    ("Host_AlternateMobile", push), ("Host_AlternateEbayKl", push), ("Host_InterfaceBridge", bridge),
+                    ("MarketPageBase_AS24", listing), ("MarketPageBase_EbayKleinanzeigen", listing)):
     element = section.find(name)
     if element is None:
         element = ET.SubElement(section, name)
@@ -30,7 +35,7 @@ for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence")):
 ET.ElementTree(root).write(path, encoding="utf-8", xml_declaration=True)
 PY
 
-mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" &
+mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" "push=$push_port" "bridge=$bridge_port" "listing=$listing_port" &
 standins=$!
 trap 'kill $standins 2>/dev/null' EXIT
 sleep 1

@@ -92,14 +92,13 @@ namespace Carbon.ExchangeInterfaces
             {
                 Logger?.WriteLog(string.Format("{0} : {1}", ClientName, "IDException"));
 
-                string retryExceptionString = string.Format("Verbindung mit der Schnittstelle erfolglos (Versuch {0} / {1}).", retryInitCount, maxNumberOfRetries);
-                Logger?.WriteLog(string.Format("{0} : {1}", ClientName, retryExceptionString));
-
                 // retryInitCount stops at maxNumberOfRetries. Once it is reached, every further
                 // IDException only logs that the limit was hit; nothing here resets the counter.
                 if (retryInitCount < maxNumberOfRetries)
                 {
                     retryInitCount++;
+                    string retryExceptionString = string.Format("Verbindung mit der Schnittstelle erfolglos (Versuch {0} / {1}).", retryInitCount, maxNumberOfRetries);
+                    Logger?.WriteLog(string.Format("{0} : {1}", ClientName, retryExceptionString));
                 }
                 else
                 {

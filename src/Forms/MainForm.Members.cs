@@ -124,6 +124,7 @@ namespace Carbon.Forms
 			}
 			this.vehicleThroughputController.AddVehicle(vehicle.Market);
 			this.vehiclesQueue.Enqueue(vehicle);
+			this.imageDownloadWorker?.Add(vehicle);
 		}
 
 		/// <summary>

@@ -18,6 +18,9 @@ namespace Carbon.StandIns
 				switch (parts[0])
 				{
 					case "licence": running.Add(new LicenceServer(port)); break;
+					case "push": running.Add(new AlternatePushServer(port)); break;
+					case "bridge": running.Add(new InterfaceBridgeServer(port)); break;
+					case "listing": running.Add(new ListingPageServer(port)); break;
 					default:
 						Console.Error.WriteLine("unknown stand-in: " + parts[0]);
 						return 2;

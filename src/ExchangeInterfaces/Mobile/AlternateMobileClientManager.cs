@@ -8,9 +8,18 @@ namespace Carbon.ExchangeInterfaces.Mobile
     /// </summary>
     public class AlternateMobileClientManager : AlternateClientManager
     {
+        private readonly AlternateMobileCarConverter converter = new AlternateMobileCarConverter();
+
         public AlternateMobileClientManager(string softwareId, Version appVersion, string host, Action<CarContainer> carContainerFoundAction, string clientName)
             : base(softwareId, appVersion, host, carContainerFoundAction, clientName)
         {
+        }
+
+        protected override string Channel { get { return "mobile"; } }
+
+        protected override CarContainer ConvertCar(ARClient.Car car)
+        {
+            return converter.ConvertToCarContainer(car);
         }
     }
 }

@@ -6,7 +6,6 @@ using Features.DataModels;
 using Features.Repository;
 using MergedLookupLibrary.DataModels;
 using MobileLookupData.Enums;
-using ObjectDistance;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -466,7 +465,7 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                 case VehicleClasses.Motorbike:
                     switch (kategorie)
                     {
-                        case "Motorad":
+                        case "Motorrad":
                             car.CategoryOriginalKey = "Motorcycle";
                             break;
                         case "Roller/Scooter":

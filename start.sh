@@ -9,22 +9,26 @@ dotnet build Carbon.slnx -nologo -v q || exit 1
 
 export MONO_IOMAP=all
 export XDG_CONFIG_HOME="${XDG_CONFIG_HOME:-$HOME/.config}"
-port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
-spider=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
+free_port() { python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])'; }
+port=$(free_port)
+spider=$(free_port); push_port=$(free_port); bridge_port=$(free_port); listing_port=$(free_port)
 
 # The settings file (ApplicationData/Carbon/Config/config.xml) gets the stand-ins' addresses;
 # every other setting it holds stays as it is.
 config="$XDG_CONFIG_HOME/Carbon/Config/config.xml"
 mkdir -p "$(dirname "$config")"
-python3 - "$config" "127.0.0.1:$port" "127.0.0.1:$spider" <<'PY'
+python3 - "$config" "127.0.0.1:$port" "127.0.0.1:$spider" "$push_port" "$bridge_port" "$listing_port" <<'PY'
 import os, sys, xml.etree.ElementTree as ET
 path, host, spider = sys.argv[1], sys.argv[2], sys.argv[3]
+push, bridge, listing = "127.0.0.1:" + sys.argv[4], "http://127.0.0.1:%s/AdService.asmx" % sys.argv[5], "http://127.0.0.1:" + sys.argv[6]
 root = ET.parse(path).getroot() if os.path.exists(path) else ET.Element("Config")
 section = root.find("AppsConfig")
 if section is None:
     section = ET.SubElement(root, "AppsConfig")
 for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence"),
-                    ("Host_MobileSpider", spider), ("Host_AS24Spider", spider), ("Host_EbayKleinanzeigenSpider", spider)):
+                    ("Host_MobileSpider", spider), ("Host_AS24Spider", spider), ("Host_EbayKleinanzeigenSpider", spider),
+                    ("Host_AlternateMobile", push), ("Host_AlternateEbayKl", push), ("Host_InterfaceBridge", bridge),
+                    ("MarketPageBase_AS24", listing), ("MarketPageBase_EbayKleinanzeigen", listing)):
     element = section.find(name)
     if element is None:
         element = ET.SubElement(section, name)
@@ -32,7 +36,7 @@ for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence"),
 ET.ElementTree(root).write(path, encoding="utf-8", xml_declaration=True)
 PY
 
-mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" "spider=$spider" &
+mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" "spider=$spider" "push=$push_port" "bridge=$bridge_port" "listing=$listing_port" &
 standins=$!
 trap 'kill $standins 2>/dev/null' EXIT
 sleep 1

@@ -10,19 +10,22 @@ dotnet build Carbon.slnx -nologo -v q || exit 1
 export MONO_IOMAP=all
 export XDG_CONFIG_HOME="${XDG_CONFIG_HOME:-$HOME/.config}"
 port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
+update_port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
 
 # The settings file (ApplicationData/Carbon/Config/config.xml) gets the stand-ins' addresses;
 # every other setting it holds stays as it is.
 config="$XDG_CONFIG_HOME/Carbon/Config/config.xml"
 mkdir -p "$(dirname "$config")"
-python3 - "$config" "127.0.0.1:$port" <<'PY'
+python3 - "$config" "127.0.0.1:$port" "http://127.0.0.1:$update_port" <<'PY'
 import os, sys, xml.etree.ElementTree as ET
 path, host = sys.argv[1], sys.argv[2]
+update = sys.argv[3]
 root = ET.parse(path).getroot() if os.path.exists(path) else ET.Element("Config")
 section = root.find("AppsConfig")
 if section is None:
     section = ET.SubElement(root, "AppsConfig")
-for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence")):
+for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence"),
+                    ("UpdateVersionURL", update + "/version.txt"), ("UpdateURL", update + "/CarbonSetup.exe")):
     element = section.find(name)
     if element is None:
         element = ET.SubElement(section, name)
@@ -30,7 +33,8 @@ for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence")):
 ET.ElementTree(root).write(path, encoding="utf-8", xml_declaration=True)
 PY
 
-mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" &
+# The routing stand-in answers routing.php under the licence folder on the licence stand-in's port.
+mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" "routing=$port=licence" "update=$update_port" &
 standins=$!
 trap 'kill $standins 2>/dev/null' EXIT
 sleep 1

@@ -104,6 +104,9 @@ namespace Carbon.Configs
 		public static string PHPFolder = string.Empty;
 		public static string ARHOST_FTP = string.Empty;
 		public static string ARHOST_MAIL = string.Empty;
+		/// <summary> Port of the support mail server, and the port its one retry after a failed send uses. </summary>
+		public static int ARHOST_MAIL_Port = 587;
+		public static int ARHOST_MAIL_RetryPort = 25;
 		public static string AppUserAgent = "Mozilla/5.0 (compatible; Carbon)";
 
 		public static string Host_MobileSpider = string.Empty;

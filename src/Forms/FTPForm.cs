@@ -60,8 +60,7 @@ namespace Carbon.Forms
             {
                 if (fileLength == 0) { return 0; }
 
-                var onePercent = fileLength / 100;
-                percentage = count / onePercent;
+                percentage = (long)count * 100 / fileLength;
             }
             catch (Exception ex)
             {
@@ -100,7 +99,7 @@ namespace Carbon.Forms
                 Show();
 
             statusLabel.Refresh();
-            string fileName = fileToUploadParam.Substring(fileToUploadParam.LastIndexOf("\\") + 1);
+            string fileName = fileToUploadParam.Substring(fileToUploadParam.LastIndexOfAny(new[] { '\\', '/' }) + 1);
 
             Uri uploadUri = new Uri(AppsConfig.ARHOST_FTP + "/" + fileName);
 

@@ -57,7 +57,7 @@ namespace Carbon.Forms
             statusTimer.Interval = 500;
             statusTimer.Tick += myStatusTimer_Tick;
 
-            smtpClient = new System.Net.Mail.SmtpClient(AppsConfig.ARHOST_MAIL, 587);
+            smtpClient = new System.Net.Mail.SmtpClient(AppsConfig.ARHOST_MAIL, AppsConfig.ARHOST_MAIL_Port);
             smtpClient.Credentials = new NetworkCredential(AppsConfig.CredentialsMail.UserName, AppsConfig.CredentialsMail.Password);
             smtpClient.SendCompleted += mySMTPClient_SendCompleted;
         }
@@ -110,7 +110,7 @@ namespace Carbon.Forms
                 case mailSendStatus.Retry:
                     toolStripStatusLabel.Text = "Wiederhole Vorgang";
                     already_retried = true;
-                    smtpClient.Port = 25;
+                    smtpClient.Port = AppsConfig.ARHOST_MAIL_RetryPort;
                     StartMailSend(_cc, _files);
                     break;
                 case mailSendStatus.Finished:
@@ -199,13 +199,16 @@ namespace Carbon.Forms
                 sendStatus = mailSendStatus.Failed;
                 ErrorLogging.GetInstance().WriteLogException("MailForm:StartMailSend", "", ex.Message);
                 closeTimer.Start();
-                mailMessage.Dispose();
+                if (mailMessage != null)
+                    mailMessage.Dispose();
             }
         }
 
         private void mySMTPClient_SendCompleted(object sender, AsyncCompletedEventArgs e)
         {
             mailMessage.Dispose();
+            // The retry port holds for the one retry; the next send starts on the mail port again.
+            smtpClient.Port = AppsConfig.ARHOST_MAIL_Port;
             if (sendStatus == mailSendStatus.Cancelled)
             {
                 return;

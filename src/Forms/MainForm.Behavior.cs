@@ -182,11 +182,7 @@ namespace Carbon.Forms {
       } else {
         // ask user for closing application
         string msg = "Möchten Sie den " + AppsConfig.ApplicationName + " beenden?";
-        bool result = MessageBoxWindow.Show(
-                                         AppsConfig.ApplicationName, msg,
-                                         MessageIconStyle.Question,
-                                         MessageBoxButtonStyle.YesNo
-                                       );
+        bool result = AskCloseQuestion(msg);
 
         if (result) {
           ProgrammHerunterfahren(e.CloseReason);
@@ -197,6 +193,16 @@ namespace Carbon.Forms {
           e.Cancel = true; // give back control to gui
         }
       }
+    }
+
+    /// <summary> The WPF question sits in a method of its own, so the closing handler also runs where WPF cannot load. </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private bool AskCloseQuestion(string msg) {
+      return MessageBoxWindow.Show(
+                                         AppsConfig.ApplicationName, msg,
+                                         MessageIconStyle.Question,
+                                         MessageBoxButtonStyle.YesNo
+                                       );
     }
 
     /// <summary> Event handler for MainForm Load event </summary>

@@ -73,6 +73,9 @@ namespace Carbon.Forms
 			AttachEvents();
 			this.debugMenuItem.Visible = AppsConfig.IsDebugBuild;
 			this.vehiclesQueue = new VehicleDelayableQueue(TimeSpan.Zero, this.OnVehiclesQueueDequeued);
+			// A forced logout (spider exchange code 515) reaches the window through the notification center.
+			Carbon.App.NotificationCenter.Subscribe(Carbon.App.NotificationCenter.Notification.AppShutdown, this.OnReciveShutDownNotification);
+			this.Disposed += delegate { Carbon.App.NotificationCenter.Unsubscribe(Carbon.App.NotificationCenter.Notification.AppShutdown, this.OnReciveShutDownNotification); };
 		}
 
 		/// <summary>

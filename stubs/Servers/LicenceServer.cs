@@ -1,11 +1,15 @@
 // Stand-in for the maker's licence server (logon.php and doubleid.php under any folder). It is a
-// stand-in that ALWAYS REFUSES: it knows no software id, so every logon is answered with a refusal
+// stand-in that ALWAYS REFUSES: it knows no valid licence, so every logon is answered with a refusal
 // whose reason is taken from the request (missing id, key or MAC, or unknown id); it never answers
-// status=OK. Wire format (form-encoded POST or query string; answer: text lines "name=value"):
-//   logon.php   id, mac, key, keyfile, version, app, start -> status=UNKNOWNID|KEYWRONG|MACWRONG, reason=...
+// status=OK. An optional data file (lines "<id> locked" or "<id> <MAC>") names locked ids and ids
+// registered for a computer: a locked id is refused with LOCKED, a registered id from another MAC
+// with MACWRONG, from its own MAC with KEYWRONG (the stand-in knows no valid key).
+// Wire format (form-encoded POST or query string; answer: text lines "name=value"):
+//   logon.php   id, mac, key, keyfile, version, app, start -> status=UNKNOWNID|KEYWRONG|MACWRONG|LOCKED, reason=...
 //   doubleid.php id, key, mac -> double=0 (nobody is logged on here)
 // Any other path is answered with 404.
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
@@ -18,9 +22,21 @@ namespace Carbon.StandIns
 	{
 		private readonly HttpListener listener;
 		private readonly Thread thread;
+		private readonly Dictionary<string, string> registered = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-		public LicenceServer(int port)
+		public LicenceServer(int port, string dataFile = null)
 		{
+			if (dataFile != null)
+			{
+				foreach (string line in File.ReadAllLines(dataFile))
+				{
+					string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					if (parts.Length == 2 && !parts[0].StartsWith("#"))
+					{
+						registered[parts[0]] = parts[1];
+					}
+				}
+			}
 			listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			listener.Start();
@@ -73,7 +89,7 @@ namespace Carbon.StandIns
 			int code = 200;
 			if (script == "logon.php")
 			{
-				body = Refuse(values);
+				body = Refuse(values, registered);
 			}
 			else if (script == "doubleid.php")
 			{
@@ -106,7 +122,7 @@ namespace Carbon.StandIns
 		}
 
 		/// <summary>The refusal for a logon request; there is no path to status=OK.</summary>
-		public static string Refuse(NameValueCollection values)
+		public static string Refuse(NameValueCollection values, Dictionary<string, string> registered)
 		{
 			string id = (values["id"] ?? string.Empty).Trim();
 			if (id.Length == 0)
@@ -120,6 +136,19 @@ namespace Carbon.StandIns
 			if ((values["mac"] ?? string.Empty).Trim().Length == 0)
 			{
 				return "status=MACWRONG\nreason=Für die ID " + id + " wurde keine MAC-Adresse übermittelt.\n";
+			}
+			string entry;
+			if (registered.TryGetValue(id, out entry))
+			{
+				if (entry.Equals("locked", StringComparison.OrdinalIgnoreCase))
+				{
+					return "status=LOCKED\nreason=Die ID " + id + " ist gesperrt.\n";
+				}
+				if (!entry.Equals(values["mac"].Trim(), StringComparison.OrdinalIgnoreCase))
+				{
+					return "status=MACWRONG\nreason=Die ID " + id + " ist für einen anderen Rechner angemeldet.\n";
+				}
+				return "status=KEYWRONG\nreason=Der Lizenzschlüssel passt nicht zur ID " + id + ".\n";
 			}
 			return "status=UNKNOWNID\nreason=Die ID " + id + " ist dem Lizenzserver nicht bekannt.\n";
 		}

@@ -18,6 +18,8 @@ namespace Carbon.StandIns
 				switch (parts[0])
 				{
 					case "licence": running.Add(new LicenceServer(port)); break;
+					case "routing": running.Add(new RoutingServer(port, parts.Length > 2 ? parts[2] : string.Empty, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "routing.txt"))); break;
+					case "update": running.Add(new UpdateServer(port, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "update"))); break;
 					default:
 						Console.Error.WriteLine("unknown stand-in: " + parts[0]);
 						return 2;

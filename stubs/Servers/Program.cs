@@ -22,6 +22,8 @@ namespace Carbon.StandIns
 					case "push": running.Add(new AlternatePushServer(port)); break;
 					case "bridge": running.Add(new InterfaceBridgeServer(port)); break;
 					case "listing": running.Add(new ListingPageServer(port)); break;
+					case "routing": running.Add(new RoutingServer(port, parts.Length > 2 ? parts[2] : string.Empty, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "routing.txt"))); break;
+					case "update": running.Add(new UpdateServer(port, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "update"))); break;
 					default:
 						Console.Error.WriteLine("unknown stand-in: " + parts[0]);
 						return 2;

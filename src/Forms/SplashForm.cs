@@ -57,12 +57,20 @@ namespace Carbon.Forms
 			get { return statusLabel.Text; }
 		}
 
-		private async void OnSplashFormShown(object sender, EventArgs e)
+		private void OnSplashFormShown(object sender, EventArgs e)
 		{
-			if (action == LogOnAction.LogOn)
+			if (action != LogOnAction.LogOn)
 			{
-				LogOnResult = await Task.Run(new Func<IxneNiaLogOnResult>(RunLogOn));
+				ShowLogOnResult();
+				return;
 			}
+			// The answer is handed back to this window's own thread (not to a synchronisation context).
+			Task.Run(new Func<IxneNiaLogOnResult>(RunLogOn)).ContinueWith(task =>
+				BeginInvoke(new Action(() => { LogOnResult = task.Result; ShowLogOnResult(); })));
+		}
+
+		private void ShowLogOnResult()
+		{
 			if (LogOnResult.LogOnStatus == IxneNiaLogOnResultStatus.OK)
 			{
 				DialogResult = DialogResult.OK;

@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 
+[assembly: Xunit.TestFramework("Carbon.Tests.Support.UiThreadTestFramework", "Carbon.Tests")]
+
 namespace Carbon.Tests.Support
 {
 	/// <summary>Helpers shared by the test classes.</summary>
@@ -27,8 +29,8 @@ namespace Carbon.Tests.Support
 
 		/// <summary>
 		/// Runs the action on the one STA thread all WinForms tests share (as the program has one UI
-		/// thread: Mono's WinForms marshals to the first UI thread) and rethrows what it throws; fails
-		/// after the timeout.
+		/// thread: Mono's WinForms marshals to the first UI thread, which UiThreadTestFramework makes
+		/// this one) and rethrows what it throws; fails after the timeout.
 		/// </summary>
 		public static void RunSta(Action action, int timeoutMs = 60000)
 		{
@@ -36,7 +38,17 @@ namespace Carbon.Tests.Support
 			{
 				if (uiThread == null)
 				{
-					uiThread = new Thread(() => { foreach (Action next in uiActions.GetConsumingEnumerable()) next(); });
+					// Between actions the thread handles its messages, so that what WinForms hands to
+					// its UI thread (completion events, BeginInvoke) runs as it would in the program.
+					uiThread = new Thread(() =>
+					{
+						while (true)
+						{
+							Action next;
+							if (uiActions.TryTake(out next, 20)) next();
+							else System.Windows.Forms.Application.DoEvents();
+						}
+					});
 					uiThread.SetApartmentState(ApartmentState.STA);
 					uiThread.IsBackground = true;
 					uiThread.Start();
@@ -105,6 +117,15 @@ namespace Carbon.Tests.Support
 				if (property != null) { property.SetValue(instance, value); return; }
 			}
 			throw new MissingMemberException(type.Name, name);
+		}
+	}
+
+	/// <summary>Makes the shared UI thread the first WinForms thread, before any test runs.</summary>
+	public class UiThreadTestFramework : Xunit.Sdk.XunitTestFramework
+	{
+		public UiThreadTestFramework(Xunit.Abstractions.IMessageSink messageSink) : base(messageSink)
+		{
+			TestSupport.RunSta(() => new System.Windows.Forms.Control().CreateControl());
 		}
 	}
 }

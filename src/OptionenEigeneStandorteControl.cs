@@ -81,11 +81,10 @@ namespace Carbon
 
         public void SaveLocationsIfNeeded()
         {
-            // The flag is cleared only after Save returns. If Save throws, the changes stay marked
+            // The flag is cleared only when Save succeeds. If it fails, the changes stay marked
             // and the next call retries.
-            if (LocationsHaveChanges)
+            if (LocationsHaveChanges && LocationsRepository.Save())
             {
-                LocationsRepository.Save();
                 LocationsHaveChanges = false;
             }
         }
@@ -298,11 +297,8 @@ namespace Carbon
                     catch (Exception) { }
                 }
             }
-            else
-            {
-                // set default
-                this.DefaultRadius = ambitComboBox.Text;
-            }
+            // set default
+            this.DefaultRadius = ambitComboBox.Text;
         }
 
         private void OnRouteDBCheckBoxCheckedChanged(object sender, EventArgs e)
@@ -325,7 +321,16 @@ namespace Carbon
             LocationContainerEditWindow locationContainerEditWindow = new LocationContainerEditWindow(null);
             if (locationContainerEditWindow.ShowDialog() == DialogResult.OK)
             {
-                LocationContainer newLocation = locationContainerEditWindow.LocationContainer;
+                this.AddLocation(locationContainerEditWindow.LocationContainer);
+            }
+        }
+
+        /// <summary>
+        /// Takes the location the edit window gave back after OK.
+        /// </summary>
+        internal void AddLocation(LocationContainer newLocation)
+        {
+            {
                 // A null result and a location the repository already knows are both rejected with
                 // the duplicate message. Neither one is added or marks changes.
                 if (newLocation != null && !LocationsRepository.IsKnownLocation(newLocation))
@@ -364,14 +369,21 @@ namespace Carbon
                     LocationContainerEditWindow locationContainerEditWindow = new LocationContainerEditWindow(selectedLocation);
                     if (locationContainerEditWindow.ShowDialog() == DialogResult.OK)
                     {
-                        // The dialog gets the stored object itself, so the row is refreshed from
-                        // that same object after OK. Cancel leaves the change flag untouched.
-                        this.UpdateListViewItem(selectedLocation, selectedItem);
-
-                        this.LocationsHaveChanges = true;
+                        this.LocationEdited(selectedLocation, selectedItem);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The dialog gets the stored object itself, so the row is refreshed from that same
+        /// object after OK. Cancel leaves the change flag untouched.
+        /// </summary>
+        internal void LocationEdited(LocationContainer selectedLocation, ListViewItem selectedItem)
+        {
+            this.UpdateListViewItem(selectedLocation, selectedItem);
+
+            this.LocationsHaveChanges = true;
         }
 
         private void OnDeleteLocationButtonClick(Object sender, EventArgs e)

@@ -200,9 +200,16 @@ namespace Carbon
 
             if (meinOpenDialog.ShowDialog() == DialogResult.OK)
             {
+                this.SelectSoundFile(meinOpenDialog.FileName);
+            }
+        }
+
+        internal void SelectSoundFile(string fileName)
+        {
+            {
                 // Items.Add returns the new index. Selecting it stores the full path in soundTone.
                 // Choosing the same file again adds another entry.
-                comboBox_Tone.SelectedIndex = comboBox_Tone.Items.Add(meinOpenDialog.FileName);     // Auswahl direkt selektieren
+                comboBox_Tone.SelectedIndex = comboBox_Tone.Items.Add(fileName);     // Auswahl direkt selektieren
             }
         }
 
@@ -220,7 +227,7 @@ namespace Carbon
             else
             {
                 // Re-enabling sound enables the tone controls only when a device exists and
-                // speaker output is on.
+                // speaker output is on; without a device the speaker box is disabled too.
                 if (AppsConfig.SoundDeviceFound == true)
                 {
                     check_SoundLautsprecher.Enabled = true;
@@ -231,6 +238,10 @@ namespace Carbon
                         playSoundButton.Enabled = true;
                         btn_sound_filedialog.Enabled = true;
                     }
+                }
+                else
+                {
+                    check_SoundLautsprecher.Enabled = false;
                 }
             }
         }

@@ -9,7 +9,7 @@ using Carbon.Logger;
 namespace Carbon.Configs
 {
 	/// <summary>
-	/// The postcode table for the own locations: postcodes.csv in the config folder, one
+	/// The postcode table for the own locations: Data/postcodes.csv beside the program, one
 	/// "postcode;city" a line. Read once, on first use.
 	/// </summary>
 	public class AmbitSearch
@@ -21,7 +21,7 @@ namespace Carbon.Configs
 			if (postcodes == null)
 			{
 				var table = new Dictionary<string, string>();
-				string path = AppPaths.ConfigPathWithFile("postcodes", "csv");
+				string path = Path.Combine(AppsConfig.GetPathOfProgram("Data"), "postcodes.csv");
 				try
 				{
 					if (File.Exists(path))

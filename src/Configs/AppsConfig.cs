@@ -219,6 +219,47 @@ namespace Carbon.Configs
 
 		#endregion
 
+		#region Settings window pages (SettingsForm copies them into the pages and back)
+
+		public static bool loadsavefilteredcars;
+		public static bool SaveOriginalFilteredVehicleDatetime;
+		public static int DeleteAllCarsList_eachquantity = 5000;
+		/// <summary> Double click on a vehicle: 1 opens it, 2 dials, 3 does both. </summary>
+		public static int DoubleclickBehavior = 1;
+		public static bool ShowAdditionalCategories;
+		public static bool activeAnbietersperre;
+		public static bool ReadOnlyGermanVehicles;
+		public static bool ReadOnlyNewVehicles;
+		public static bool IsFilterForBCAActive;
+		public static bool IgnoreWhenMissingPhoneNumber;
+		public static bool activeDuplicateFilter = true;
+		public static bool isActiveFilterDetails = true;
+		public static bool activeFahrzeugdetailsFTV = true;
+		public static bool splitorientationFTVFz_Fzdetails_ishorizontal = true;
+		public static bool activeFahrzeugdetailsParkplatz = true;
+		public static bool splitorientationParkplatzFz_Fzdetails_ishorizontal = true;
+		public static bool showFilterDetails = true;
+		public static bool showVehicleDetails = true;
+		public static bool ShowBandwidthVolumeInStatusbar;
+		public static bool ShowVehiclesCounter;
+		public static bool UseLocationsForAllFilter;
+		public static string DefaultRadius = "50";
+		public static bool RouteDB;
+		public static bool RouteGoogleMaps;
+		public static bool soundActive = true;
+		public static bool soundSpeaker = true;
+		public static bool ballonActive = true;
+		/// <summary> 1 bottom right, 2 bottom left. </summary>
+		public static int ballonPosition = 1;
+		/// <summary> Seconds, 1 to 20. </summary>
+		public static int ballonShowDuration = 5;
+		public static bool ThickBorderForBallon;
+		public static bool email_activenotification;
+		public static bool email_useMobilBrowersUrl;
+		public static bool email_useMAPI;
+
+		#endregion
+
 		#region Methods
 
 		public static string ConfigFilePath

@@ -13,5 +13,11 @@ namespace Carbon.Configs
 
 		/// <summary> Column widths of the filter list, "Name=Width;..."; empty = defaults. </summary>
 		public static string FilterListColumnWidths = string.Empty;
+
+		/// <summary> Columns of the vehicle lists in display order, "Name|Width|1;..." (1 shown, 0 hidden); empty = defaults. </summary>
+		public static string AllVehiclesListColumns = string.Empty;
+		public static string FilteredVehiclesListColumns = string.Empty;
+		/// <summary> The "Gefunden" column of the vehicle lists shows only the time. </summary>
+		public static bool VehicleListsShowOnlyTime;
 	}
 }

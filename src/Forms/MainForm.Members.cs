@@ -176,7 +176,7 @@ namespace Carbon.Forms
 
 		private ListViewItem CreateVehicleListItem(CarContainer vehicle)
 		{
-			ListViewItem item = new ListViewItem(vehicle.FoundDate.ToString("dd.MM.yyyy HH:mm:ss"));
+			ListViewItem item = new ListViewItem(vehicle.FoundDate.ToString(ViewConfig.VehicleListsShowOnlyTime ? "HH:mm:ss" : "dd.MM.yyyy HH:mm:ss"));
 			item.SubItems.Add(vehicle.Market.ToString());
 			item.SubItems.Add(vehicle.marke_modell);
 			item.SubItems.Add(vehicle.Price.ToString("N0"));
@@ -307,6 +307,8 @@ namespace Carbon.Forms
 			SetSplitterDistance(this.filterAndVehiclesSplitContainer, ViewConfig.CarlistsSplitterDistance);
 			SetSplitterDistance(this.allVehiclesAndFilterDetailsSplitContainer, ViewConfig.FilterDetailsSplitterDistance);
 			SetSplitterDistance(detailsSplitContainer, ViewConfig.VehicleDetailsSplitterDistance);
+			ColumnsSettingsController.Apply(this.allVehiclesListView, ViewConfig.AllVehiclesListColumns);
+			ColumnsSettingsController.Apply(this.filteredVehiclesListView, ViewConfig.FilteredVehiclesListColumns);
 		}
 
 		/// <summary>Distances that no longer fit the panel's minimum sizes are left out.</summary>

@@ -44,7 +44,7 @@ namespace Carbon.Net_SelfRead
             this.textBox_Benutzerdefiniert.Text = this.browserPath;
             this.btn_BrowserAuswahl.Enabled = false;
             // Setting Checked raises CheckedChanged when the value differs, and that handler
-            // writes the value to AppsConfig.
+            // writes the value back to the property.
             this.dealerDetailsCheckbox.Checked = this.OpenDealerDetailsPage;
             // The keys must match those written by the radio handlers. A null or unknown value
             // falls back to the standard browser, and checking that radio raises its handler,
@@ -168,9 +168,8 @@ namespace Carbon.Net_SelfRead
 
         private void dealerDetailsCheckbox_CheckedChanged(object sender, EventArgs e)
         {
-            // Goes straight to AppsConfig. The OpenDealerDetailsPage property is read only at
-            // Load, to set the box.
-            AppsConfig.OpenDealerDetailsPage = this.dealerDetailsCheckbox.Checked;
+            // The owner copies the property to AppsConfig on OK.
+            this.OpenDealerDetailsPage = this.dealerDetailsCheckbox.Checked;
         }
 
         /// <summary>

@@ -175,6 +175,7 @@ namespace Carbon.Net_SelfRead
 
     private void OptionenMailControl_Load(object sender, EventArgs e)
     {
+			string loadedPort = serverport;
 			MailNotificationcheck.Checked = activeNotification;
 			MailNotificationAllCarscheck.Checked = activeNotificationAllCars;
 			txt_email.Text = empfaengeradresse;
@@ -201,12 +202,12 @@ namespace Carbon.Net_SelfRead
 				useServerRadio.Checked = true;
 			}
 
-			// This must come after the security selection, so that a non-empty configured port
-			// wins over both the stored port and the 465/25 default.
-			if ((txt_port.Text != AppsConfig.email_serverport) && !string.IsNullOrEmpty(AppsConfig.email_serverport))
+			// This must come after the security selection, so that a non-empty loaded port
+			// wins over the 465/25 default that the selection wrote.
+			if ((txt_port.Text != loadedPort) && !string.IsNullOrEmpty(loadedPort))
 			{
-				txt_port.Text = AppsConfig.email_serverport;
-				serverport = AppsConfig.email_serverport;
+				txt_port.Text = loadedPort;
+				serverport = loadedPort;
 			}
 
 			// Handlers fired above ran against a partly loaded state; this call settles the

@@ -35,6 +35,7 @@ namespace Carbon.OptionWindow
             this.negativeThresholdTextbox = new Carbon.IxneNia.Views.CustomControls.NumericTextBoxWithMinus();
             this.hideNegativeMarginCheckBox = new System.Windows.Forms.CheckBox();
             this.logPricingCheckBox = new System.Windows.Forms.CheckBox();
+            this.includeFeaturesForPricingCheckBox = new System.Windows.Forms.CheckBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.margingDisplayLimitMinTextBox = new Carbon.IxneNia.Views.CustomControls.NumericTextBoxWithMinus();
@@ -115,6 +116,17 @@ namespace Carbon.OptionWindow
             this.logPricingCheckBox.Text = "Einpreisung protokollieren";
             this.logPricingCheckBox.UseVisualStyleBackColor = true;
             this.logPricingCheckBox.CheckedChanged += new System.EventHandler(this.OnLogPricingCheckBoxCheckedChanged);
+            // 
+            // includeFeaturesForPricingCheckBox
+            // 
+            this.includeFeaturesForPricingCheckBox.AutoSize = true;
+            this.includeFeaturesForPricingCheckBox.Location = new System.Drawing.Point(3, 51);
+            this.includeFeaturesForPricingCheckBox.Name = "includeFeaturesForPricingCheckBox";
+            this.includeFeaturesForPricingCheckBox.Size = new System.Drawing.Size(283, 17);
+            this.includeFeaturesForPricingCheckBox.TabIndex = 1;
+            this.includeFeaturesForPricingCheckBox.Text = "Ausstattungen bei der Einpreisung berücksichtigen";
+            this.includeFeaturesForPricingCheckBox.UseVisualStyleBackColor = true;
+            this.includeFeaturesForPricingCheckBox.CheckedChanged += new System.EventHandler(this.OnIncludeFeaturesForPricingCheckBoxCheckedChanged);
             // 
             // label2
             // 
@@ -245,6 +257,7 @@ namespace Carbon.OptionWindow
             this.Controls.Add(this.negativeThresholdTextbox);
             this.Controls.Add(this.hideNegativeMarginCheckBox);
             this.Controls.Add(this.logPricingCheckBox);
+            this.Controls.Add(this.includeFeaturesForPricingCheckBox);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.margingDisplayLimitMinTextBox);
@@ -272,6 +285,7 @@ namespace Carbon.OptionWindow
         private Carbon.IxneNia.Views.CustomControls.NumericTextBoxWithMinus negativeThresholdTextbox;
         private System.Windows.Forms.CheckBox hideNegativeMarginCheckBox;
         private System.Windows.Forms.CheckBox logPricingCheckBox;
+        private System.Windows.Forms.CheckBox includeFeaturesForPricingCheckBox;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label4;
         private Carbon.IxneNia.Views.CustomControls.NumericTextBoxWithMinus margingDisplayLimitMinTextBox;

@@ -41,6 +41,7 @@ namespace Carbon.OptionWindow
         private void OptionPricingExtentedControlLoad(object sender, EventArgs e)
         {
             logPricingCheckBox.Checked = LogPricingActions;
+            includeFeaturesForPricingCheckBox.Checked = IncludeFeaturesForPricing;
             onlyPrivateWhenMakeModelMissingCheckBox.Checked = OnlyPrivateWhenMakeModelMissing;
             showPriceMargingInListCheckBox.Checked = ShowPriceMarginInsteadPriceProposalInLists;
             showPriceMargingInDetailsCheckBox.Checked = ShowPriceMarginInsteadPriceProposalInDetails;
@@ -74,6 +75,11 @@ namespace Carbon.OptionWindow
         private void OnLogPricingCheckBoxCheckedChanged(object sender, EventArgs e)
         {
             LogPricingActions = logPricingCheckBox.Checked;
+        }
+
+        private void OnIncludeFeaturesForPricingCheckBoxCheckedChanged(object sender, EventArgs e)
+        {
+            IncludeFeaturesForPricing = includeFeaturesForPricingCheckBox.Checked;
         }
 
         private void OnShowPriceMarginInListCheckBoxCheckedChanged(object sender, EventArgs e)

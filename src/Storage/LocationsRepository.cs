@@ -122,7 +122,7 @@ namespace Carbon.Storage
       return GetAll(true).Count > 0;
     }
 
-    static bool Load()
+    internal static bool Load()
     {
       // Cleared first so a failed or partial load leaves no stale entries from earlier.
       locations.Clear();

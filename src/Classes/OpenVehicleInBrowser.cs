@@ -3,6 +3,7 @@ using System.Diagnostics;
 using Carbon.Configs;
 using Carbon.DataModel;
 using Carbon.Logger;
+using MobileLookupData.Enums;
 
 namespace Carbon.Classes
 {
@@ -12,18 +13,30 @@ namespace Carbon.Classes
 	/// </summary>
 	public static class OpenVehicleInBrowser
 	{
+		/// <summary>
+		/// Opens the listing; for a mobile.de vehicle with a dealer page the dealer page instead
+		/// when AppsConfig.OpenDealerDetailsPage is set.
+		/// </summary>
 		public static bool Open(CarContainer cc)
 		{
 			if (cc == null || string.IsNullOrEmpty(cc.carurl))
 			{
 				return false;
 			}
+			string dealerPage = cc.SellerInfo != null ? cc.SellerInfo.MobileDealerHomepageURL : null;
+			bool openDealerPage = AppsConfig.OpenDealerDetailsPage && cc.Market == VehicleMarket.Mobile && !string.IsNullOrEmpty(dealerPage);
+			return OpenUrl(openDealerPage ? dealerPage : cc.carurl);
+		}
+
+		/// <summary>Opens an address in the chosen browser, else in the system's default browser.</summary>
+		public static bool OpenUrl(string url)
+		{
 			string browser = GetBrowserCommand(AppsConfig.useBrowser, AppsConfig.browserPath);
 			try
 			{
 				if (browser != null)
 				{
-					Process.Start(browser, "\"" + cc.carurl + "\"");
+					Process.Start(browser, "\"" + url + "\"");
 					return true;
 				}
 			}
@@ -33,12 +46,12 @@ namespace Carbon.Classes
 			}
 			try
 			{
-				Process.Start(cc.carurl);
+				Process.Start(url);
 				return true;
 			}
 			catch (Exception ex)
 			{
-				ErrorLogging.GetInstance().WriteLogException("OpenVehicleInBrowser.Open", cc.carurl, ex.Message);
+				ErrorLogging.GetInstance().WriteLogException("OpenVehicleInBrowser.Open", url, ex.Message);
 				return false;
 			}
 		}

@@ -598,8 +598,9 @@ namespace Carbon.Classes
 
 			// Longest keywords are searched first, so a longer term claims its span before a
 			// shorter term that lies inside it. With "automatik-getriebe" and "automatik", the
-			// long term marks the whole phrase and the short one is skipped there.
-			keywords = new List<string>(keywords.OrderByDescending(x => x.Length));
+			// long term marks the whole phrase and the short one is skipped there. Empty keywords
+			// are left out: they would be found at every position without end.
+			keywords = new List<string>(keywords.Where(x => !String.IsNullOrEmpty(x)).OrderByDescending(x => x.Length));
 
 			List<IndexModel> markedIndexes = new List<IndexModel>();
 			for (int i = 0; i < keywords.Count; i++)

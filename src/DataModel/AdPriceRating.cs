@@ -5,5 +5,7 @@ namespace Carbon.DataModel
     /// </summary>
     public class AdPriceRating
     {
+        /// <summary>The rating entry of the lookup (its market keys name the rating, e.g. GOOD_PRICE).</summary>
+        public Features.DataModels.FeatureWrapper PriceRating { get; set; }
     }
 }

@@ -304,6 +304,8 @@ namespace Carbon.Forms {
 
       this.parkplatzForm.ParkedVehiclesRemovedAction = ParkplatzFormParkedVehiclesRemoved;
 
+      LoadFilteredVehicles();
+
       // The form stays invisible until setup is complete, so partly built layouts are never shown.
       this.Opacity = 1d;
     }

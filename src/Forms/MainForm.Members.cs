@@ -21,6 +21,7 @@ using Carbon.Logger.ShutdownLogger;
 using Carbon.PopupWindows;
 using Carbon.Storage;
 using Carbon.Storage.Repositories;
+using Carbon.Telephony;
 using Carbon.ThreadManaging;
 using Carbon.Views;
 using Carbon.Views.CustomControls;
@@ -108,6 +109,7 @@ namespace Carbon.Forms
 			{
 				ErrorLogging.GetInstance().WriteLogException("ProgrammHerunterfahren", "Stop", ex.Message);
 			}
+			SaveFilteredVehicles();
 			bool filterSaved = Filter.SaveToXml();
 			ShutdownLogManager.Instance.WriteShutdownLog("Filter gespeichert", filterSaved.ToString());
 			AppsConfig.Save();
@@ -139,10 +141,17 @@ namespace Carbon.Forms
 			}
 		}
 
-		/// <summary>Runs on the UI thread (queue timer): lists the vehicles and hands them to the filter worker.</summary>
+		/// <summary>
+		/// Runs on the UI thread (queue timer): lists the vehicles and hands them to the filter
+		/// worker. With purging by count the list is emptied once it holds more than the set number.
+		/// </summary>
 		private void OnVehiclesQueueDequeued(List<CarContainer> vehicles)
 		{
 			this.allVehiclesListView.BeginUpdate();
+			if (AppsConfig.DeleteAllCarsList && AppsConfig.DeleteAllCarsListByVehicleCount && this.allVehiclesListView.Items.Count > AppsConfig.DeleteAllCarsList_eachquantity)
+			{
+				this.allVehiclesListView.Items.Clear();
+			}
 			foreach (CarContainer vehicle in vehicles)
 			{
 				this.allVehiclesListView.Items.Insert(0, CreateVehicleListItem(vehicle));
@@ -172,6 +181,72 @@ namespace Carbon.Forms
 			PlaySound(vehicle);
 			SendMail(vehicle);
 			MakeAutomaticPhoneCall(vehicle);
+			this.popupWindowsManager?.ShowPopup(vehicle, this.OpenForCarContainer);
+		}
+
+		private string FilteredVehiclesPath
+		{
+			get { return Carbon.App.AppPaths.ConfigPathWithFile("filteredvehicles", "xml"); }
+		}
+
+		/// <summary>With "load and save filtered vehicles" the filtered list is written (newest first).</summary>
+		private void SaveFilteredVehicles()
+		{
+			if (!AppsConfig.loadsavefilteredcars)
+			{
+				return;
+			}
+			try
+			{
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+				System.Xml.XmlElement root = (System.Xml.XmlElement) doc.AppendChild(doc.CreateElement("filteredvehicles"));
+				foreach (ListViewItem item in this.filteredVehiclesListView.Items)
+				{
+					root.AppendChild(((CarContainer) item.Tag).GetVehicleXmlFragment(doc.CreateElement("vehicle"), doc));
+				}
+				doc.Save(FilteredVehiclesPath);
+			}
+			catch (Exception ex)
+			{
+				ErrorLogging.GetInstance().WriteLogException("SaveFilteredVehicles", FilteredVehiclesPath, ex.Message);
+			}
+		}
+
+		/// <summary>
+		/// With "load and save filtered vehicles" the saved list comes back, each vehicle to its
+		/// filter, with its found time or (SaveOriginalFilteredVehicleDatetime off) the start time.
+		/// </summary>
+		private void LoadFilteredVehicles()
+		{
+			if (!AppsConfig.loadsavefilteredcars || !File.Exists(FilteredVehiclesPath))
+			{
+				return;
+			}
+			try
+			{
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+				doc.Load(FilteredVehiclesPath);
+				DateTime now = DateTime.Now;
+				this.filteredVehiclesListView.BeginUpdate();
+				foreach (System.Xml.XmlElement element in doc.DocumentElement.SelectNodes("vehicle"))
+				{
+					CarContainer vehicle = new CarContainer();
+					if (vehicle.LoadXmlVehicleElement(element))
+					{
+						if (!AppsConfig.SaveOriginalFilteredVehicleDatetime)
+						{
+							vehicle.FoundDate = now;
+						}
+						Filter.GetFilterByFilterId(vehicle.foundFromFilter)?.AddVehicle(vehicle);
+						this.filteredVehiclesListView.Items.Add(CreateVehicleListItem(vehicle));
+					}
+				}
+				this.filteredVehiclesListView.EndUpdate();
+			}
+			catch (Exception ex)
+			{
+				ErrorLogging.GetInstance().WriteLogException("LoadFilteredVehicles", FilteredVehiclesPath, ex.Message);
+			}
 		}
 
 		private ListViewItem CreateVehicleListItem(CarContainer vehicle)
@@ -519,9 +594,22 @@ namespace Carbon.Forms
 			}
 		}
 
+		/// <summary>Double-click: opens the vehicle (1), dials its seller (2) or both (3).</summary>
 		private void OnVehicleListItemActivate(object sender, EventArgs e)
 		{
-			OpenForCarContainer(GetSelectedVehicle(sender as ListView));
+			CarContainer vehicle = GetSelectedVehicle(sender as ListView);
+			if (vehicle == null)
+			{
+				return;
+			}
+			if (AppsConfig.DoubleclickBehavior != 2)
+			{
+				OpenForCarContainer(vehicle);
+			}
+			if (AppsConfig.DoubleclickBehavior == 2 || AppsConfig.DoubleclickBehavior == 3)
+			{
+				CallOfferer.GetInstance().MakeCall(vehicle, string.Empty);
+			}
 		}
 
 		private void OnVehicleListOpenBrowserClick(object sender, EventArgs e)

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using Carbon.App;
@@ -35,6 +37,25 @@ namespace Carbon.Helpers
 		public static string GetUpdateDownloadURL()
 		{
 			return AppsConfig.UpdateURL;
+		}
+
+		/// <summary> A bitmap as a data URI ("data:image/png;base64,..."). </summary>
+		public static string BitmapToDatastring(Bitmap bitmap, string mimeType)
+		{
+			using (MemoryStream stream = new MemoryStream())
+			{
+				bitmap.Save(stream, ImageFormat.Png);
+				return "data:" + mimeType + ";base64," + Convert.ToBase64String(stream.ToArray());
+			}
+		}
+
+		/// <summary> The blank picture shown for a vehicle without pictures, as a data URI. </summary>
+		public static string GetPlaceholderImageString()
+		{
+			using (Bitmap placeholder = new Bitmap(320, 240))
+			{
+				return BitmapToDatastring(placeholder, "image/png");
+			}
 		}
 	}
 }

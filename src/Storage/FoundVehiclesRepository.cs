@@ -11,6 +11,12 @@ namespace Carbon.Storage
         public delegate void NewFoundVehicleDelegate(KeyValuePair<string, DateTime> vehicle);
         private NewFoundVehicleDelegate events;
 
+        /// <summary>Tells the listeners of a vehicle just found.</summary>
+        public void Add(string vehicleId, DateTime foundTime)
+        {
+            events?.Invoke(new KeyValuePair<string, DateTime>(vehicleId, foundTime));
+        }
+
         public void AddEventListener(NewFoundVehicleDelegate eventListener)
         {
             events += eventListener;

@@ -21,6 +21,9 @@ namespace Carbon.Telephony
 
 		public bool IsInitialized { get; private set; }
 
+		/// <summary>Hands a number to the telephone; by default the system's "tel:" handler.</summary>
+		public Action<string> Dialer { get; set; } = number => Process.Start("tel:" + number);
+
 		/// <summary>The last number handed to the dialler.</summary>
 		public string LastDialledNumber { get; private set; }
 
@@ -43,7 +46,7 @@ namespace Carbon.Telephony
 			LastDialledNumber = number;
 			try
 			{
-				Process.Start("tel:" + number);
+				Dialer(number);
 			}
 			catch (Exception ex)
 			{

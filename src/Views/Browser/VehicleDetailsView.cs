@@ -1,17 +1,28 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Carbon.Classes;
 using Carbon.Configs;
 using Carbon.DataModel;
+using Carbon.Storage.Repositories;
+using Carbon.Telephony;
 
 namespace Carbon.Views.Browser
 {
 	/// <summary>
-	/// Shows the details of one vehicle in a read-only text box, scaled by the zoom factor set in
-	/// the details context menu.
+	/// Shows the details page of one vehicle (PreviewHtmlCreator's page from the CarTemplate
+	/// resources) as text, scaled by the zoom factor set in the details context menu, with the
+	/// page's links below it: "tel:" dials the seller, "route:" opens the route in the browser,
+	/// "reload:" asks for the missing pictures (ReloadPicturesAction), "dealer:" opens the dealer
+	/// page and "gallery:" the first picture.
 	/// </summary>
 	public class VehicleDetailsView : UserControl
 	{
 		private readonly RichTextBox detailsTextBox = new RichTextBox();
+		private readonly FlowLayoutPanel linkPanel = new FlowLayoutPanel();
+		private CarContainer vehicle;
 
 		public VehicleDetailsView()
 		{
@@ -19,32 +30,84 @@ namespace Carbon.Views.Browser
 			detailsTextBox.BorderStyle = BorderStyle.None;
 			detailsTextBox.BackColor = System.Drawing.Color.White;
 			detailsTextBox.Dock = DockStyle.Fill;
+			linkPanel.Dock = DockStyle.Bottom;
+			linkPanel.AutoSize = true;
 			Controls.Add(detailsTextBox);
+			Controls.Add(linkPanel);
 			Dock = DockStyle.Fill;
 			ContextMenuStripChanged += (s, e) => detailsTextBox.ContextMenuStrip = ContextMenuStrip;
 		}
 
+		/// <summary>The page now shown (HTML).</summary>
+		public string DocumentText { get; private set; }
+
+		/// <summary>The links of the page now shown: (address, text).</summary>
+		public List<KeyValuePair<string, string>> Links { get; } = new List<KeyValuePair<string, string>>();
+
+		/// <summary>Called by the picture-reload link with the vehicle shown.</summary>
+		public Action<CarContainer> ReloadPicturesAction { get; set; }
+
 		public void SetDetailsFromCarContainer(CarContainer carContainer)
 		{
+			vehicle = carContainer;
+			Links.Clear();
+			linkPanel.Controls.Clear();
 			if (carContainer == null)
 			{
+				DocumentText = string.Empty;
 				detailsTextBox.Clear();
 				return;
 			}
-			detailsTextBox.Text = string.Join(Environment.NewLine, new[]
+			FilterContainer filter = carContainer.foundFromFilter != 0 ? Filter.GetFilterByFilterId(carContainer.foundFromFilter) : null;
+			DocumentText = new PreviewHtmlCreator().CreatePreviewForCarContainer(carContainer, filter);
+			foreach (Match link in Regex.Matches(DocumentText, "<a href=\"([^\"]*)\">(.*?)</a>", RegexOptions.Singleline))
 			{
-				carContainer.marke_modell,
-				"Börse: " + carContainer.Market,
-				"Preis: " + carContainer.Price.ToString("N0") + " €",
-				"Erstzulassung: " + carContainer.FirstRegistration,
-				"Kilometer: " + carContainer.Mileage.ToString("N0"),
-				"Leistung: " + carContainer.Power + " kW",
-				"Standort: " + carContainer.zip + " " + carContainer.ort,
-				"Telefon: " + carContainer.telefon,
-				"Gefunden: " + carContainer.FoundDate,
-				carContainer.carurl
-			});
+				string text = HtmlToText(link.Groups[2].Value).Trim().TrimEnd(',');
+				if (text.Length > 0)
+				{
+					string href = WebUtility.HtmlDecode(link.Groups[1].Value);
+					Links.Add(new KeyValuePair<string, string>(href, text));
+					LinkLabel linkLabel = new LinkLabel { Text = text, AutoSize = true, Tag = href };
+					linkLabel.LinkClicked += (s, e) => Navigate((string) ((Control) s).Tag);
+					linkPanel.Controls.Add(linkLabel);
+				}
+			}
+			detailsTextBox.Text = HtmlToText(Regex.Replace(DocumentText, "<(style|head)[^>]*>.*?</\\1>|<a href=\"[^\"]*\">.*?</a>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase));
 			SetZoom();
+		}
+
+		/// <summary>Follows a link of the page.</summary>
+		public void Navigate(string href)
+		{
+			int colon = href.IndexOf(':');
+			string scheme = colon > 0 ? href.Substring(0, colon) : href;
+			string value = colon > 0 ? href.Substring(colon + 1) : string.Empty;
+			switch (scheme)
+			{
+				case "tel":
+					CallOfferer.GetInstance().MakeCall(vehicle, value);
+					break;
+				case "route":
+					OpenVehicleInBrowser.OpenUrl(AppsConfig.RoutePageBase + Uri.EscapeDataString(value));
+					break;
+				case "reload":
+					ReloadPicturesAction?.Invoke(vehicle);
+					break;
+				case "dealer":
+					OpenVehicleInBrowser.OpenUrl(vehicle.SellerInfo != null ? vehicle.SellerInfo.MobileDealerHomepageURL : vehicle.carurl);
+					break;
+				case "gallery":
+					OpenVehicleInBrowser.OpenUrl(vehicle.picturelist.Count > 0 ? vehicle.picturelist[0] : vehicle.carurl);
+					break;
+			}
+		}
+
+		private static string HtmlToText(string html)
+		{
+			string text = Regex.Replace(html, "<br\\s*/?>|</(p|tr|div|h4)>", "\n", RegexOptions.IgnoreCase);
+			text = Regex.Replace(text, "</td>", "\t", RegexOptions.IgnoreCase);
+			text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", string.Empty));
+			return Regex.Replace(text, "[ \t]*\n[\\s]*\n", "\n").Trim();
 		}
 
 		public void SetZoom()

@@ -197,17 +197,6 @@ namespace Carbon.Configs
 		/// <summary> standardbrowser, internetexplorer, mozillafirefox, opera, chrome or benutzerdefiniert (browserPath). </summary>
 		public static string useBrowser = "standardbrowser";
 		public static string browserPath = string.Empty;
-		/// <summary> Purge by count: the all-vehicles list is emptied when it holds more than this many vehicles. </summary>
-		public static int DeleteAllCarsList_eachquantity = 5000;
-		/// <summary> Double-click on a vehicle: 1 opens it, 2 dials the seller, 3 does both. </summary>
-		public static int DoubleclickBehavior = 1;
-		/// <summary> The filtered vehicles are saved at the end and loaded at the next start (with their found time, or the start time). </summary>
-		public static bool loadsavefilteredcars;
-		public static bool SaveOriginalFilteredVehicleDatetime = true;
-		/// <summary> Balloon for every match: shown ballonShowDuration seconds, bottom right (ballonPosition 1) or bottom left. </summary>
-		public static bool ballonActive = true;
-		public static int ballonPosition = 1;
-		public static int ballonShowDuration = 8;
 
 		public static readonly FontConfig GefilterteFont = new FontConfig();
 		public static readonly FontConfig ParkplatzFont = new FontConfig();
@@ -238,8 +227,10 @@ namespace Carbon.Configs
 
 		#region Settings window pages (SettingsForm copies them into the pages and back)
 
+		/// <summary> The filtered vehicles are saved at the end and loaded at the next start (with their found time, or the start time). </summary>
 		public static bool loadsavefilteredcars;
 		public static bool SaveOriginalFilteredVehicleDatetime;
+		/// <summary> Purge by count: the all-vehicles list is emptied when it holds more than this many vehicles. </summary>
 		public static int DeleteAllCarsList_eachquantity = 5000;
 		/// <summary> Double click on a vehicle: 1 opens it, 2 dials, 3 does both. </summary>
 		public static int DoubleclickBehavior = 1;

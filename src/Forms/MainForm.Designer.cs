@@ -395,6 +395,20 @@ namespace Carbon.Forms
 			this.filterContextDeactivateMenuItem.Name = "filterContextDeactivateMenuItem";
 			this.filterContextDeactivateMenuItem.Text = "Alle Filter deaktivieren";
 			this.filterContextDeactivateMenuItem.Click += new System.EventHandler(this.OnDeactivateToolStripMenuItemClick);
+			// 
+			// filterContextEditMenuItem, filterContextDeleteMenuItem (the selected filter)
+			// 
+			this.filterContextEditMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.filterContextEditMenuItem.Name = "filterContextEditMenuItem";
+			this.filterContextEditMenuItem.Text = "Filter bearbeiten";
+			this.filterContextEditMenuItem.Click += new System.EventHandler(this.OnFilterListViewItemActivate);
+			this.filterContextDeleteMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.filterContextDeleteMenuItem.Name = "filterContextDeleteMenuItem";
+			this.filterContextDeleteMenuItem.Text = "Filter löschen";
+			this.filterContextDeleteMenuItem.Click += new System.EventHandler(this.OnFilterContextDeleteMenuItemClick);
+			this.filterContextMenuStrip.Items.Add(this.filterContextEditMenuItem);
+			this.filterContextMenuStrip.Items.Add(this.filterContextDeleteMenuItem);
+			this.filterListView.ItemActivate += new System.EventHandler(this.OnFilterListViewItemActivate);
 			//
 			// zoom50MenuItem
 			//
@@ -737,6 +751,8 @@ namespace Carbon.Forms
 		private System.Windows.Forms.ToolStripMenuItem filterContextNewFilterMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem filterContextActivateMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem filterContextDeactivateMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem filterContextEditMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem filterContextDeleteMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem zoom50MenuItem;
 		private System.Windows.Forms.ToolStripMenuItem zoom75MenuItem;
 		private System.Windows.Forms.ToolStripMenuItem zoom100MenuItem;

@@ -25,6 +25,7 @@ using Carbon.ThreadManaging;
 using Carbon.Views;
 using Carbon.Views.CustomControls;
 using Carbon.Views.List.Filter;
+using Carbon.WPF_FilterInput.ViewModels;
 using MobileLookupData.Enums;
 
 namespace Carbon.Forms
@@ -239,19 +240,59 @@ namespace Carbon.Forms
 			return null;
 		}
 
-		/// <summary>Adds a new, active filter with a free name and selects it (the editor comes with the filter issue).</summary>
+		/// <summary>Opens the filter editor for a new filter.</summary>
 		private void CreateFilter()
 		{
-			string name = "Neuer Filter";
-			for (int i = 2; Filter.GetFilterList().Any(f => f.Filtername == name); i++)
+			EditFilter(null);
+		}
+
+		/// <summary>
+		/// Opens the filter editor (null: a new filter). After OK the editor has stored the filter;
+		/// the list is rebuilt and the filter selected, which shows it in the details panel.
+		/// </summary>
+		private void EditFilter(FilterContainer filter)
+		{
+			FilterManagerViewModel viewModel = new FilterManagerViewModel(filter);
+			if (this.filterEditor(viewModel))
 			{
-				name = "Neuer Filter " + i;
+				UpdateFilterListView();
+				SelectFilter(FilterManagerViewModel.currentFilter.FilterId);
 			}
-			FilterContainer filter = new FilterContainer();
-			filter.Filtername = name;
-			Filter.InsertList(new List<FilterContainer> { filter });
+		}
+
+		/// <summary>Shows the editor and tells whether it saved; the WPF window is reached only here (tests set their own).</summary>
+		internal Func<FilterManagerViewModel, bool> filterEditor = viewModel => ShowFilterEditorWindow(viewModel);
+
+		private static bool ShowFilterEditorWindow(FilterManagerViewModel viewModel)
+		{
+			return WPF_FilterInput.View.FilterManagerWindow.ShowEditor(viewModel);
+		}
+
+		private void OnFilterListViewItemActivate(object sender, EventArgs e)
+		{
+			FilterContainer filter = this.filterListView.SelectedItems.Count > 0 ? this.filterListView.SelectedItems[0].Tag as FilterContainer : null;
+			if (filter != null)
+			{
+				EditFilter(filter);
+			}
+		}
+
+		private void OnFilterContextDeleteMenuItemClick(object sender, EventArgs e)
+		{
+			FilterContainer filter = this.filterListView.SelectedItems.Count > 0 ? this.filterListView.SelectedItems[0].Tag as FilterContainer : null;
+			if (filter != null && MessageBox.Show("Filter \"" + filter.Filtername + "\" löschen?", AppsConfig.ApplicationName,
+				MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			{
+				DeleteFilter(filter);
+			}
+		}
+
+		/// <summary>Removes the filter (with its hits) from the store, saves it and rebuilds the list.</summary>
+		private void DeleteFilter(FilterContainer filter)
+		{
+			Filter.Delete(filter);
+			Filter.SaveToXml();
 			UpdateFilterListView();
-			SelectFilter(filter.FilterId);
 		}
 
 		/// <summary>Activates or deactivates every filter and saves the store.</summary>

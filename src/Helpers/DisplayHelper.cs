@@ -10,6 +10,21 @@ namespace Carbon.Helpers
 	/// <summary> Texts for the filter details panel. </summary>
 	public static class DisplayHelper
 	{
+		/// <summary> The name, then one line per market with the vehicle classes offered there, then the note if any. </summary>
+		public static string GetTooltip(string displayValue, Dictionary<VehicleMarket, List<VehicleClasses>> supportedVehicleClasses, string note)
+		{
+			var lines = new List<string> { displayValue };
+			if (supportedVehicleClasses != null)
+			{
+				lines.AddRange(supportedVehicleClasses.Select(m => m.Key + ": " + string.Join(", ", m.Value.Distinct())));
+			}
+			if (!string.IsNullOrEmpty(note))
+			{
+				lines.Add(note);
+			}
+			return string.Join("\n", lines);
+		}
+
 		/// <summary> "Class: category, category; Class: ..." with the categories' display names. </summary>
 		public static string GetFilterCategoriesForFilterDetails(Dictionary<VehicleClasses, List<string>> filterCategories)
 		{

@@ -15,6 +15,12 @@ namespace Carbon.Helpers
 			return list == null ? null : new List<string>(list);
 		}
 
+		/// <summary> The comma-separated entries, trimmed; empty entries stay ("A,,B" gives three). Null or empty text gives an empty list. </summary>
+		public static List<string> CsvStringToStringList(string csv)
+		{
+			return string.IsNullOrEmpty(csv) ? new List<string>() : csv.Split(',').Select(x => x.Trim()).ToList();
+		}
+
 		/// <summary> Equal text, ignoring case and surrounding blanks. </summary>
 		public static bool StringCompare(string first, string second)
 		{

@@ -50,6 +50,24 @@ namespace Carbon.UserControls
 			this.priceMarginMinTextBox.Enabled = state;
 		}
 
+		/// <summary> Shows the filter's pricing flag and margins; an unset margin (0) leaves its box empty. </summary>
+		public void ReadFilter(DataModel.FilterContainer filter)
+		{
+			this.doPricingForFilteredVehiclesCheckBox.Checked = filter.DoPricingForFilteredVehicles;
+			this.SetControlEnabled(filter.DoPricingForFilteredVehicles);
+			this.priceMarginMinTextBox.Text = filter.PriceMarginMin != 0 ? filter.PriceMarginMin.ToString() : "";
+			this.priceMarginMaxTextBox.Text = filter.PriceMarginMax != 0 ? filter.PriceMarginMax.ToString() : "";
+		}
+
+		/// <summary> An empty or unreadable margin is stored as 0. </summary>
+		public void WriteFilter(DataModel.FilterContainer filter)
+		{
+			int value;
+			filter.DoPricingForFilteredVehicles = this.doPricingForFilteredVehiclesCheckBox.Checked;
+			filter.PriceMarginMin = int.TryParse(this.priceMarginMinTextBox.Text, out value) ? value : 0;
+			filter.PriceMarginMax = int.TryParse(this.priceMarginMaxTextBox.Text, out value) ? value : 0;
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)

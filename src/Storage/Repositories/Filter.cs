@@ -21,6 +21,9 @@ namespace Carbon.Storage.Repositories
         public static List<FilterContainer> GetFilterList() => repository.GetFilterList();
         public static FilterContainer GetFilterByFilterId(int id) => repository.GetFilterByFilterId(id);
         public static int GetFilterCount() => repository.GetFilterCount();
+        public static void Insert(FilterContainer filter, bool saveFile = true) => repository.Insert(filter, saveFile);
+        public static void Update(FilterContainer oldFilter, FilterContainer newFilter) => repository.Update(oldFilter, newFilter);
+        public static void Delete(FilterContainer filter) => repository.Delete(filter);
         public static void InsertList(List<FilterContainer> collection, bool saveFile = true, bool checkFilterId = true) => repository.InsertList(collection, saveFile, checkFilterId);
     }
 }

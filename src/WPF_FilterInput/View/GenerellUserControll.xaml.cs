@@ -1,15 +1,11 @@
-using Carbon.Communication;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Carbon.WPF_FilterInput.ViewModels;
 using MergedLookupLibrary;
-using MergedLookupLibrary.Caching;
 using MergedLookupLibrary.DataModels;
-using MergedLookupLibrary.Enums;
 using Carbon.WPF_FilterInput.MasterCheckBox;
-using LookupLibrary.GetId;
 
 namespace Carbon.WPF_FilterInput.View
 {

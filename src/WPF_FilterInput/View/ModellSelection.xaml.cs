@@ -3,12 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using MergedLookupLibrary;
-using MergedLookupLibrary.Caching;
 using MergedLookupLibrary.DataModels;
-using MergedLookupLibrary.Enums;
-using LookupLibrary.ModelManagers;
-using LookupLibrary.ModelScore;
-using LookupLibrary.Models;
+using MobileLookupData.Enums;
 using Carbon.WPF_FilterInput.ViewModels;
 
 namespace Carbon.WPF_FilterInput.View

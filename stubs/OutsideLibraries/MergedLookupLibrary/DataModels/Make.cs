@@ -1,6 +1,7 @@
 // Stands in for the maker's MergedLookupLibrary (namespace MergedLookupLibrary.DataModels): a make
 // of the merged make/model lookup, with its keys and names on each market source.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MergedLookupLibrary.DataModels
 {
@@ -52,6 +53,22 @@ namespace MergedLookupLibrary.DataModels
         public List<ModelGroup> GetModelGroup()
         {
             return modelGroups;
+        }
+
+        /// <summary>
+        /// Sub-makes listed under this make (none in the built-in data).
+        /// </summary>
+        public List<Make> GetMakes()
+        {
+            return new List<Make>();
+        }
+
+        /// <summary>
+        /// The vehicle classes in which the make has no models listed.
+        /// </summary>
+        public List<Models> GetNoModels()
+        {
+            return models.Where(m => m.GetModels().Count == 0).ToList();
         }
     }
 }

@@ -28,6 +28,7 @@ namespace Carbon.Tests
 
 		public FilterListTests()
 		{
+			Dispose(false);
 			Filter.InsertList(new List<FilterContainer> { audi, bmw }, false);
 			// Selection needs the list's window handle; creating it does not run the form's Load.
 			Assert.NotEqual(IntPtr.Zero, List.Handle);
@@ -36,13 +37,16 @@ namespace Carbon.Tests
 			Call("UpdateFilterListView");
 		}
 
-		public void Dispose()
+		public void Dispose() => Dispose(true);
+
+		/// <summary> Empties the store (other tests may have left filters in it) and, at the end, closes the form. </summary>
+		private void Dispose(bool disposeForm)
 		{
 			foreach (var filter in Filter.GetFilterList().ToList())
 			{
 				Filter.Delete(filter);
 			}
-			form.Dispose();
+			if (disposeForm) form.Dispose();
 		}
 
 		private T Get<T>(string name) => (T) typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

@@ -20,6 +20,7 @@ namespace Carbon.Forms
 		public const int RefusalShowMs = 5000;
 
 		private readonly LogOnAction action;
+		private readonly Form mainForm;
 		private readonly ErrorLogging logger;
 		private readonly Label statusLabel;
 		private readonly Timer closeTimer;
@@ -27,6 +28,7 @@ namespace Carbon.Forms
 		public SplashForm(LogOnAction action, Form mainForm, ErrorLogging logger)
 		{
 			this.action = action;
+			this.mainForm = mainForm;
 			this.logger = logger;
 			LogOnResult = new IxneNiaLogOnResult(IxneNiaLogOnResultStatus.Exception, "Die Anmeldung wurde nicht ausgeführt.");
 			FormBorderStyle = FormBorderStyle.None;
@@ -73,6 +75,8 @@ namespace Carbon.Forms
 		{
 			if (LogOnResult.LogOnStatus == IxneNiaLogOnResultStatus.OK)
 			{
+				// The main window's filters are loaded while the splash is still shown.
+				(mainForm as MainForm)?.LoadFilter();
 				DialogResult = DialogResult.OK;
 				Close();
 				return;

@@ -36,6 +36,7 @@ namespace Carbon.Views.Browser
 			Controls.Add(linkPanel);
 			Dock = DockStyle.Fill;
 			ContextMenuStripChanged += (s, e) => detailsTextBox.ContextMenuStrip = ContextMenuStrip;
+			ReloadPicturesAction = ReloadPictures;
 		}
 
 		/// <summary>The page now shown (HTML).</summary>
@@ -46,6 +47,14 @@ namespace Carbon.Views.Browser
 
 		/// <summary>Called by the picture-reload link with the vehicle shown.</summary>
 		public Action<CarContainer> ReloadPicturesAction { get; set; }
+
+		/// <summary>Asks the vehicle's market for its missing pictures and shows the vehicle again once they are in.</summary>
+		private void ReloadPictures(CarContainer carContainer)
+		{
+			PreviewPictureLoader loader = new PreviewPictureLoader();
+			loader.PicturesReloadedAction = reloaded => BeginInvoke(new Action(() => SetDetailsFromCarContainer(reloaded)));
+			loader.SearchMissingInformationsAsync(carContainer);
+		}
 
 		public void SetDetailsFromCarContainer(CarContainer carContainer)
 		{

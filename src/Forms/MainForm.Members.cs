@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Carbon.Classes;
 using Carbon.Classes.Data.ParkingVehicles;
 using Carbon.Configs;
+using Carbon.Enums;
 using Carbon.Controllers;
 using Carbon.DataModel;
 using Carbon.ExchangeInterfaces.Base.Worker;
@@ -429,6 +430,12 @@ namespace Carbon.Forms
 			SetSplitterDistance(detailsSplitContainer, ViewConfig.VehicleDetailsSplitterDistance);
 			ColumnsSettingsController.Apply(this.allVehiclesListView, ViewConfig.AllVehiclesListColumns);
 			ColumnsSettingsController.Apply(this.filteredVehiclesListView, ViewConfig.FilteredVehiclesListColumns);
+			// The view settings choose the left side (filter list with all vehicles, all vehicles
+			// alone, or nothing but the filtered vehicles) and the two details panels.
+			this.filterAndVehiclesSplitContainer.Panel1Collapsed = AppsConfig.DisplayVehicleList == DisplayVehicleListOptions.OnlyFilteredList;
+			this.filterListSplitContainer.Panel1Collapsed = AppsConfig.DisplayVehicleList == DisplayVehicleListOptions.AllVehiclesList;
+			this.allVehiclesAndFilterDetailsSplitContainer.Panel2Collapsed = !AppsConfig.showFilterDetails;
+			this.filteredVehiclesAndFilterDetailsSplitContainer.Panel2Collapsed = !AppsConfig.showVehicleDetails;
 		}
 
 		/// <summary>Distances that no longer fit the panel's minimum sizes are left out.</summary>

@@ -30,14 +30,14 @@ namespace Carbon.LibraryDataCenter
             {
                 VehicleClasses.Car, new Dictionary<string, string>
                 {
-                    { "Limousine", "LIMOUSINE" },
-                    { "Kombi", "ESTATE_CAR" },
-                    { "Cabrio", "CABRIO" },
-                    { "Sportwagen", "SPORTS_CAR" },
-                    { "Gelaendewagen", "OFFROAD" },
-                    { "Kleinwagen", "SMALL_CAR" },
-                    { "Van", "VAN" },
-                    { "Andere", "OTHER_CAR" },
+                    { "Limousine", "Limousine" },
+                    { "Kombi", "EstateCar" },
+                    { "Cabrio", "Cabrio" },
+                    { "Sportwagen", "SportsCar" },
+                    { "Gelaendewagen", "OffRoad" },
+                    { "Kleinwagen", "SmallCar" },
+                    { "Van", "Van" },
+                    { "Andere", "OtherCar" },
                 }
             },
         };

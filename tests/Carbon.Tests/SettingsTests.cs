@@ -9,6 +9,7 @@ using Carbon.App;
 using Carbon.Configs;
 using Carbon.Controllers;
 using Carbon.DataModel;
+using Carbon.Enums;
 using Carbon.Forms;
 using Carbon.Logger;
 using Carbon.Net_SelfRead;
@@ -360,6 +361,35 @@ namespace Carbon.Tests
 				ViewConfig.AllVehiclesListColumns = old;
 				ViewConfig.FilteredVehiclesListColumns = oldFiltered;
 				AppsConfig.Save();
+			}
+		}
+
+		[Theory]
+		[InlineData(DisplayVehicleListOptions.OnlyFilteredList, true, false)]
+		[InlineData(DisplayVehicleListOptions.AllVehiclesList, false, true)]
+		[InlineData(DisplayVehicleListOptions.BothLists, false, false)]
+		public void TodoAfterOptionsClose_ShowsTheListsAndPanelsTheViewSettingsChoose(DisplayVehicleListOptions lists, bool leftHidden, bool filterListHidden)
+		{
+			var old = Tuple.Create(AppsConfig.DisplayVehicleList, AppsConfig.showFilterDetails, AppsConfig.showVehicleDetails);
+			try
+			{
+				AppsConfig.DisplayVehicleList = lists;
+				AppsConfig.showFilterDetails = false;
+				AppsConfig.showVehicleDetails = true;
+				using (var form = new MainForm())
+				{
+					form.GetType().GetMethod("TodoAfterOptionsClose", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { false });
+					Assert.Equal(leftHidden, Get<SplitContainer>(form, "filterAndVehiclesSplitContainer").Panel1Collapsed);
+					Assert.Equal(filterListHidden, Get<SplitContainer>(form, "filterListSplitContainer").Panel1Collapsed);
+					Assert.True(Get<SplitContainer>(form, "allVehiclesAndFilterDetailsSplitContainer").Panel2Collapsed);
+					Assert.False(Get<SplitContainer>(form, "filteredVehiclesAndFilterDetailsSplitContainer").Panel2Collapsed);
+				}
+			}
+			finally
+			{
+				AppsConfig.DisplayVehicleList = old.Item1;
+				AppsConfig.showFilterDetails = old.Item2;
+				AppsConfig.showVehicleDetails = old.Item3;
 			}
 		}
 	}

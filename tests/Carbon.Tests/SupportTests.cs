@@ -360,13 +360,15 @@ namespace Carbon.Tests
 			return path;
 		}
 
-		/// <summary>Runs the message loop until the condition holds or the time is up.</summary>
+		/// <summary>Runs the message loops (this thread's and the UI thread's, where WinForms hands
+		/// completions) until the condition holds or the time is up.</summary>
 		private static void Pump(Func<bool> done, int timeoutMs)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
 			while (!done() && watch.ElapsedMilliseconds < timeoutMs)
 			{
 				Application.DoEvents();
+				Carbon.Tests.Support.TestSupport.RunSta(Application.DoEvents);
 				Thread.Sleep(20);
 			}
 		}

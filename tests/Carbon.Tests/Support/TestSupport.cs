@@ -38,17 +38,7 @@ namespace Carbon.Tests.Support
 			{
 				if (uiThread == null)
 				{
-					// Between actions the thread handles its messages, so that what WinForms hands to
-					// its UI thread (completion events, BeginInvoke) runs as it would in the program.
-					uiThread = new Thread(() =>
-					{
-						while (true)
-						{
-							Action next;
-							if (uiActions.TryTake(out next, 20)) next();
-							else System.Windows.Forms.Application.DoEvents();
-						}
-					});
+					uiThread = new Thread(() => { foreach (Action next in uiActions.GetConsumingEnumerable()) next(); });
 					uiThread.SetApartmentState(ApartmentState.STA);
 					uiThread.IsBackground = true;
 					uiThread.Start();

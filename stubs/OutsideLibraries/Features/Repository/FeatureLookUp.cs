@@ -41,7 +41,7 @@ namespace Features.Repository
         // Per vehicle class: display name | mobile.de key | AutoScout24 key, then its body categories.
         private static readonly Dictionary<VehicleClasses, string[]> CategoryTable = new Dictionary<VehicleClasses, string[]>
         {
-            { VehicleClasses.Car, new[] { "Pkw|Car|C", "Limousine|LIMOUSINE|6", "Kombi|ESTATE_CAR|5", "Cabrio/Roadster|CABRIO|2", "Sportwagen/Coupé|SPORTS_CAR|3", "SUV/Geländewagen/Pickup|OFFROAD|4", "Kleinwagen|SMALL_CAR|1", "Van/Minibus|VAN|12", "Andere|OTHER_CAR|7" } },
+            { VehicleClasses.Car, new[] { "Pkw|Car|C", "Limousine|Limousine|6", "Kombi|EstateCar|5", "Cabrio/Roadster|Cabrio|2", "Sportwagen/Coupé|SportsCar|3", "SUV/Geländewagen/Pickup|OffRoad|4", "Kleinwagen|SmallCar|1", "Van/Minibus|Van|12", "Andere|OtherCar|7" } },
             { VehicleClasses.Motorbike, new[] { "Motorrad|Motorbike|B", "Chopper/Cruiser|CHOPPER_CRUISER|101", "Sportler/Supersportler|SPORTS_BIKE|102", "Motorroller/Scooter|SCOOTER|103" } },
             { VehicleClasses.MobileHome, new[] { "Wohnmobil|MobileHome|N" } },
             { VehicleClasses.VanUpTo7500, new[] { "Transporter bis 7,5 t|VanUpTo7500|X" } },

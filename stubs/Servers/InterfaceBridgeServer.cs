@@ -9,52 +9,23 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml.Linq;
 
 namespace Carbon.StandIns
 {
-	public class InterfaceBridgeServer : IDisposable
+	public class InterfaceBridgeServer : HttpStandIn
 	{
 		private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
 		private static readonly XNamespace Mib = "http://www.ixnenia.de/MobileInterfaceBridge";
-		private readonly HttpListener listener;
 		private readonly string dataFile;
 
 		public InterfaceBridgeServer(int port, string dataFile = null)
 		{
 			this.dataFile = dataFile ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "bridge.xml");
-			listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			new Thread(Run) { IsBackground = true, Name = "InterfaceBridgeServer" }.Start();
+			Start("bridge", port);
 		}
 
-		private void Run()
-		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = listener.GetContext();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				try
-				{
-					Answer(context);
-				}
-				catch (Exception ex)
-				{
-					Console.Error.WriteLine("bridge: " + ex.Message);
-				}
-			}
-		}
-
-		private void Answer(HttpListenerContext context)
+		protected override void Answer(HttpListenerContext context)
 		{
 			XDocument request = XDocument.Load(context.Request.InputStream);
 			XElement operation = request.Root.Element(Soap + "Body").Elements().First();
@@ -74,10 +45,7 @@ namespace Carbon.StandIns
 				body = new XElement(Soap + "Fault", new XElement("faultcode", "soap:Client"), new XElement("faultstring", "Unbekannte Operation " + operation.Name.LocalName));
 			}
 			byte[] answer = Encoding.UTF8.GetBytes(new XDocument(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", body))).ToString(SaveOptions.DisableFormatting));
-			context.Response.StatusCode = status;
-			context.Response.ContentType = "text/xml; charset=utf-8";
-			context.Response.OutputStream.Write(answer, 0, answer.Length);
-			context.Response.Close();
+			Write(context, status, "text/xml; charset=utf-8", answer);
 		}
 
 		private static XElement Result(string key, string clientId, XElement ads)
@@ -108,11 +76,6 @@ namespace Carbon.StandIns
 				new XElement(Mib + "ReturnedBuffer", buffer),
 				new XElement(Mib + "ExceptionMessage", exception == "None" ? string.Empty : "Anzeige " + key + ": " + exception),
 				new XElement(Mib + "ExceptionType", exception));
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
 		}
 	}
 }

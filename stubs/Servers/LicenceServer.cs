@@ -13,15 +13,11 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
-using System.Text;
-using System.Threading;
 
 namespace Carbon.StandIns
 {
-	public class LicenceServer : IDisposable
+	public class LicenceServer : HttpStandIn
 	{
-		private readonly HttpListener listener;
-		private readonly Thread thread;
 		private readonly Dictionary<string, string> registered = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
 		public LicenceServer(int port, string dataFile = null)
@@ -37,52 +33,15 @@ namespace Carbon.StandIns
 					}
 				}
 			}
-			listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			thread = new Thread(Run);
-			thread.IsBackground = true;
-			thread.Name = "LicenceServer";
-			thread.Start();
+			Start("licence", port);
 		}
 
 		/// <summary>Number of requests answered so far.</summary>
 		public int RequestCount { get; private set; }
 
-		private void Run()
+		protected override void Answer(HttpListenerContext context)
 		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = listener.GetContext();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				try
-				{
-					Answer(context);
-				}
-				catch (Exception ex)
-				{
-					Console.Error.WriteLine("licence: " + ex.Message);
-				}
-			}
-		}
-
-		private void Answer(HttpListenerContext context)
-		{
-			NameValueCollection values = new NameValueCollection(context.Request.QueryString);
-			if (context.Request.HasEntityBody)
-			{
-				using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-				{
-					ParseForm(reader.ReadToEnd(), values);
-				}
-			}
+			NameValueCollection values = ReadForm(context.Request, new NameValueCollection(context.Request.QueryString));
 			string script = context.Request.Url.AbsolutePath;
 			script = script.Substring(script.LastIndexOf('/') + 1).ToLowerInvariant();
 			string body;
@@ -101,24 +60,7 @@ namespace Carbon.StandIns
 				body = "not found\n";
 			}
 			RequestCount++;
-			byte[] data = Encoding.UTF8.GetBytes(body);
-			context.Response.StatusCode = code;
-			context.Response.ContentType = "text/plain; charset=utf-8";
-			context.Response.ContentLength64 = data.Length;
-			context.Response.OutputStream.Write(data, 0, data.Length);
-			context.Response.Close();
-		}
-
-		private static void ParseForm(string form, NameValueCollection values)
-		{
-			foreach (string pair in form.Split('&'))
-			{
-				int i = pair.IndexOf('=');
-				if (i > 0)
-				{
-					values[Uri.UnescapeDataString(pair.Substring(0, i))] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' '));
-				}
-			}
+			Write(context, code, "text/plain; charset=utf-8", body);
 		}
 
 		/// <summary>The refusal for a logon request; there is no path to status=OK.</summary>
@@ -151,18 +93,6 @@ namespace Carbon.StandIns
 				return "status=KEYWRONG\nreason=Der Lizenzschlüssel passt nicht zur ID " + id + ".\n";
 			}
 			return "status=UNKNOWNID\nreason=Die ID " + id + " ist dem Lizenzserver nicht bekannt.\n";
-		}
-
-		public void Dispose()
-		{
-			try
-			{
-				listener.Stop();
-				listener.Close();
-			}
-			catch (Exception)
-			{
-			}
 		}
 	}
 }

@@ -13,51 +13,22 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml.Linq;
 
 namespace Carbon.StandIns
 {
-	public class ListingPageServer : IDisposable
+	public class ListingPageServer : HttpStandIn
 	{
 		private static readonly byte[] BlankGif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
-		private readonly HttpListener listener;
 		private readonly string dataFile;
 
 		public ListingPageServer(int port, string dataFile = null)
 		{
 			this.dataFile = dataFile ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "listing.xml");
-			listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			new Thread(Run) { IsBackground = true, Name = "ListingPageServer" }.Start();
+			Start("listing", port);
 		}
 
-		private void Run()
-		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = listener.GetContext();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				try
-				{
-					Answer(context);
-				}
-				catch (Exception ex)
-				{
-					Console.Error.WriteLine("listing: " + ex.Message);
-				}
-			}
-		}
-
-		private void Answer(HttpListenerContext context)
+		protected override void Answer(HttpListenerContext context)
 		{
 			string[] path = context.Request.Url.AbsolutePath.Trim('/').Split('/');
 			string pictureBase = "http://" + context.Request.Url.Authority + "/bilder/";
@@ -90,11 +61,7 @@ namespace Carbon.StandIns
 				}
 			}
 
-			context.Response.StatusCode = body == null ? 404 : 200;
-			context.Response.ContentType = contentType;
-			body = body ?? Encoding.UTF8.GetBytes("not found");
-			context.Response.OutputStream.Write(body, 0, body.Length);
-			context.Response.Close();
+			Write(context, body == null ? 404 : 200, contentType, body ?? Encoding.UTF8.GetBytes("not found"));
 		}
 
 		private static XElement Find(XElement[] listings, string market, string id)
@@ -105,11 +72,6 @@ namespace Carbon.StandIns
 		private static byte[] Page(string content)
 		{
 			return Encoding.UTF8.GetBytes("<!DOCTYPE html><html><head><meta charset=\"utf-8\"></head><body>" + content + "</body></html>");
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
 		}
 	}
 }

@@ -7,79 +7,31 @@
 // <Markets><Market Typ="Mobile"><Host Typ="Spider">address</Host></Market></Markets> with the
 // routes of that id (its own lines and the "*" lines); no id is answered with 400.
 using System;
-using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Security;
 using System.Text;
-using System.Threading;
 
 namespace Carbon.StandIns
 {
-	public class RoutingServer : IDisposable
+	public class RoutingServer : HttpStandIn
 	{
-		private readonly HttpListener listener = new HttpListener();
 		private readonly string dataFile;
 
 		public RoutingServer(int port, string folder, string dataFile)
 		{
 			this.dataFile = dataFile;
 			folder = (folder ?? string.Empty).Trim('/');
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/" + (folder.Length > 0 ? folder + "/" : string.Empty) + "routing.php/");
-			listener.Start();
-			new Thread(Run) { IsBackground = true, Name = "RoutingServer" }.Start();
+			Start("routing", port, (folder.Length > 0 ? folder + "/" : string.Empty) + "routing.php/");
 		}
 
-		private void Run()
+		protected override void Answer(HttpListenerContext context)
 		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = listener.GetContext();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				try
-				{
-					Answer(context);
-				}
-				catch (Exception ex)
-				{
-					Console.Error.WriteLine("routing: " + ex.Message);
-				}
-			}
-		}
-
-		private void Answer(HttpListenerContext context)
-		{
-			string id = context.Request.QueryString["id"];
-			if (context.Request.HasEntityBody)
-			{
-				using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-				{
-					foreach (string pair in reader.ReadToEnd().Split('&'))
-					{
-						if (pair.StartsWith("id="))
-						{
-							id = Uri.UnescapeDataString(pair.Substring(3).Replace('+', ' '));
-						}
-					}
-				}
-			}
-			id = (id ?? string.Empty).Trim();
-			int code = id.Length == 0 ? 400 : 200;
-			string body = id.Length == 0 ? "no id\n" : Routes(id);
-			byte[] data = Encoding.UTF8.GetBytes(body);
-			context.Response.StatusCode = code;
-			context.Response.ContentType = "text/xml; charset=utf-8";
-			context.Response.ContentLength64 = data.Length;
-			context.Response.OutputStream.Write(data, 0, data.Length);
-			context.Response.Close();
+			// The body's "id" (its name as written) comes before the query's.
+			string id = (ReadForm(context.Request, new NameValueCollection(StringComparer.Ordinal))["id"] ?? context.Request.QueryString["id"] ?? string.Empty).Trim();
+			Write(context, id.Length == 0 ? 400 : 200, "text/xml; charset=utf-8", id.Length == 0 ? "no id\n" : Routes(id));
 		}
 
 		/// <summary>The routing document for an id from the data file's lines.</summary>
@@ -99,17 +51,6 @@ namespace Carbon.StandIns
 				xml.Append("  </Market>\n");
 			}
 			return xml.Append("</Markets>\n").ToString();
-		}
-
-		public void Dispose()
-		{
-			try
-			{
-				listener.Close();
-			}
-			catch (Exception)
-			{
-			}
 		}
 	}
 }

@@ -23,12 +23,11 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using System.Xml;
 
 namespace Carbon.StandIns
 {
-	public class SpiderExchangeServer : IDisposable
+	public class SpiderExchangeServer : HttpStandIn
 	{
 		private class Session
 		{
@@ -39,19 +38,13 @@ namespace Carbon.StandIns
 			public int Cursor = -1;
 		}
 
-		private readonly HttpListener listener;
-		private readonly Thread thread;
 		private readonly XmlDocument data = new XmlDocument();
 		private readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
 
 		public SpiderExchangeServer(int port, string dataFile = null)
 		{
 			data.Load(dataFile ?? DefaultDataFile);
-			listener = new HttpListener();
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			listener.Start();
-			thread = new Thread(Run) { IsBackground = true, Name = "SpiderExchangeServer" };
-			thread.Start();
+			Start("spider", port);
 		}
 
 		public static string DefaultDataFile
@@ -62,50 +55,17 @@ namespace Carbon.StandIns
 		/// <summary>Number of requests answered so far.</summary>
 		public int RequestCount { get; private set; }
 
-		private void Run()
-		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext context;
-				try
-				{
-					context = listener.GetContext();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				try
-				{
-					Answer(context);
-				}
-				catch (Exception ex)
-				{
-					Console.Error.WriteLine("spider: " + ex.Message);
-				}
-			}
-		}
-
-		private void Answer(HttpListenerContext context)
+		protected override void Answer(HttpListenerContext context)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
 			HttpListenerRequest request = context.Request;
-			NameValueCollection form = new NameValueCollection();
-			using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
-			{
-				foreach (string pair in reader.ReadToEnd().Split('&'))
-				{
-					int i = pair.IndexOf('=');
-					if (i > 0)
-						form[Uri.UnescapeDataString(pair.Substring(0, i))] = Uri.UnescapeDataString(pair.Substring(i + 1).Replace('+', ' '));
-				}
-			}
+			NameValueCollection form = ReadForm(request, new NameValueCollection());
 			string marketName = request.Url.AbsolutePath.StartsWith("/spider/") ? request.Url.AbsolutePath.Substring(8) : string.Empty;
 			XmlElement market = data.SelectSingleNode("/Spider/Market[@name='" + marketName.Replace("'", "") + "']") as XmlElement;
 			RequestCount++;
 			if (market == null)
 			{
-				Write(context, 404, "not found", null);
+				Write(context, 404, "text/xml; charset=utf-8", "not found");
 				return;
 			}
 
@@ -172,19 +132,8 @@ namespace Carbon.StandIns
 			if (market.HasAttribute("apiDelay"))
 				body.AppendFormat(" APIDelay=\"{0}\"", market.GetAttribute("apiDelay"));
 			body.Append("/>");
-			Write(context, 200, body.ToString(), session.RequestCount + ";" + session.Connections);
-		}
-
-		private static void Write(HttpListenerContext context, int code, string body, string xServer)
-		{
-			byte[] bytes = Encoding.UTF8.GetBytes(body);
-			context.Response.StatusCode = code;
-			context.Response.ContentType = "text/xml; charset=utf-8";
-			if (xServer != null)
-				context.Response.Headers["X-Server"] = xServer;
-			context.Response.ContentLength64 = bytes.Length;
-			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			context.Response.Close();
+			context.Response.Headers["X-Server"] = session.RequestCount + ";" + session.Connections;
+			Write(context, 200, "text/xml; charset=utf-8", body.ToString());
 		}
 
 		private static int Int(string value)
@@ -198,18 +147,6 @@ namespace Carbon.StandIns
 			using (MD5 md5 = MD5.Create())
 			{
 				return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
-			}
-		}
-
-		public void Dispose()
-		{
-			try
-			{
-				listener.Stop();
-				listener.Close();
-			}
-			catch (Exception)
-			{
 			}
 		}
 	}

@@ -1,5 +1,3 @@
-using System.Xml;
-using Carbon.DataModel;
 using Carbon.ExchangeInterfaces.Base;
 using Carbon.ExchangeInterfaces.Base.Network;
 using Carbon.ExchangeInterfaces.Base.Parser;
@@ -12,21 +10,10 @@ namespace Carbon.ExchangeInterfaces.Mobile
     /// </summary>
     public class MobileSpiderExchange : SpiderExchangeBase
     {
-        public MobileSpiderExchange(string host)
-            : base(new SpiderExchangeHost(host, VehicleMarket.Mobile), new MobileSpiderExchangeParser())
-        {
-        }
-    }
-
-    /// <summary>
-    /// Reads the vehicles of the mobile.de spider answers.
-    /// </summary>
-    public class MobileSpiderExchangeParser : SpiderExchangeParserBase
-    {
         // mobile.de sends its own keys (e.g. fuel "DIESEL").
-        protected override CarContainer ParseVehicle(XmlElement element)
+        public MobileSpiderExchange(string host)
+            : base(new SpiderExchangeHost(host, VehicleMarket.Mobile), new MarketSpiderExchangeParser(VehicleMarket.Mobile, VehicleMarket.Mobile))
         {
-            return ReadMarketVehicle(element, VehicleMarket.Mobile, VehicleMarket.Mobile);
         }
     }
 }

@@ -1,6 +1,4 @@
-using System.Xml;
 using Carbon.Configs;
-using Carbon.DataModel;
 using Carbon.ExchangeInterfaces.Base;
 using Carbon.ExchangeInterfaces.Base.Network;
 using Carbon.ExchangeInterfaces.Base.Parser;
@@ -13,21 +11,10 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
     /// </summary>
     public class EbayKleinanzeigenSpiderExchange : SpiderExchangeBase
     {
-        public EbayKleinanzeigenSpiderExchange()
-            : base(new SpiderExchangeHost(AppsConfig.Host_EbayKleinanzeigenSpider, VehicleMarket.EbayKleinanzeigen), new EbayKleinanzeigenSpiderExchangeParser())
-        {
-        }
-    }
-
-    /// <summary>
-    /// Reads the vehicles of the eBay Kleinanzeigen spider answers.
-    /// </summary>
-    public class EbayKleinanzeigenSpiderExchangeParser : SpiderExchangeParserBase
-    {
         // Kleinanzeigen has no keys of its own in the lookup: its spider sends the mobile.de keys.
-        protected override CarContainer ParseVehicle(XmlElement element)
+        public EbayKleinanzeigenSpiderExchange()
+            : base(new SpiderExchangeHost(AppsConfig.Host_EbayKleinanzeigenSpider, VehicleMarket.EbayKleinanzeigen), new MarketSpiderExchangeParser(VehicleMarket.EbayKleinanzeigen, VehicleMarket.Mobile))
         {
-            return ReadMarketVehicle(element, VehicleMarket.EbayKleinanzeigen, VehicleMarket.Mobile);
         }
     }
 }

@@ -18,7 +18,8 @@ namespace Carbon.Filtering
 	/// Matches found vehicles against the active filters and reports each match through
 	/// FilteringFinished. A vehicle of a blocked seller, or one that repeats an earlier vehicle on
 	/// the fields the duplicate settings name, reaches no filter. A vehicle that several filters
-	/// match is reported once per filter (the second and later as copies).
+	/// match is reported once per filter (the second and later as copies). Duplicates are only
+	/// dropped while the duplicate filter is active.
 	/// </summary>
 	public class FilterManagingWorker : Carbon.Classes.ManageableWorker.ManageableWorker
 	{
@@ -46,7 +47,7 @@ namespace Carbon.Filtering
 		{
 			List<CarContainer> hits = new List<CarContainer>();
 			FoundVehicles.Add(vehicle.carid, DateTime.Now);
-			if (IsSellerBlocked(vehicle) || !seenIdentifiers.Add(vehicle.Identifier))
+			if (IsSellerBlocked(vehicle) || (AppsConfig.activeDuplicateFilter && !seenIdentifiers.Add(vehicle.Identifier)))
 			{
 				return hits;
 			}
@@ -262,10 +263,13 @@ namespace Carbon.Filtering
 			}
 		}
 
-		/// <summary>An empty choice takes everything; else one of the vehicle's values must be chosen (an empty value passes only with ignoreEmpty).</summary>
+		/// <summary>
+		/// An empty choice or "beliebig" (the store's entry for no choice) takes everything; else one
+		/// of the vehicle's values must be chosen (an empty value passes only with ignoreEmpty).
+		/// </summary>
 		private static bool MatchesList(List<string> chosen, string[] values, bool ignoreEmpty)
 		{
-			if (chosen == null || chosen.Count == 0)
+			if (chosen == null || chosen.Count == 0 || chosen.Contains("beliebig"))
 			{
 				return true;
 			}

@@ -431,9 +431,10 @@ namespace Carbon.Forms
 
 		private void PlaySound(CarContainer carContainerParam)
 		{
-			// "Kein Sound" disables playback. A value that contains a backslash is used as a full
-			// path, and any other value is a file name under the sounds folder.
-			if (carContainerParam.FoundFromFilterSound != "Kein Sound")
+			// "Kein Sound" and the sound settings switched off disable playback. A value that
+			// contains a backslash is used as a full path, and any other value is a file name
+			// under the sounds folder.
+			if (AppsConfig.soundActive && AppsConfig.soundSpeaker && carContainerParam.FoundFromFilterSound != "Kein Sound")
 			{
 				string soundPath = "";
 				if (carContainerParam.FoundFromFilterSound.Contains("\\"))

@@ -33,11 +33,12 @@ namespace Carbon.Telephony
 		}
 
 		/// <summary>
-		/// Calls phoneNumber, or the vehicle's own number when phoneNumber is empty.
+		/// Calls phoneNumber, or the vehicle's own number (the first of several joined by an
+		/// ampersand) when phoneNumber is empty.
 		/// </summary>
 		public void MakeCall(CarContainer carContainer, string phoneNumber)
 		{
-			string number = NormalizeNumber(string.IsNullOrEmpty(phoneNumber) && carContainer != null ? carContainer.telefon : phoneNumber);
+			string number = NormalizeNumber(string.IsNullOrEmpty(phoneNumber) && carContainer != null ? (carContainer.telefon ?? string.Empty).Split('&')[0] : phoneNumber);
 			if (number.Length == 0)
 			{
 				ErrorLogging.GetInstance().WriteLogMessage("CallOfferer.MakeCall", "Keine Telefonnummer");

@@ -120,15 +120,45 @@ namespace Carbon.Tests
 					AppsConfig.MaximizeWindowAfterBallonClick = false;
 					ListView list = Kit.Get<ListView>(form, "filteredVehiclesListView");
 					IntPtr handle = list.Handle;
-					list.Items.Add((ListViewItem) Kit.Call(form, "CreateVehicleListItem", Kit.Car("d1"))).Selected = true;
+					CarContainer car = Kit.Car("d1");
+					car.telefon += " & +49 171 222";
+					list.Items.Add((ListViewItem) Kit.Call(form, "CreateVehicleListItem", car)).Selected = true;
 					List<string> opened = WithStandIns(dialled, () => Kit.Call(form, "OnVehicleListItemActivate", list, EventArgs.Empty));
 					Assert.Equal(opens, opened.Contains("http://127.0.0.1/ad/d1"));
-					Assert.Equal(dials, dialled.Contains("+49301234567"));
+					Assert.Equal(dials ? new[] { "+49301234567" } : new string[0], dialled);
 				}
 				finally
 				{
 					AppsConfig.DoubleclickBehavior = old;
 					AppsConfig.MaximizeWindowAfterBallonClick = oldMax;
+				}
+			}
+		}
+
+		[Theory]
+		[InlineData(false, true)]
+		[InlineData(true, false)]
+		public void Sound_IsNotPlayedWithTheSoundSettingsOff(bool soundActive, bool soundSpeaker)
+		{
+			bool[] old = { AppsConfig.soundActive, AppsConfig.soundSpeaker };
+			CarContainer car = Kit.Car();
+			car.FoundFromFilterSound = "off-" + Guid.NewGuid().ToString("N") + ".wav";
+			string soundFile = Path.Combine(Carbon.App.AppPaths.SoundsPath, car.FoundFromFilterSound);
+			File.WriteAllBytes(soundFile, new byte[0]);
+			using (MainForm form = new MainForm())
+			{
+				try
+				{
+					AppsConfig.soundActive = soundActive;
+					AppsConfig.soundSpeaker = soundSpeaker;
+					Kit.Call(form, "PlaySound", car);
+					Assert.NotEqual(soundFile, SoundNotification.LastPlayedPath);
+				}
+				finally
+				{
+					AppsConfig.soundActive = old[0];
+					AppsConfig.soundSpeaker = old[1];
+					File.Delete(soundFile);
 				}
 			}
 		}

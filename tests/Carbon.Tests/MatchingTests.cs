@@ -17,6 +17,7 @@ using Carbon.Filtering;
 using Carbon.Forms;
 using Carbon.Net_SelfRead;
 using Carbon.PopupWindows;
+using Carbon.Storage;
 using Carbon.Storage.Classes;
 using Carbon.Storage.Repositories;
 using Carbon.Telephony;
@@ -350,16 +351,18 @@ namespace Carbon.Tests
 		[InlineData("repeat", 0)]
 		[InlineData("repeat other mileage", 2)]
 		[InlineData("repeat other mileage, mileage not compared", 0)]
+		[InlineData("repeat, duplicate filter off", 2)]
 		public void FilterVehicle_BlockListAndDuplicates(string situation, int expectedHits)
 		{
 			FilterContainer first = VehicleTestKit.FilterFor("Eins"), second = VehicleTestKit.FilterFor("Zwei");
 			Action restore = VehicleTestKit.UseOnly(first, second);
-			bool compareMileage = AppsConfig.duplicateFilter_km;
+			bool compareMileage = AppsConfig.duplicateFilter_km, duplicateFilter = AppsConfig.activeDuplicateFilter;
 			List<CarContainer> reported = new List<CarContainer>();
 			try
 			{
 				FilterManagingWorker worker = new FilterManagingWorker(reported.Add);
 				AppsConfig.duplicateFilter_km = !situation.Contains("not compared");
+				AppsConfig.activeDuplicateFilter = !situation.Contains("filter off");
 				if (situation.StartsWith("repeat"))
 				{
 					worker.FilterVehicle(VehicleTestKit.Car());
@@ -378,7 +381,29 @@ namespace Carbon.Tests
 			{
 				SellerBlackListRepository.AnbietersperreList.Remove("MÜLLER");
 				AppsConfig.duplicateFilter_km = compareMileage;
+				AppsConfig.activeDuplicateFilter = duplicateFilter;
 				restore();
+			}
+		}
+
+		/// <summary>A filter as the store gives it back at the next start (no condition chosen is stored as "beliebig") still matches.</summary>
+		[Fact]
+		public void Matches_FilterReloadedFromTheStore()
+		{
+			FilterContainerRepository saved = new FilterContainerRepository();
+			saved.InsertList(new List<FilterContainer> { VehicleTestKit.FilterFor("Gespeichert") }, false);
+			Assert.True(saved.SaveToXmlUncrypted());
+			string path = Carbon.App.AppPaths.FilterPathWithFile("reload-" + Guid.NewGuid().ToString("N"), "xml");
+			File.Move(Carbon.App.AppPaths.FilterPathWithFile("filter", "xml"), path);
+			try
+			{
+				FilterContainerRepository loaded = new FilterContainerRepository();
+				Assert.True(loaded.LoadFromXml(path));
+				Assert.True(FilterManagingWorker.Matches(loaded.GetFilterList().Single(), VehicleTestKit.Car()));
+			}
+			finally
+			{
+				File.Delete(path);
 			}
 		}
 	}

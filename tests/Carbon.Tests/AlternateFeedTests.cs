@@ -70,6 +70,62 @@ namespace Carbon.Tests
 		}
 
 		[Fact]
+		public void TimerTickStartsThePushClientsOfBothMarketsAndStopsThem()
+		{
+			const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			List<string> expected = FeedTestHelper.Data("push.xml").Elements("Car").Select(x => (string)x.Element("ID")).ToList();
+			string[] hosts = { AppsConfig.Host_AlternateMobile, AppsConfig.Host_AlternateEbayKl, AppsConfig.SoftwareId };
+			bool[] switches = { AppsConfig.runMobile, AppsConfig.MobileOverSpider, AppsConfig.MobileOverAlternate, AppsConfig.runAutoscout, AppsConfig.runEbayKleinanzeigen, AppsConfig.EbayKleinanzeigenOverSpider, AppsConfig.EbayKleinanzeigenOverAlternate };
+			int port = FeedTestHelper.FreePort();
+			Carbon.Forms.MainForm form = null;
+			using (new AlternatePushServer(port))
+			{
+				try
+				{
+					AppsConfig.SoftwareId = "4711";
+					AppsConfig.Host_AlternateMobile = AppsConfig.Host_AlternateEbayKl = "127.0.0.1:" + port;
+					AppsConfig.runMobile = AppsConfig.MobileOverAlternate = AppsConfig.runEbayKleinanzeigen = AppsConfig.EbayKleinanzeigenOverAlternate = true;
+					AppsConfig.MobileOverSpider = AppsConfig.runAutoscout = AppsConfig.EbayKleinanzeigenOverSpider = false;
+					VO.Classes.PluginManager.HasEbayKleinanzeigen = true;
+					// MainForm hands the managers the entry assembly's version, which the test domain has
+					// none of: running the stand-ins' program with an unknown name (it returns at once)
+					// on a thread of its own makes it the entry assembly.
+					if (System.Reflection.Assembly.GetEntryAssembly() == null)
+					{
+						System.Threading.Thread entry = new System.Threading.Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(typeof(AlternatePushServer).Assembly.Location, new[] { "none=0" }));
+						entry.Start();
+						entry.Join();
+					}
+					form = new Carbon.Forms.MainForm();
+					System.Reflection.MethodInfo tick = typeof(Carbon.Forms.MainForm).GetMethod("OnCarmarketTimerTick", Private);
+					Func<string, object> field = name => typeof(Carbon.Forms.MainForm).GetField(name, Private).GetValue(form);
+					tick.Invoke(form, new object[] { null, EventArgs.Empty });
+
+					// FoundVehicleEntry puts what the push stand-in sends on MainForm's vehicle queue.
+					var queue = (Carbon.Storage.VehicleDelayableQueue)field("vehiclesQueue");
+					List<CarContainer> delivered = new List<CarContainer>();
+					Assert.True(FeedTestHelper.WaitFor(() => { delivered.AddRange(queue.Dequeue()); return delivered.Count >= expected.Count; }));
+					Assert.Equal(expected.OrderBy(x => x), delivered.Select(x => x.carid).OrderBy(x => x));
+					Assert.Equal(VehicleMarket.Mobile, delivered.Single(x => x.carid == "381234567").Market);
+
+					AppsConfig.runMobile = AppsConfig.runEbayKleinanzeigen = false;
+					tick.Invoke(form, new object[] { null, EventArgs.Empty });
+					Assert.Null(field("alternateApiMobileClientManager") ?? field("alternateApiEbayClientManager"));
+				}
+				finally
+				{
+					foreach (string name in new[] { "imageDownloadWorker", "filteringWorker", "mobileInterfaceBridgeWorker", "autoscout24InterfaceWorker" })
+						(form == null ? null : (Carbon.Classes.ManageableWorker.ManageableWorker)typeof(Carbon.Forms.MainForm).GetField(name, Private).GetValue(form))?.Stop();
+					form?.Dispose();
+					VO.Classes.PluginManager.HasEbayKleinanzeigen = false;
+					AppsConfig.Host_AlternateMobile = hosts[0]; AppsConfig.Host_AlternateEbayKl = hosts[1]; AppsConfig.SoftwareId = hosts[2];
+					AppsConfig.runMobile = switches[0]; AppsConfig.MobileOverSpider = switches[1]; AppsConfig.MobileOverAlternate = switches[2]; AppsConfig.runAutoscout = switches[3];
+					AppsConfig.runEbayKleinanzeigen = switches[4]; AppsConfig.EbayKleinanzeigenOverSpider = switches[5]; AppsConfig.EbayKleinanzeigenOverAlternate = switches[6];
+				}
+			}
+		}
+
+		[Fact]
 		public void RefusedIdIsRetriedFiveTimesWithCountedAttemptsThenGivenUp()
 		{
 			int port = FeedTestHelper.FreePort();
@@ -114,6 +170,8 @@ namespace Carbon.Tests
 
 			Assert.Equal(expectedClass, car.Class);
 			Assert.Equal(expectedKey, car.CategoryOriginalKey);
+			// The key names one of the lookup's body categories of the class, as the filters offer them.
+			Assert.Equal(expectedKey.Length > 0, car.CategoryFeatureWrapper != null);
 		}
 
 		[Fact]

@@ -259,6 +259,10 @@ namespace Carbon.Tests
 		[InlineData("SetDoorCount", "4/5", MobileLookupEnum.Doorcounts, "4/5")]
 		[InlineData("SetEmissionClass", "EURO6", MobileLookupEnum.EmissionClasses, "Euro 6")]
 		[InlineData("SetTrailerCoulingType", "TRAILER_COUPLING_FIX", MobileLookupEnum.TrailerCouplingTypes, "Anhängerkupplung")]
+		[InlineData("SetHydraulicInstallation", "CRANE", MobileLookupEnum.HydraulicInstallations, "Ladekran")]
+		[InlineData("SetDrivingCabs", "LONG_DISTANCE_CAB", MobileLookupEnum.DrivingCabs, "Fernverkehrsfahrerhaus")]
+		[InlineData("SetDrivingModes", "STAND", MobileLookupEnum.DrivingMode, "Fahrerstand")]
+		[InlineData("SetWheelFormula", "SIX_BY_FOUR", MobileLookupEnum.WheelFormulas, "6x4")]
 		public void FeatureSettersFileUnderTheCategoryTheReadersUse(string setter, string key, MobileLookupEnum category, string displayName)
 		{
 			var vehicle = new CarContainer();

@@ -1,6 +1,6 @@
 // Stands in for the maker's Features library (namespace Features.Repository): the feature lookup
 // that maps market keys to FeatureWrappers, with a small built-in data set (a few entries per
-// category, mobile.de keys and AutoScout24 ids, the body categories of cars and motorbikes).
+// category, mobile.de keys and AutoScout24 ids, the body categories as the market converters key them).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,6 +33,10 @@ namespace Features.Repository
             { MobileLookupEnum.Batteries, new[] { "Batterie gekauft|BATTERY_PURCHASED|80", "Batterie gemietet|BATTERY_RENTED|81" } },
             { MobileLookupEnum.RadioTypes, new[] { "Radio|TUNER|90", "DAB-Radio|DAB_RADIO|91" } },
             { MobileLookupEnum.BreakdownServices, new[] { "Reifenpannenset|REPAIR_KIT|95", "Notrad|EMERGENCY_WHEEL|96", "Reserverad|SPARE_WHEEL|97" } },
+            { MobileLookupEnum.HydraulicInstallations, new[] { "Kipper|TIPPER|", "Ladekran|CRANE|", "Frontlader|FRONT_LOADER|" } },
+            { MobileLookupEnum.DrivingCabs, new[] { "Nahverkehrsfahrerhaus|LOCAL_CAB|", "Fernverkehrsfahrerhaus|LONG_DISTANCE_CAB|" } },
+            { MobileLookupEnum.DrivingMode, new[] { "Fahrersitz|SEAT|", "Fahrerstand|STAND|", "Mitgänger|WALK_BEHIND|" } },
+            { MobileLookupEnum.WheelFormulas, new[] { "4x2|FOUR_BY_TWO|", "4x4|FOUR_BY_FOUR|", "6x4|SIX_BY_FOUR|" } },
             { MobileLookupEnum.Features, new[] { "ABS|ABS|1", "Allradantrieb|FOUR_WHEEL_DRIVE|11", "Navigationssystem|NAVIGATION_SYSTEM|23", "Sitzheizung|ELECTRIC_HEATED_SEATS|34", "Panoramadach|PANORAMIC_GLASS_ROOF|37", "Schiebedach|SUNROOF|38", "Bluetooth|BLUETOOTH|124", "Alufelgen|ALLOY_WHEELS|15A", "Standheizung|AUXILIARY_HEATING|16", "Lenkradheizung||125" } },
             { MobileLookupEnum.Conditions, new[] { "Neufahrzeug|NEW|N", "Gebrauchtfahrzeug|USED|U" } },
             { MobileLookupEnum.Usages, new[] { "Jahreswagen|EMPLOYEES_CAR|J", "Oldtimer|CLASSIC|O", "Vorführfahrzeug|DEMONSTRATION|D", "Tageszulassung|PRE_REGISTRATION|S" } },
@@ -42,10 +46,10 @@ namespace Features.Repository
         private static readonly Dictionary<VehicleClasses, string[]> CategoryTable = new Dictionary<VehicleClasses, string[]>
         {
             { VehicleClasses.Car, new[] { "Pkw|Car|C", "Limousine|Limousine|6", "Kombi|EstateCar|5", "Cabrio/Roadster|Cabrio|2", "Sportwagen/Coupé|SportsCar|3", "SUV/Geländewagen/Pickup|OffRoad|4", "Kleinwagen|SmallCar|1", "Van/Minibus|Van|12", "Andere|OtherCar|7" } },
-            { VehicleClasses.Motorbike, new[] { "Motorrad|Motorbike|B", "Chopper/Cruiser|CHOPPER_CRUISER|101", "Sportler/Supersportler|SPORTS_BIKE|102", "Motorroller/Scooter|SCOOTER|103" } },
-            { VehicleClasses.MobileHome, new[] { "Wohnmobil|MobileHome|N" } },
+            { VehicleClasses.Motorbike, new[] { "Motorrad|Motorbike|B", "Motorrad|Motorcycle|101", "Motorroller/Scooter|Scooter|103", "Quad|Quad|104", "Mofa/Mokick/Moped|MotorAssistedBicycleAndSmallMoped|105" } },
+            { VehicleClasses.MobileHome, new[] { "Wohnmobil|MobileHome|N", "Kastenwagen|VanMotorhome|", "Integrierter|Integrated|", "Alkoven|Alcoves|", "Teilintegrierter|PartlyIntegrated|", "Wohnwagen|Caravan|" } },
             { VehicleClasses.VanUpTo7500, new[] { "Transporter bis 7,5 t|VanUpTo7500|X" } },
-            { VehicleClasses.TruckOver7500, new[] { "Lkw über 7,5 t|TruckOver7500|T" } },
+            { VehicleClasses.TruckOver7500, new[] { "Lkw über 7,5 t|TruckOver7500|T", "Andere Lkw|OtherTruckOver7500|" } },
             { VehicleClasses.SemiTrailerTruck, new[] { "Sattelzugmaschine|SemiTrailerTruck|ST" } },
             { VehicleClasses.Trailer, new[] { "Anhänger|Trailer|L" } },
             { VehicleClasses.SemiTrailer, new[] { "Sattelauflieger|SemiTrailer|SL" } },

@@ -38,11 +38,15 @@ for name, value in (("ARHOST_HTTP", host), ("PHPFolder", "licence"),
 ET.ElementTree(root).write(path, encoding="utf-8", xml_declaration=True)
 PY
 
-# The routing stand-in answers routing.php under the licence folder on the licence stand-in's port.
-mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" "routing=$port=licence" "update=$update_port" \
+# The routing stand-in answers routing.php under the licence folder on the licence stand-in's port,
+# with routes to the spider and push stand-ins started here.
+routes=$(mktemp)
+printf '* Mobile Spider 127.0.0.1:%s\n* Mobile SpiderBackup 127.0.0.1:%s\n* Mobile Alternate 127.0.0.1:%s\n* EbayKleinanzeigen Alternate 127.0.0.1:%s\n' \
+  "$spider" "$spider" "$push_port" "$push_port" > "$routes"
+mono stubs/Servers/bin/Debug/net48/CarbonStandIns.exe "licence=$port" "routing=$port=licence=$routes" "update=$update_port" \
   "spider=$spider" "push=$push_port" "bridge=$bridge_port" "listing=$listing_port" &
 standins=$!
-trap 'kill $standins 2>/dev/null' EXIT
+trap 'kill $standins 2>/dev/null; rm -f "$routes"' EXIT
 sleep 1
 
 run=(mono src/bin/Debug/net48/Carbon.exe)

@@ -6,7 +6,7 @@
 // with MACWRONG, from its own MAC with KEYWRONG (the stand-in knows no valid key).
 // Wire format (form-encoded POST or query string; answer: text lines "name=value"):
 //   logon.php   id, mac, key, keyfile, version, app, start -> status=UNKNOWNID|KEYWRONG|MACWRONG|LOCKED, reason=...
-//   doubleid.php id, key, mac -> double=0 (nobody is logged on here)
+//   doubleid.php id, key, mac -> double=1, reason=... when the data file registers the id for another MAC, else double=0
 // Any other path is answered with 404.
 using System;
 using System.Collections.Generic;
@@ -93,7 +93,7 @@ namespace Carbon.StandIns
 			}
 			else if (script == "doubleid.php")
 			{
-				body = "double=0\n";
+				body = DoubleId(values, registered);
 			}
 			else
 			{
@@ -151,6 +151,18 @@ namespace Carbon.StandIns
 				return "status=KEYWRONG\nreason=Der Lizenzschlüssel passt nicht zur ID " + id + ".\n";
 			}
 			return "status=UNKNOWNID\nreason=Die ID " + id + " ist dem Lizenzserver nicht bekannt.\n";
+		}
+
+		/// <summary>The double logon answer: an id registered for another computer is in use there.</summary>
+		private static string DoubleId(NameValueCollection values, Dictionary<string, string> registered)
+		{
+			string id = (values["id"] ?? string.Empty).Trim(), entry;
+			if (registered.TryGetValue(id, out entry) && !entry.Equals("locked", StringComparison.OrdinalIgnoreCase)
+				&& !entry.Equals((values["mac"] ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase))
+			{
+				return "double=1\nreason=Anmeldung der ID " + id + " an einem anderen Rechner\n";
+			}
+			return "double=0\n";
 		}
 
 		public void Dispose()

@@ -22,7 +22,7 @@ namespace Carbon.StandIns
 					case "push": running.Add(new AlternatePushServer(port)); break;
 					case "bridge": running.Add(new InterfaceBridgeServer(port)); break;
 					case "listing": running.Add(new ListingPageServer(port)); break;
-					case "routing": running.Add(new RoutingServer(port, parts.Length > 2 ? parts[2] : string.Empty, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "routing.txt"))); break;
+					case "routing": running.Add(new RoutingServer(port, parts.Length > 2 ? parts[2] : string.Empty, parts.Length > 3 ? parts[3] : System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "routing.txt"))); break;
 					case "update": running.Add(new UpdateServer(port, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "update"))); break;
 					default:
 						Console.Error.WriteLine("unknown stand-in: " + parts[0]);

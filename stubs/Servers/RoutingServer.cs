@@ -2,7 +2,7 @@
 // it shares the licence stand-in's host: it listens on the same port under the path
 // /<folder>/routing.php, the licence stand-in answers every other path). The data file holds the
 // routes, one a line: "<id or *> <market> <host type> <address>", e.g. "* Mobile Spider 127.0.0.1:8081".
-// Started as "routing=<port>=<folder>" (Program.cs), with the licence stand-in's port and folder.
+// Started as "routing=<port>=<folder>[=<data file>]" (Program.cs), with the licence stand-in's port and folder.
 // Wire format: form-encoded POST (or query) "id"; the answer is the ServerRoutingData document
 // <Markets><Market Typ="Mobile"><Host Typ="Spider">address</Host></Market></Markets> with the
 // routes of that id (its own lines and the "*" lines); no id is answered with 400.

@@ -155,7 +155,7 @@ namespace Carbon.Tests
 		{
 			int port = FreePort();
 			using (new Saved())
-			using (LicenceServer licence = new LicenceServer(port))
+			using (LicenceServer licence = new LicenceServer(port, TempFile(Id + " 00-00-5E-00-53-00")))
 			using (MainForm form = new MainForm())
 			using (Lines run = new Lines(AppsConfig.RunLogger))
 			{
@@ -168,7 +168,8 @@ namespace Carbon.Tests
 				Pump(() => closed, 5000);
 				Assert.True(closed);
 				Assert.Equal(1, licence.RequestCount);
-				Assert.Contains(run.All, l => l.EndsWith("Abgemeldet durch API"));
+				// The id is registered for another computer: the double-ID check names that logon.
+				Assert.Contains(run.All, l => l.EndsWith("Abgemeldet durch Anmeldung der ID " + Id + " an einem anderen Rechner"));
 			}
 		}
 

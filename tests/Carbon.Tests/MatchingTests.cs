@@ -137,7 +137,7 @@ namespace Carbon.Tests
 			List<string> dialled = new List<string>();
 			Action<string> oldDialer = CallOfferer.GetInstance().Dialer;
 			string[] oldMail = { AppsConfig.email_servername, AppsConfig.email_serverport, AppsConfig.email_absenderadresse, AppsConfig.email_empfaengeradresse, AppsConfig.email_server_security, AppsConfig.useBrowser, AppsConfig.browserPath };
-			bool[] oldFlags = { AppsConfig.runMobile, AppsConfig.runAutoscout, AppsConfig.runEbayKleinanzeigen, AppsConfig.MaximizeWindowAfterBallonClick, AppsConfig.ballonActive, AppsConfig.email_activenotificationallcars, AppsConfig.useAutomatischeWahlAlleFilter };
+			bool[] oldFlags = { AppsConfig.runMobile, AppsConfig.runAutoscout, AppsConfig.runEbayKleinanzeigen, AppsConfig.MaximizeWindowAfterBallonClick, AppsConfig.ballonActive, AppsConfig.email_activenotificationallcars, AppsConfig.useAutomatischeWahlAlleFilter, AppsConfig.soundActive, AppsConfig.soundSpeaker };
 			FilterContainer matching = VehicleTestKit.FilterFor("Treffer");
 			matching.PriceMax = 20000;
 			matching.sendMailNotification = true;
@@ -164,6 +164,7 @@ namespace Carbon.Tests
 					AppsConfig.useAutomatischeWahlAlleFilter = false;
 					AppsConfig.runMobile = AppsConfig.runAutoscout = AppsConfig.runEbayKleinanzeigen = false;
 					AppsConfig.ballonActive = true;
+					AppsConfig.soundActive = AppsConfig.soundSpeaker = true;
 					AppsConfig.MaximizeWindowAfterBallonClick = false;
 					AppsConfig.useBrowser = "benutzerdefiniert";
 					AppsConfig.browserPath = VehicleTestKit.BrowserScript(browserRecord);
@@ -218,6 +219,7 @@ namespace Carbon.Tests
 					AppsConfig.runMobile = oldFlags[0]; AppsConfig.runAutoscout = oldFlags[1]; AppsConfig.runEbayKleinanzeigen = oldFlags[2];
 					AppsConfig.MaximizeWindowAfterBallonClick = oldFlags[3]; AppsConfig.ballonActive = oldFlags[4];
 					AppsConfig.email_activenotificationallcars = oldFlags[5]; AppsConfig.useAutomatischeWahlAlleFilter = oldFlags[6];
+					AppsConfig.soundActive = oldFlags[7]; AppsConfig.soundSpeaker = oldFlags[8];
 					smtp.Kill();
 					File.Delete(soundFile);
 				}

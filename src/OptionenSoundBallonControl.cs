@@ -176,9 +176,9 @@ namespace Carbon
             {
                 String audioPath = "";
 
-                // A backslash marks a full path, from the file dialog or a stored tone. Anything
-                // else is a file name inside SoundsPath.
-                if (comboBox_Tone.SelectedItem.ToString().Contains("\\"))
+                // A backslash (or, on Mono, a rooted path) marks a full path, from the file dialog
+                // or a stored tone. Anything else is a file name inside SoundsPath.
+                if (comboBox_Tone.SelectedItem.ToString().Contains("\\") || IO.Path.IsPathRooted(comboBox_Tone.SelectedItem.ToString()))
                 {
                     audioPath = comboBox_Tone.SelectedItem.ToString();
                 }

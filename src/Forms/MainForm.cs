@@ -431,12 +431,13 @@ namespace Carbon.Forms
 
 		private void PlaySound(CarContainer carContainerParam)
 		{
-			// "Kein Sound" disables playback. A value that contains a backslash is used as a full
-			// path, and any other value is a file name under the sounds folder.
+			// "Kein Sound" disables playback. A value that contains a backslash (or, on Mono, a
+			// rooted path) is used as a full path, and any other value is a file name under the
+			// sounds folder.
 			if (carContainerParam.FoundFromFilterSound != "Kein Sound")
 			{
 				string soundPath = "";
-				if (carContainerParam.FoundFromFilterSound.Contains("\\"))
+				if (carContainerParam.FoundFromFilterSound.Contains("\\") || Path.IsPathRooted(carContainerParam.FoundFromFilterSound))
 				{
 					soundPath = carContainerParam.FoundFromFilterSound;
 				}

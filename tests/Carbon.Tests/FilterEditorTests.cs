@@ -55,6 +55,13 @@ namespace Carbon.Tests
 			postCode.PostCodes = " 12345 ,, Berlin";
 			postCode.Radius = "50";
 			vm.ApplyPostCode(postCode);
+
+			// Sound: "Kein Sound" for a new filter; a wav from elsewhere keeps its full path.
+			var sound = new SoundPickerViewModel(FilterManagerViewModel.currentFilter.FilterSound);
+			Assert.Null(sound.GetSoundPath());
+			sound.SelectedSound = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "editor.wav");
+			Assert.Equal(sound.SelectedSound, sound.GetSoundPath());
+			vm.ApplySound(sound);
 			Assert.True(vm.Save());
 
 			var stored = Filter.GetFilterList().Single(f => f.Filtername == vm.Filtername);
@@ -68,6 +75,7 @@ namespace Carbon.Tests
 				Assert.Equal(new[] { "318i", "320d" }, back.NewModels.Select(m => m.DisplayName).OrderBy(x => x));
 				Assert.Equal("12345, Berlin", back.postleitzahlen);
 				Assert.Equal("50", back.umkreis);
+				Assert.Equal(sound.SelectedSound, back.FilterSound);
 				Assert.Equal(new[] { "Diesel" }, back.Features[MobileLookupEnum.Fuels].Select(f => f.DisplayName));
 				Assert.Equal("Kombi", back.FilterCategoryFeatureWrapperGroup[VehicleClasses.Car].FeatureWrappers.Single().DisplayName);
 

@@ -75,10 +75,22 @@ namespace Carbon.Tests
 		[Fact]
 		public void CreateAndEditGoThroughTheEditorIntoTheStore()
 		{
-			form.filterEditor = vm => { vm.Filtername = "Neu " + bmw.Filtername; return vm.Save(); };
+			form.filterEditor = vm =>
+			{
+				vm.Filtername = "Neu " + bmw.Filtername;
+				var car = vm.Categories.Classes.Single(c => c.Group.VehicleClass == MobileLookupData.Enums.VehicleClasses.Car);
+				car.IsChecked = true;
+				car.Categories.Single(c => c.DisplayName == "Kombi").IsChecked = true;
+				vm.FeatureLists[MobileLookupData.Enums.MobileLookupEnum.ExteriorColors].Single(f => f.DisplayName == "Rot").IsChecked = true;
+				return vm.Save();
+			};
 			Call("CreateFilter");
 			var created = Filter.GetFilterList().Single(f => f.Filtername == "Neu " + bmw.Filtername);
 			Assert.Same(created, ((FilterListItem) List.SelectedItems[0]).GetFilterContainer());
+			// The details panel shows the new filter's categories (row 5) and colour (row 20).
+			var grid = Get<FilterDetailsUserControl>("filterDetailsUserControl").dataGridView_Filterdetails;
+			Assert.Contains("Kombi", (string) grid.Rows[5].Cells[0].Value);
+			Assert.Equal("Rot", grid.Rows[20].Cells[0].Value);
 
 			form.filterEditor = vm => { vm.Filtername = "Umbenannt"; return vm.Save(); };
 			Call("EditFilter", bmw);

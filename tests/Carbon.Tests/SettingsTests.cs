@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Carbon.App;
+using Carbon.Classes;
 using Carbon.Configs;
 using Carbon.Controllers;
 using Carbon.DataModel;
@@ -120,6 +121,35 @@ namespace Carbon.Tests
 			finally
 			{
 				Setting(setting, old);
+				AppsConfig.Save();
+			}
+		}
+
+		[Theory]
+		[InlineData("showAllVehiclesListRadioButton", DisplayVehicleListOptions.AllVehiclesList)]
+		[InlineData("showFilterListRadioButton", DisplayVehicleListOptions.BothLists)]
+		[InlineData("showOnlyFilteredVehiclesListRadioButton", DisplayVehicleListOptions.OnlyFilteredList)]
+		public void ViewPageListChoiceLoadsAndIsKeptOnOk(string radio, DisplayVehicleListOptions lists)
+		{
+			DisplayVehicleListOptions old = AppsConfig.DisplayVehicleList;
+			try
+			{
+				AppsConfig.DisplayVehicleList = lists;
+				Control page;
+				SettingsForm form = Open("Darstellung", out page);
+				Assert.True(Get<RadioButton>(page, radio).Checked);
+				Ok(form);
+				Assert.Equal(lists, AppsConfig.DisplayVehicleList);
+
+				AppsConfig.DisplayVehicleList = lists == DisplayVehicleListOptions.BothLists ? DisplayVehicleListOptions.OnlyFilteredList : DisplayVehicleListOptions.BothLists;
+				form = Open("Darstellung", out page);
+				Get<RadioButton>(page, radio).Checked = true;
+				Ok(form);
+				Assert.Equal(lists, AppsConfig.DisplayVehicleList);
+			}
+			finally
+			{
+				AppsConfig.DisplayVehicleList = old;
 				AppsConfig.Save();
 			}
 		}
@@ -277,6 +307,9 @@ namespace Carbon.Tests
 				Assert.Contains(lines, l => l.Contains("Datei fehlt: " + AppPaths.SoundsPath + tone));
 
 				((OptionenSoundBallonControl)page).SelectSoundFile(picked);
+				File.WriteAllBytes(picked, new byte[44]);
+				Call(page, "btn_sound_play_Click", null, EventArgs.Empty);
+				Assert.Equal(picked, SoundNotification.LastPlayedPath);
 				CheckBox update = Get<CheckBox>(page, "checkBox_UpdateFilterSound");
 				Assert.True(update.Enabled);
 				update.Checked = true;
@@ -285,10 +318,18 @@ namespace Carbon.Tests
 				Assert.Equal(picked, AppsConfig.sound_tone);
 				Assert.Equal(picked, withOld.FilterSound);
 				Assert.Equal("other.wav", other.FilterSound);
+				// A hit of that filter plays the picked file.
+				typeof(SoundNotification).GetProperty("LastPlayedPath").SetValue(null, null);
+				using (var main = new MainForm())
+				{
+					Call(main, "PlaySound", new CarContainer { FoundFromFilterSound = withOld.FilterSound });
+				}
+				Assert.Equal(picked, SoundNotification.LastPlayedPath);
 			}
 			finally
 			{
 				ErrorLogging.GetInstance().LineWritten -= log;
+				File.Delete(picked);
 				Filter.GetFilterList().Remove(withOld);
 				Filter.GetFilterList().Remove(other);
 				AppsConfig.SoundDeviceFound = device;

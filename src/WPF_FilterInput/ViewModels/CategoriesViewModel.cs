@@ -38,7 +38,8 @@ namespace Carbon.WPF_FilterInput.ViewModels
 
 		/// <summary>
 		/// Writes the chosen classes with their ticked categories into the filter (new format), and
-		/// the categories the old format knows into FilterCategories.
+		/// the categories the old format knows into FilterCategories and its text Kategorien (the
+		/// details panel shows "Alle Kategorien" while that text is empty).
 		/// </summary>
 		public void WriteTo(FilterContainer filter)
 		{
@@ -53,6 +54,8 @@ namespace Carbon.WPF_FilterInput.ViewModels
 					.Select(c => CategoryContainerRepository.GetCategoryBy(c.DisplayName))
 					.Where(c => c != null && c.VehicleClass == vehicleClass.Group.VehicleClass).Select(c => c.InternalKey).ToList());
 			}
+			filter.Kategorien = "";
+			filter.UpdateOldCategoriesFormat();
 		}
 
 		public class VehicleClassView : ViewModelBase

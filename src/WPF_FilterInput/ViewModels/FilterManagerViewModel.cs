@@ -150,6 +150,7 @@ namespace Carbon.WPF_FilterInput.ViewModels
 			currentFilter.Ausstattung = FeatureWrapperHelper.GetDisplayValues(currentFilter.Features, MobileLookupEnum.Features, false);
 			currentFilter.umweltplakette = FeatureWrapperHelper.GetDisplayValues(currentFilter.Features, MobileLookupEnum.EmissionStickers, true);
 			currentFilter.getriebeart = FeatureWrapperHelper.GetDisplayValues(currentFilter.Features, MobileLookupEnum.Gears, true);
+			currentFilter.farbe = FeatureWrapperHelper.GetDisplayValues(currentFilter.Features, MobileLookupEnum.ExteriorColors, true);
 			Categories.WriteTo(currentFilter);
 			if (storedFilter == null)
 			{

@@ -36,7 +36,7 @@ namespace Carbon.WPF_FilterInput.ViewModels
 			{
 				return null;
 			}
-			return SelectedSound.Contains("\\") ? SelectedSound : AppPaths.SoundsPath + SelectedSound;
+			return SelectedSound.Contains("\\") || Path.IsPathRooted(SelectedSound) ? SelectedSound : AppPaths.SoundsPath + SelectedSound;
 		}
 
 		public bool Play()

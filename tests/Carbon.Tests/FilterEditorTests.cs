@@ -62,6 +62,7 @@ namespace Carbon.Tests
 			sound.SelectedSound = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "editor.wav");
 			Assert.Equal(sound.SelectedSound, sound.GetSoundPath());
 			vm.ApplySound(sound);
+			vm.FullText = "0;1;golf;0;2;0;diesel;1";
 			Assert.True(vm.Save());
 
 			var stored = Filter.GetFilterList().Single(f => f.Filtername == vm.Filtername);
@@ -78,9 +79,11 @@ namespace Carbon.Tests
 				Assert.Equal(sound.SelectedSound, back.FilterSound);
 				Assert.Equal(new[] { "Diesel" }, back.Features[MobileLookupEnum.Fuels].Select(f => f.DisplayName));
 				Assert.Equal("Kombi", back.FilterCategoryFeatureWrapperGroup[VehicleClasses.Car].FeatureWrappers.Single().DisplayName);
+				Assert.Equal(new[] { "golf", "diesel" }, back.VolltextItemList.Select(i => i.Content));
 
 				// Editing a stored filter: a nameless filter is not saved.
 				var edit = new FilterManagerViewModel(stored);
+				Assert.Equal("0;1;golf;0;2;0;diesel;1", edit.FullText);
 				Assert.Equal(new[] { "318i", "320d" }, edit.CreateModellSelection().GetSelectedModels().Select(m => m.DisplayName));
 				edit.Filtername = " ";
 				Assert.False(edit.Save());

@@ -46,8 +46,12 @@ namespace Carbon.WPF_FilterInput.ViewModels
 				FeatureLists.Add(group, FeatureWrapperView.CreateList(lookUp.GetFeaturesByMobileEnum(group), chosen));
 			}
 			Categories = new CategoriesViewModel(currentFilter.FilterCategoryFeatureWrapperGroup);
+			FullText = string.Join(";", currentFilter.VolltextItemList.Select(i => (int) i.SearchType + ";" + (int) i.IncludeType + ";" + i.Content + ";" + (int) i.AndOrType));
 			UpdateExclusionModels();
 		}
+
+		/// <summary> The full-text rules as the Volltext tab edits them: "searchIn;include;value;andOr", joined by ';'. </summary>
+		public string FullText { get; set; }
 
 		public bool IsNewFilter => storedFilter == null;
 		public List<MakeViewModel> Makes { get; }
@@ -152,6 +156,11 @@ namespace Carbon.WPF_FilterInput.ViewModels
 			currentFilter.getriebeart = FeatureWrapperHelper.GetDisplayValues(currentFilter.Features, MobileLookupEnum.Gears, true);
 			currentFilter.farbe = FeatureWrapperHelper.GetDisplayValues(currentFilter.Features, MobileLookupEnum.ExteriorColors, true);
 			Categories.WriteTo(currentFilter);
+			// The rules of the Volltext tab become the items that the store and the matching read.
+			currentFilter.VolltextItemList.Clear();
+			var node = new System.Xml.XmlDocument().CreateElement("Filter");
+			node.AppendChild(node.OwnerDocument.CreateElement("Volltext")).InnerText = FullText ?? string.Empty;
+			new Carbon.Filtering.Updates.Update17().Start(currentFilter, node);
 			if (storedFilter == null)
 			{
 				Filter.Insert(currentFilter);

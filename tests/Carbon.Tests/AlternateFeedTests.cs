@@ -51,6 +51,11 @@ namespace Carbon.Tests
 					Assert.Equal(expected.Select(x => (string)x.Element("ID")), found.Select(x => x.carid));
 					Assert.All(found, x => Assert.Equal(market, x.Market));
 					Assert.Equal(expected.Select(x => (int)x.Element("Preis")), found.Select(x => x.Price));
+					// The first car matches a filter on its make, model, first registration year and fuel (a feature).
+					XElement data = expected[0];
+					FilterContainer filter = new FilterContainer { Make = (string)data.Element("Hersteller"), Models = ((string)data.Element("Modell")).Split(' ')[0], Ezjahrvon = (string)data.Element("ErstzulassungJahr"), Ezjahrbis = (string)data.Element("ErstzulassungJahr") };
+					filter.Features[MobileLookupEnum.Fuels] = Carbon.LibraryDataCenter.LibDataCenter.Instance.InstanceFeatureLookUp().GetFuels().Where(x => x.DisplayName == (string)data.Element("Kraftstoff")).ToList();
+					Assert.True(Carbon.Filtering.FilterManagingWorker.Matches(filter, found.First()));
 
 					manager.CheckVehicleThroughput();
 					manager.CheckVehicleThroughput();

@@ -166,6 +166,24 @@ namespace Carbon.Tests
 			Assert.Equal(3, Content(exchange).RequestCount);
 		}
 
+		[Fact]
+		public void BlockListAndSellerFilterCatchTheSellersOfSpiderVehicles()
+		{
+			var found = new List<CarContainer>();
+			Exchange(new MobileSpiderExchange(host), found).SearchVehicles();
+			Carbon.Net_SelfRead.SellerBlackListRepository.AnbietersperreList.Add("autohaus nord");
+			try
+			{
+				Assert.Equal(new[] { "350001001" }, found.Where(Carbon.Filtering.FilterManagingWorker.IsSellerBlocked).Select(v => v.carid));
+				var seller = new SellerFilter { CustomerId = new Carbon.Storage.Classes.FilterValue<int?>(5120, Carbon.Storage.Classes.FilterMode.Include) };
+				Assert.Equal(new[] { "350001002" }, found.Where(v => Carbon.Filtering.FilterManagingWorker.MatchesSeller(seller, v)).Select(v => v.carid));
+			}
+			finally
+			{
+				Carbon.Net_SelfRead.SellerBlackListRepository.AnbietersperreList.Remove("autohaus nord");
+			}
+		}
+
 		[Theory]
 		[InlineData("counts", "272", false)]
 		[InlineData("token", "301", false)]

@@ -296,6 +296,7 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                 if (alternateApiEbayCar.ErstzulassungJahr > 0 && alternateApiEbayCar.ErstzulassungMonat > 0)
                 {
                     DateTime dt = new DateTime(alternateApiEbayCar.ErstzulassungJahr, alternateApiEbayCar.ErstzulassungMonat, 1);
+                    carContainer.FirstRegistrationDate = dt;
                     carContainer.FirstRegistration = dt.ToString("MM") + "/" + dt.ToString("yy");
                 }
 
@@ -497,7 +498,7 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
         /// null. A failed lookup leaves the model fields unset and does not stop the conversion.
         /// The make is never null here, because the caller only passes MakeObj after a null check.
         /// </summary>
-        private Model TryGetPosibleModelData(Make make, string modellDescription, CarContainer vehicle)
+        internal Model TryGetPosibleModelData(Make make, string modellDescription, CarContainer vehicle)
         {
             try
             {

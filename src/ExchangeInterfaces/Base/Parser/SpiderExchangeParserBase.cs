@@ -104,7 +104,7 @@ namespace Carbon.ExchangeInterfaces.Base.Parser
         /// <summary>
         /// Reads a market's vehicle element: attributes dbId, id and url; child elements make and
         /// model (attribute key), color (attributes name, metallic), vehicleclass, category, price, mileage, power, firstRegistration
-        /// (MM/yyyy), zip, city, seller, phone, description, and the market's feature keys, each
+        /// (MM/yyyy), zip, city, seller (the type; attributes name, street, customerId), phone, description, and the market's feature keys, each
         /// given to its FeatureWrapperParser setter with keyMarket (see FeatureSetters). A vehicle
         /// without an id is none.
         /// </summary>
@@ -134,6 +134,10 @@ namespace Carbon.ExchangeInterfaces.Base.Parser
                 telefon = Text(element, "phone"),
                 freitext_info = Text(element, "description"),
             };
+
+            XmlElement seller = element["seller"];
+            if (seller != null && seller.HasAttribute("name"))
+                vehicle.SellerInfo = new Seller { Name = seller.GetAttribute("name"), Street = seller.GetAttribute("street"), CustomerId = ReadInt(seller, "customerId") ?? 0 };
 
             DateTime firstRegistration;
             if (DateTime.TryParseExact(vehicle.FirstRegistration, "MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out firstRegistration))

@@ -56,6 +56,11 @@ namespace Carbon.Tests
 					FilterContainer filter = new FilterContainer { Make = (string)data.Element("Hersteller"), Models = ((string)data.Element("Modell")).Split(' ')[0], Ezjahrvon = (string)data.Element("ErstzulassungJahr"), Ezjahrbis = (string)data.Element("ErstzulassungJahr") };
 					filter.Features[MobileLookupEnum.Fuels] = Carbon.LibraryDataCenter.LibDataCenter.Instance.InstanceFeatureLookUp().GetFuels().Where(x => x.DisplayName == (string)data.Element("Kraftstoff")).ToList();
 					Assert.True(Carbon.Filtering.FilterManagingWorker.Matches(filter, found.First()));
+					// ... and one on a word of its description; a dealer-only filter leaves the private seller out.
+					filter.VolltextItemList.Add(new FullTextSearchItem { Content = "Scheckheft" });
+					Assert.True(Carbon.Filtering.FilterManagingWorker.Matches(filter, found.First()));
+					filter.IsPrivatSeller = false;
+					Assert.False(Carbon.Filtering.FilterManagingWorker.Matches(filter, found.First()));
 
 					manager.CheckVehicleThroughput();
 					manager.CheckVehicleThroughput();

@@ -85,6 +85,11 @@ namespace Carbon.ExchangeInterfaces.Mobile
             if (car.Kontakt.Count > 0)
                 carContainer.telefon = string.Join(" & ", car.Kontakt);
 
+            if (!string.IsNullOrEmpty(car.Beschreibung))
+                carContainer.freitext_info = car.Beschreibung;
+            if (car.SellerType != ARClient.EnumSellerType.None)
+                carContainer.haendler_privat = car.SellerType == ARClient.EnumSellerType.Privat ? "Privat" : "Händler";
+
             carContainer.picturelist.AddRange(car.Bilder);
             return carContainer;
         }

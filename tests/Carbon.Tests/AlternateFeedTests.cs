@@ -51,10 +51,11 @@ namespace Carbon.Tests
 					Assert.Equal(expected.Select(x => (string)x.Element("ID")), found.Select(x => x.carid));
 					Assert.All(found, x => Assert.Equal(market, x.Market));
 					Assert.Equal(expected.Select(x => (int)x.Element("Preis")), found.Select(x => x.Price));
-					// The first car matches a filter on its make, model, first registration year and fuel (a feature).
+					// The first car matches a filter on its make, model, first registration year, fuel (a feature) and body category.
 					XElement data = expected[0];
 					FilterContainer filter = new FilterContainer { Make = (string)data.Element("Hersteller"), Models = ((string)data.Element("Modell")).Split(' ')[0], Ezjahrvon = (string)data.Element("ErstzulassungJahr"), Ezjahrbis = (string)data.Element("ErstzulassungJahr") };
 					filter.Features[MobileLookupEnum.Fuels] = Carbon.LibraryDataCenter.LibDataCenter.Instance.InstanceFeatureLookUp().GetFuels().Where(x => x.DisplayName == (string)data.Element("Kraftstoff")).ToList();
+					filter.FilterCategories[VehicleClasses.Car] = new List<string> { "Kombi" };
 					Assert.True(Carbon.Filtering.FilterManagingWorker.Matches(filter, found.First()));
 					// ... and one on a word of its description; a dealer-only filter leaves the private seller out.
 					filter.VolltextItemList.Add(new FullTextSearchItem { Content = "Scheckheft" });

@@ -85,6 +85,20 @@ namespace Carbon.ExchangeInterfaces.Mobile
             if (car.Kontakt.Count > 0)
                 carContainer.telefon = string.Join(" & ", car.Kontakt);
 
+            // The class comes from the same vehicle types as on Kleinanzeigen; mobile.de sends its
+            // own category keys, which the lookup knows without a mapping.
+            AlternateEbayCarConverter.SetVehicleClass(car, carContainer);
+            if (!string.IsNullOrEmpty(car.Kategorie))
+            {
+                carContainer.Category = car.Kategorie;
+                carContainer.CategoryOriginalKey = car.Kategorie;
+                FeatureWrapper category = LibDataCenter.Instance.InstanceFeatureLookUp().GetCategoryByKey(carContainer.Class, car.Kategorie, VehicleMarket.Mobile);
+                if (category != null)
+                {
+                    carContainer.Category = category.DisplayName;
+                    carContainer.CategoryFeatureWrapper = category;
+                }
+            }
             if (!string.IsNullOrEmpty(car.Beschreibung))
                 carContainer.freitext_info = car.Beschreibung;
             if (car.SellerType != ARClient.EnumSellerType.None)

@@ -138,51 +138,7 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                     }
                 }
 
-                if (alternateApiEbayCar.VehicleMainType != EnumVehicleMainType.None)
-                {
-                    switch (alternateApiEbayCar.VehicleMainType)
-                    {
-                        case EnumVehicleMainType.Auto:
-                            carContainer.Class = VehicleClasses.Car;
-                            break;
-                        case EnumVehicleMainType.Anhänger:
-                            carContainer.Class = VehicleClasses.Trailer;
-                            break;
-                        case EnumVehicleMainType.Bus:
-                            carContainer.Class = VehicleClasses.Bus;
-                            break;
-                        case EnumVehicleMainType.Motorrad:
-                            carContainer.Class = VehicleClasses.Motorbike;
-                            break;
-                        case EnumVehicleMainType.Nutzfahrzeug_ueber_7_5t:
-                            carContainer.Class = VehicleClasses.TruckOver7500;
-                            break;
-                        case EnumVehicleMainType.Nutzfahrzeug_bis_7_5t:
-                            carContainer.Class = VehicleClasses.VanUpTo7500;
-                            break;
-                        case EnumVehicleMainType.Sattelzugmaschine:
-                            carContainer.Class = VehicleClasses.SemiTrailerTruck;
-                            break;
-                        case EnumVehicleMainType.Wohnmobil:
-                            carContainer.Class = VehicleClasses.MobileHome;
-                            break;
-                        case EnumVehicleMainType.Baumaschine:
-                            carContainer.Class = VehicleClasses.ConstructionMachine;
-                            break;
-                        case EnumVehicleMainType.Landwirtschaft:
-                            carContainer.Class = VehicleClasses.AgriculturalVehicle;
-                            break;
-                        case EnumVehicleMainType.Stapler:
-                            carContainer.Class = VehicleClasses.ForkliftTruck;
-                            break;
-                        case EnumVehicleMainType.Sattelanhänger:
-                            carContainer.Class = VehicleClasses.SemiTrailer;
-                            break;
-                        default:
-                            carContainer.Class = VehicleClasses.Default;
-                            break;
-                    }
-                }
+                SetVehicleClass(alternateApiEbayCar, carContainer);
 
                 if (!string.IsNullOrEmpty(alternateApiEbayCar.Kategorie))
                 {
@@ -382,6 +338,59 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
             }
 
             return carContainer;
+        }
+
+        /// <summary>
+        /// Sets the vehicle class from the feed's vehicle type (the mobile.de push feed sends the
+        /// same types); None leaves the class as it is.
+        /// </summary>
+        internal static void SetVehicleClass(ARClient.Car alternateApiEbayCar, CarContainer carContainer)
+        {
+            if (alternateApiEbayCar.VehicleMainType != EnumVehicleMainType.None)
+            {
+                switch (alternateApiEbayCar.VehicleMainType)
+                {
+                    case EnumVehicleMainType.Auto:
+                        carContainer.Class = VehicleClasses.Car;
+                        break;
+                    case EnumVehicleMainType.Anhänger:
+                        carContainer.Class = VehicleClasses.Trailer;
+                        break;
+                    case EnumVehicleMainType.Bus:
+                        carContainer.Class = VehicleClasses.Bus;
+                        break;
+                    case EnumVehicleMainType.Motorrad:
+                        carContainer.Class = VehicleClasses.Motorbike;
+                        break;
+                    case EnumVehicleMainType.Nutzfahrzeug_ueber_7_5t:
+                        carContainer.Class = VehicleClasses.TruckOver7500;
+                        break;
+                    case EnumVehicleMainType.Nutzfahrzeug_bis_7_5t:
+                        carContainer.Class = VehicleClasses.VanUpTo7500;
+                        break;
+                    case EnumVehicleMainType.Sattelzugmaschine:
+                        carContainer.Class = VehicleClasses.SemiTrailerTruck;
+                        break;
+                    case EnumVehicleMainType.Wohnmobil:
+                        carContainer.Class = VehicleClasses.MobileHome;
+                        break;
+                    case EnumVehicleMainType.Baumaschine:
+                        carContainer.Class = VehicleClasses.ConstructionMachine;
+                        break;
+                    case EnumVehicleMainType.Landwirtschaft:
+                        carContainer.Class = VehicleClasses.AgriculturalVehicle;
+                        break;
+                    case EnumVehicleMainType.Stapler:
+                        carContainer.Class = VehicleClasses.ForkliftTruck;
+                        break;
+                    case EnumVehicleMainType.Sattelanhänger:
+                        carContainer.Class = VehicleClasses.SemiTrailer;
+                        break;
+                    default:
+                        carContainer.Class = VehicleClasses.Default;
+                        break;
+                }
+            }
         }
 
         /// <summary>

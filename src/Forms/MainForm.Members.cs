@@ -367,12 +367,16 @@ namespace Carbon.Forms
 			}
 		}
 
-		/// <summary>Removes the filter (with its hits) from the store, saves it and rebuilds the list.</summary>
+		/// <summary>Removes the filter (with its hits) from the store, saves it and rebuilds the list; with no filter selected the details panel is blank.</summary>
 		private void DeleteFilter(FilterContainer filter)
 		{
 			Filter.Delete(filter);
 			Filter.SaveToXml();
 			UpdateFilterListView();
+			if (this.filterListView.SelectedItems.Count == 0)
+			{
+				this.mainFilterDetailsController.Initialize();
+			}
 		}
 
 		/// <summary>Activates or deactivates every filter and saves the store.</summary>

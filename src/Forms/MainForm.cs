@@ -336,8 +336,11 @@ namespace Carbon.Forms
 									autoscout_interface.RemoveThread += this.OnReadThreadsAutoscoutRemoveThread;
 									thread_start_autoscout_interface_callofferer = new Thread(autoscout_interface.read_autoscout_telnumber_de_print);
 									thread_start_autoscout_interface_callofferer.Name = "read_autoscout_telnumber_de_print";
+									lock (threadListAutomaticCalling)
+									{
+										threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
+									}
 									thread_start_autoscout_interface_callofferer.Start(carContainerParam);
-									threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
 									ThreadRepo.Instance.AddToThreadPool(thread_start_autoscout_interface_callofferer, false);
 									autoscout_interface = new AutoscoutInterface();
 									autoscout_interface.CallOffererMakeCallEvent += CallOfferer.GetInstance().MakeCall;
@@ -345,8 +348,11 @@ namespace Carbon.Forms
 									autoscout_interface.RemoveThread += this.OnReadThreadsAutoscoutRemoveThread;
 									thread_start_autoscout_interface_callofferer = new Thread(autoscout_interface.read_autoscout_telnumber_eu_print);
 									thread_start_autoscout_interface_callofferer.Name = "read_autoscout_telnumber_eu_print";
+									lock (threadListAutomaticCalling)
+									{
+										threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
+									}
 									thread_start_autoscout_interface_callofferer.Start(carContainerParam);
-									threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
 									ThreadRepo.Instance.AddToThreadPool(thread_start_autoscout_interface_callofferer, false);
 									autoscout_interface = new AutoscoutInterface();
 									autoscout_interface.CallOffererMakeCallEvent += CallOfferer.GetInstance().MakeCall;
@@ -354,8 +360,11 @@ namespace Carbon.Forms
 									autoscout_interface.RemoveThread += this.OnReadThreadsAutoscoutRemoveThread;
 									thread_start_autoscout_interface_callofferer = new Thread(autoscout_interface.read_autoscout_telnumber_pl_print);
 									thread_start_autoscout_interface_callofferer.Name = "read_autoscout_telnumber_pl_print";
+									lock (threadListAutomaticCalling)
+									{
+										threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
+									}
 									thread_start_autoscout_interface_callofferer.Start(carContainerParam);
-									threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
 									ThreadRepo.Instance.AddToThreadPool(thread_start_autoscout_interface_callofferer, false);
 									autoscout_interface = new AutoscoutInterface();
 									autoscout_interface.CallOffererMakeCallEvent += CallOfferer.GetInstance().MakeCall;
@@ -363,8 +372,11 @@ namespace Carbon.Forms
 									autoscout_interface.RemoveThread += this.OnReadThreadsAutoscoutRemoveThread;
 									thread_start_autoscout_interface_callofferer = new Thread(autoscout_interface.read_autoscout_telnumber_de_norm);
 									thread_start_autoscout_interface_callofferer.Name = "read_autoscout_telnumber_de_norm";
+									lock (threadListAutomaticCalling)
+									{
+										threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
+									}
 									thread_start_autoscout_interface_callofferer.Start(carContainerParam);
-									threadListAutomaticCalling.Add(thread_start_autoscout_interface_callofferer);
 									ThreadRepo.Instance.AddToThreadPool(thread_start_autoscout_interface_callofferer, false);
 								}
 								else

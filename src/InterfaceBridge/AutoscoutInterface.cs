@@ -14,8 +14,9 @@ namespace Carbon.InterfaceBridge
     /// Reads an AutoScout24 listing page (AppsConfig.MarketPageBase_AS24 plus the path of the
     /// vehicle's carurl): its pictures, and the phone number on one of four page variants (print
     /// layout of the de, eu and pl sites, normal de page). Each read_autoscout_telnumber_* method
-    /// runs as a thread of its own with the vehicle as argument, raises CallOffererMakeCallEvent
-    /// with the number it finds and tells RemoveThread when it ends.
+    /// runs as a thread of its own with the vehicle as argument; the first of them to find the
+    /// number marks the vehicle as called, raises CallOffererMakeCallEvent with it and then tells
+    /// RemoveThread, which ends the other lookups. A lookup that finds nothing just ends.
     /// </summary>
     public class AutoscoutInterface
     {
@@ -83,18 +84,24 @@ namespace Carbon.InterfaceBridge
             try
             {
                 Match match = phonePattern.Match(LoadPage(vehicle, site, phonePattern == PrintPhone));
-                if (match.Success && CallOffererMakeCallEvent != null)
+                if (!match.Success)
+                    return;
+                // The lookups of one vehicle run side by side: the first to find the number dials it.
+                lock (vehicle)
+                {
+                    if (vehicle.Called)
+                        return;
+                    vehicle.Called = true;
+                }
+                if (CallOffererMakeCallEvent != null)
                     CallOffererMakeCallEvent(vehicle, WebUtility.HtmlDecode(match.Groups[1].Value).Trim());
+                if (RemoveThread != null)
+                    RemoveThread(Thread.CurrentThread);
             }
             catch (Exception ex)
             {
                 if (WriteLogEvent != null)
                     WriteLogEvent("AutoscoutInterface:ReadTelNumber" + site, vehicle == null ? string.Empty : vehicle.carurl, ex.Message);
-            }
-            finally
-            {
-                if (RemoveThread != null)
-                    RemoveThread(Thread.CurrentThread);
             }
         }
 

@@ -6,7 +6,7 @@ namespace Carbon.Logger
 {
 	/// <summary>
 	/// Appends time-stamped lines to one log file per day in the Logs folder
-	/// (name_yyyy-MM-dd.log). Writing never throws: a log that cannot be written is lost.
+	/// (name_yyyy-MM-dd.txt). Writing never throws: a log that cannot be written is lost.
 	/// </summary>
 	public class SimpleLog
 	{
@@ -22,7 +22,7 @@ namespace Carbon.Logger
 		/// <summary> The file written today. </summary>
 		public string CurrentFilePath
 		{
-			get { return AppPaths.LogsPathWithFile(Name + "_" + DateTime.Now.ToString("yyyy-MM-dd"), "log"); }
+			get { return AppPaths.LogsPathWithFile(Name + "_" + DateTime.Now.ToString("yyyy-MM-dd"), "txt"); }
 		}
 
 		/// <summary> Raised after each written line (the line as written). </summary>

@@ -8,7 +8,8 @@ using Carbon.WebService;
 namespace Carbon.SilentDownload
 {
 	/// <summary>
-	/// Downloads a file into a folder in the background and raises DownloadAsyncCompleted when done.
+	/// Downloads a file into a folder in the background and raises DownloadAsyncCompleted once the file is in
+	/// place (not after an error or a cancel).
 	/// Without a file name, the name is the last part of the URL.
 	/// </summary>
 	public class SilentDownloader
@@ -80,7 +81,7 @@ namespace Carbon.SilentDownload
 			}
 			client.Dispose();
 			EventHandler<DownloadAsyncCompletedEventArgs> handler = DownloadAsyncCompleted;
-			if (handler != null)
+			if (handler != null && error == null && !e.Cancelled)
 			{
 				handler(this, new DownloadAsyncCompletedEventArgs(filePath, error, e.Cancelled));
 			}

@@ -65,6 +65,10 @@ namespace Carbon.Tests
 				VehicleDetailsView view = new VehicleDetailsView { ReloadPicturesAction = reload.Add };
 				view.SetDetailsFromCarContainer(car);
 				Assert.Contains("<span class=\"freetext\">Garantie</span>", view.DocumentText);
+				string text = Kit.Get<RichTextBox>(view, "detailsTextBox").Text;
+				Assert.Contains("Zustand\tGebraucht", text);
+				Assert.DoesNotContain("Preisbewertung", text);
+				Assert.DoesNotContain(">", text);
 				Assert.Equal(new[] { "reload:pictures", "route:12 km", "tel:+49 30 111", "tel:+49 171 222", "dealer:homepage" }, view.Links.Select(l => l.Key).ToArray());
 				List<string> opened = WithStandIns(dialled, () =>
 				{

@@ -53,9 +53,11 @@ namespace Carbon.Tests
 		[Theory]
 		[InlineData(VehicleMarket.Mobile, "381234567", "https://suchen.mobile.de/fahrzeuge/details.html?id=381234567")]
 		[InlineData(VehicleMarket.Autoscout24, "bmw-320d-touring-diesel-schwarz-0f2c1e4a", "https://www.autoscout24.de/angebote/bmw-320d-touring-diesel-schwarz-0f2c1e4a")]
-		[InlineData(VehicleMarket.EbayKleinanzeigen, "2871345501", "https://www.kleinanzeigen.de/s-anzeige/2871345501/k0")]
+		[InlineData(VehicleMarket.EbayKleinanzeigen, "2650010001", null)]
 		public void PictureReloadTakesThePicturesOfTheMarketsStandIn(VehicleMarket market, string id, string url)
 		{
+			// Without an address: the spider stand-in's vehicle, as ./start.sh serves it.
+			url = url ?? (string)XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SpiderExchangeServer.xml")).Descendants("Vehicle").Single(x => (string)x.Attribute("id") == id).Attribute("url");
 			int bridgePort = FeedTestHelper.FreePort(), listingPort = FeedTestHelper.FreePort();
 			string bridge = AppsConfig.Host_InterfaceBridge, as24 = AppsConfig.MarketPageBase_AS24, klebay = AppsConfig.MarketPageBase_EbayKleinanzeigen, softwareId = AppsConfig.SoftwareId;
 			List<string> expected = market == VehicleMarket.Mobile
@@ -118,41 +120,35 @@ namespace Carbon.Tests
 
 		[Theory]
 		[InlineData("bmw-320d-touring-diesel-schwarz-0f2c1e4a")]
-		[InlineData("audi-a4-avant-benzin-grau-7d1b22c0")]
-		public void PhoneLookupsCallTheNumberOnEachSiteThatShowsTheListing(string id)
+		[InlineData("opel-astra-sports-tourer-diesel-weiss-5e90aa13")]
+		public void AutomaticCallWithFourSiteSearchDialsTheListingOnce(string id)
 		{
 			XElement listing = FeedTestHelper.Data("listing.xml").Elements("Listing").Single(x => (string)x.Attribute("Id") == id);
-			string[] sites = ((string)listing.Attribute("Sites")).Split(',');
 			int port = FeedTestHelper.FreePort();
 			string as24 = AppsConfig.MarketPageBase_AS24;
-			ConcurrentBag<string> calls = new ConcurrentBag<string>();
-			int ended = 0;
+			bool allFilters = AppsConfig.useAutomatischeWahlAlleFilter;
+			Action<string> dialer = Telephony.CallOfferer.GetInstance().Dialer;
+			ConcurrentQueue<string> dialled = new ConcurrentQueue<string>();
 			using (new ListingPageServer(port))
+			using (Forms.MainForm form = new Forms.MainForm())
 			{
 				try
 				{
 					AppsConfig.MarketPageBase_AS24 = "http://127.0.0.1:" + port;
-					CarContainer vehicle = Vehicle(VehicleMarket.Autoscout24, id, "https://www.autoscout24.de/angebote/" + id);
-					// As MainForm starts them for an automatic call: one interface and thread per lookup.
-					foreach (string method in new[] { "read_autoscout_telnumber_de_print", "read_autoscout_telnumber_eu_print", "read_autoscout_telnumber_pl_print", "read_autoscout_telnumber_de_norm" })
-					{
-						AutoscoutInterface autoscoutInterface = new AutoscoutInterface();
-						autoscoutInterface.CallOffererMakeCallEvent += (car, number) => calls.Add(method + "=" + Telephony.CallOfferer.NormalizeNumber(number));
-						autoscoutInterface.RemoveThread += thread => Interlocked.Increment(ref ended);
-						Thread thread = new Thread((ParameterizedThreadStart)Delegate.CreateDelegate(typeof(ParameterizedThreadStart), autoscoutInterface, method));
-						thread.Start(vehicle);
-					}
-					Assert.True(FeedTestHelper.WaitFor(() => ended == 4));
+					AppsConfig.useAutomatischeWahlAlleFilter = true;
+					VO.Classes.PluginManager.HasAs24PhoneNumberSearch = true;
+					Telephony.CallOfferer.GetInstance().Dialer = dialled.Enqueue;
+					VehicleTestKit.Call(form, "MakeAutomaticPhoneCall", Vehicle(VehicleMarket.Autoscout24, id, "https://www.autoscout24.de/angebote/" + id));
 
-					string number = Telephony.CallOfferer.NormalizeNumber((string)listing.Attribute("Phone"));
-					List<string> expected = new List<string>();
-					if (sites.Contains("de")) expected.AddRange(new[] { "read_autoscout_telnumber_de_print=" + number, "read_autoscout_telnumber_de_norm=" + number });
-					if (sites.Contains("eu")) expected.Add("read_autoscout_telnumber_eu_print=" + number);
-					if (sites.Contains("pl")) expected.Add("read_autoscout_telnumber_pl_print=" + number);
-					Assert.Equal(expected.OrderBy(x => x), calls.OrderBy(x => x));
+					Assert.True(FeedTestHelper.WaitFor(() => dialled.Count > 0));
+					Thread.Sleep(1000);
+					Assert.Equal(new[] { Telephony.CallOfferer.NormalizeNumber((string)listing.Attribute("Phone")) }, dialled);
 				}
 				finally
 				{
+					VO.Classes.PluginManager.HasAs24PhoneNumberSearch = false;
+					Telephony.CallOfferer.GetInstance().Dialer = dialer;
+					AppsConfig.useAutomatischeWahlAlleFilter = allFilters;
 					AppsConfig.MarketPageBase_AS24 = as24;
 				}
 			}

@@ -109,9 +109,15 @@ namespace Carbon.Tests
 		[Fact]
 		public void DeleteColourAndActivateAll()
 		{
+			Items[1].Selected = true;
+			var grid = Get<FilterDetailsUserControl>("filterDetailsUserControl").dataGridView_Filterdetails;
+			Assert.Equal(audi.Filtername, grid.Rows[0].Cells[0].Value);
 			Call("DeleteFilter", audi);
 			Assert.DoesNotContain(audi, Filter.GetFilterList());
 			Assert.Single(Items);
+			// Nothing is selected now: the details panel no longer shows the deleted filter.
+			Assert.Empty(List.SelectedItems);
+			Assert.Equal("", grid.Rows[0].Cells[0].Value);
 
 			bool coloring = AppsConfig.IsFilterColoringActive;
 			try

@@ -55,7 +55,7 @@ namespace Carbon.Tests
 				Assert.True(saved.LoadFromXml(dfg));
 				Assert.Contains(saved.GetFilterList(), f => f.Filtername == filterName);
 				Assert.Contains("<Host_AS24Spider>" + AppsConfig.Host_AS24Spider + "</Host_AS24Spider>", File.ReadAllText(configPath));
-				string log = File.ReadAllText(AppPaths.LogsPathWithFile("shutdownlog_" + DateTime.Now.ToString("yyyy-MM-dd"), "log"));
+				string log = File.ReadAllText(AppPaths.LogsPathWithFile("shutdownlog_" + DateTime.Now.ToString("yyyy-MM-dd"), "txt"));
 				Assert.Contains("Starte ProgrammHerunterfahren | WindowsShutDown", log);
 				Assert.Contains("Filter gespeichert | True", log);
 				Assert.Contains("Konfiguration gespeichert", log);

@@ -93,10 +93,16 @@ namespace Carbon.Tests
 
 		// ---------- update check and silent download ----------
 
-		[Fact]
-		public void CheckVersion_DownloadsNewerSetupAndShowsInfoPanel()
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)] // the setup address answers 404: no update message
+		public void CheckVersion_DownloadsNewerSetupAndShowsInfoPanel(bool setupServed)
 		{
 			string folder = UpdateData("99.0.0.0");
+			if (!setupServed)
+			{
+				File.Delete(Path.Combine(folder, "CarbonSetup.exe"));
+			}
 			int port = FreePort();
 			using (new Saved())
 			using (new UpdateServer(port, folder))
@@ -108,7 +114,13 @@ namespace Carbon.Tests
 				{
 					Call(form, "CheckVersion");
 					Label label = (Label) Field(form, "infoPanelUpperLabel");
-					Pump(() => label.Text.Contains("nicht mehr aktuell"), 10000);
+					Pump(() => label.Text.Contains("nicht mehr aktuell"), setupServed ? 10000 : 2000);
+					if (!setupServed)
+					{
+						Assert.DoesNotContain("nicht mehr aktuell", label.Text);
+						Assert.False(File.Exists(target));
+						return;
+					}
 					Assert.Contains("Version " + Versionnumber.FileVersion + " ist nicht mehr aktuell", label.Text);
 					Assert.Equal(File.ReadAllBytes(Path.Combine(folder, "CarbonSetup.exe")), File.ReadAllBytes(target));
 				}
@@ -195,8 +207,11 @@ namespace Carbon.Tests
 				AppsConfig.SoftwareId = Id;
 				using (FTPForm form = new FTPForm())
 				{
+					ErrorLogging.GetInstance().WriteLogMessage("old report", "sent with logs.zip");
 					form.UploadFtpWebRequest(file, true);
 					Assert.Equal("small log archive", File.ReadAllText(Path.Combine(ftpDir, "logs.zip")));
+					// The uploaded reports are deleted from the logs folder.
+					Assert.False(File.Exists(ErrorLogging.GetInstance().CurrentFilePath));
 					Pump(() => smtp.Output.Contains("automatisch hochgeladen (silent_mode)"), 10000);
 					Assert.Contains("Subject: Draromex-Support: " + Id, smtp.Output);
 					Assert.DoesNotContain(errors.All, l => l.Contains("calc_percentage"));

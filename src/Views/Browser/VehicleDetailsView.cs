@@ -69,7 +69,10 @@ namespace Carbon.Views.Browser
 			}
 			FilterContainer filter = carContainer.foundFromFilter != 0 ? Filter.GetFilterByFilterId(carContainer.foundFromFilter) : null;
 			DocumentText = new PreviewHtmlCreator().CreatePreviewForCarContainer(carContainer, filter);
-			foreach (Match link in Regex.Matches(DocumentText, "<a href=\"([^\"]*)\">(.*?)</a>", RegexOptions.Singleline))
+			// What the page hides (comments, then elements styled "display: none") is not shown.
+			string page = Regex.Replace(Regex.Replace(DocumentText, "<!--.*?-->", string.Empty, RegexOptions.Singleline),
+				"<(\\w+)[^>]*display:\\s*none[^>]*>.*?</\\1>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
+			foreach (Match link in Regex.Matches(page, "<a href=\"([^\"]*)\">(.*?)</a>", RegexOptions.Singleline))
 			{
 				string text = HtmlToText(link.Groups[2].Value).Trim().TrimEnd(',');
 				if (text.Length > 0)
@@ -81,7 +84,7 @@ namespace Carbon.Views.Browser
 					linkPanel.Controls.Add(linkLabel);
 				}
 			}
-			detailsTextBox.Text = HtmlToText(Regex.Replace(DocumentText, "<(style|head)[^>]*>.*?</\\1>|<a href=\"[^\"]*\">.*?</a>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase));
+			detailsTextBox.Text = HtmlToText(Regex.Replace(page, "<(style|head)[^>]*>.*?</\\1>|<a href=\"[^\"]*\">.*?</a>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase));
 			SetZoom();
 		}
 

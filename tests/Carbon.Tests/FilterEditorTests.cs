@@ -51,7 +51,9 @@ namespace Carbon.Tests
 			car.IsChecked = true;
 			car.Categories.Single(c => c.DisplayName == "Kombi").IsChecked = true;
 
-			var postCode = vm.CreatePostCode();
+			// As the location dialog of the window takes it.
+			var postCode = new PostCodeViewModel();
+			postCode.ReadFrom(FilterManagerViewModel.currentFilter);
 			postCode.PostCodes = " 12345 ,, Berlin";
 			postCode.Radius = "50";
 			vm.ApplyPostCode(postCode);

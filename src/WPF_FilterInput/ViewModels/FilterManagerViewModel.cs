@@ -114,13 +114,6 @@ namespace Carbon.WPF_FilterInput.ViewModels
 			ExclusionModels = ModelHelper.GetModels(currentFilter.modellausschluss, currentFilter.Make);
 		}
 
-		public PostCodeViewModel CreatePostCode()
-		{
-			var postCode = new PostCodeViewModel();
-			postCode.ReadFrom(currentFilter);
-			return postCode;
-		}
-
 		public void ApplyPostCode(PostCodeViewModel postCode)
 		{
 			postCode.WriteTo(currentFilter);

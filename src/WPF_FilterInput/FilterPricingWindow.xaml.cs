@@ -19,6 +19,12 @@ namespace Carbon.WPF_FilterInput
             DataContext = ViewModel;
             InitializeComponent();
         }
+
+        /// <summary> The box writes through to the filter as it is ticked, so OK only closes the window. </summary>
+        private void OkClick(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
     }
     public class FilterPricingWindowViewModel : ViewModelBase
     {

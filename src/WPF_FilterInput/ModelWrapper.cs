@@ -1,5 +1,6 @@
 using Carbon.Enums;
 using Carbon.Helpers;
+using Carbon.WPF_ViewModelBase;
 using MergedLookupLibrary.DataModels;
 using System;
 using System.Collections.Generic;
@@ -7,7 +8,7 @@ using System.Windows.Media;
 
 namespace Carbon.WPF_FilterInput
 {
-    public class ModelWrapper
+    public class ModelWrapper : ViewModelBase
     {
         private bool ischecked;
 
@@ -30,6 +31,9 @@ namespace Carbon.WPF_FilterInput
             get => ischecked; set
             {
                 ischecked = value;
+                // The change notice lets the model dialog show the ticks that the view model
+                // sets, such as the models of a ticked group.
+                OnPropertyChanged("IsChecked");
                 // The callback runs on every assignment, even when the value is unchanged. It
                 // receives the sibling group and the parent so that it can update related entries.
                 OnIsChecked?.Invoke(value, ModelGroupOfParent, Parent);

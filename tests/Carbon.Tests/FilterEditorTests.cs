@@ -1,12 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Carbon.DataModel;
 using Carbon.Enums;
 using Carbon.Helpers;
 using Carbon.LibraryDataCenter;
 using Carbon.Storage;
+using Carbon.Storage.Classes;
+using Carbon.Tests.Support;
 using Carbon.UserControls;
 using Carbon.WPF_FilterInput;
 using Carbon.WPF_FilterInput.ViewModels;
@@ -30,8 +36,12 @@ namespace Carbon.Tests
 			// Models: a group ticks its models; clearing one model clears the group.
 			var selection = vm.CreateModellSelection();
 			var group = selection.Models.Single(m => m.DisplayName == "3er (alle)");
+			var noticed = new List<string>();
+			selection.Models.Where(m => m.Parent == group).ToList().ForEach(m => m.PropertyChanged += (s, e) => noticed.Add(((ModelWrapper) s).DisplayName));
 			group.IsChecked = true;
 			Assert.True(selection.Models.Where(m => m.Parent == group).All(m => m.IsChecked));
+			// The dialog's tick boxes are told of the ticks the group sets.
+			Assert.Equal(new[] { "318i", "320d", "330i" }, noticed);
 			selection.Models.Single(m => m.DisplayName == "330i").IsChecked = false;
 			Assert.False(group.IsChecked);
 			vm.ApplyModellSelection(selection);
@@ -95,6 +105,128 @@ namespace Carbon.Tests
 			{
 				Filter.Delete(stored);
 			}
+		}
+
+		[Fact]
+		public void EveryFieldOfTheDetailsPanelIsSetInTheEditor()
+		{
+			// The panel shows markets and automatic call in full only with these plugins.
+			VO.Classes.PluginManager.HasAutomaticPhoneCall = VO.Classes.PluginManager.HasEbayKleinanzeigen = true;
+			var vm = new FilterManagerViewModel(null);
+			vm.Filtername = "Felder " + Guid.NewGuid();
+			vm.SelectedMake = vm.Makes.Single(m => m.DataModel.DisplayValue == "BMW");
+			var f = vm.CurrentFilter;
+			f.doFilterMobile = false;
+			f.AutomatischeWahlAktiviert = f.IsOnlyNew = f.sendMailNotification = true;
+			f.IsPrivatSeller = false;
+			f.unfallfahrzeug = "Unfallfrei";
+			// Text that is no number (or no month) leaves the bound unset.
+			vm.PriceMin = "5000";
+			vm.PriceMax = "zehn";
+			vm.Ezmonatvon = "3";
+			vm.Ezjahrvon = "2015";
+			vm.Ezmonatbis = "13";
+			vm.Ezjahrbis = "2020";
+			vm.MileageMax = "150000";
+			vm.Hubraumvon = "1600";
+			vm.Hubraumbis = "2000";
+			vm.kwvon = "100";
+			vm.kwbis = "abc";
+			f.Seller.Name = "Autohaus";
+			f.Seller.NameFilterMode = FilterMode.Contains;
+			f.Seller.City = "Berlin";
+			vm.SellerCustomerId = "4711";
+			f.Seller.CustomerId.Mode = FilterMode.Exclude;
+			foreach (var group in new[] { MobileLookupEnum.Gears, MobileLookupEnum.Doorcounts, MobileLookupEnum.EmissionClasses, MobileLookupEnum.EmissionStickers, MobileLookupEnum.Features })
+			{
+				vm.FeatureLists[group][1].IsChecked = true;
+			}
+			vm.SetExclusion(vm.ExclusionModels.Keys.Single(k => k.CarbonValue == "X5"), true);
+			Assert.True(vm.Save());
+			var stored = Filter.GetFilterList().Single(x => x.Filtername == vm.Filtername);
+			try
+			{
+				string[] rows = { "Börsen", "Autom. Wahl", "Modellausschluss", "Preis", "Erstzulassung", "Kilometer", "Hubraum", "kW", "Anbieter", "Nur neue Inserate",
+					"Schadstoffklasse", "Umweltplakette", "Getriebeart", "Unfall/Beschädigt", "Ausstattung", "e-Mail Benachr.", "Händlerfilter" };
+				var shown = new[] { "AutoScout24, eBay Kleinanzeigen", "Aktiviert", "X5", $"ab {5000:N0} € (Brutto)", "ab 3/2015 - bis 2020", $"bis {150000:N0} km",
+					$"ab {1600:N0} ccm - bis {2000:N0} ccm", "ab 100 kW", "Händlerinserate, Firmenfahrzeuge", "Ja", "Euro 4", "1 (Keine)", "Schaltgetriebe", "Unfallfrei", "ABS", "Ja",
+					"Name: Autohaus (Contains), Berlin, Kundennr.: 4711 (Exclude)" };
+				Assert.Equal(shown, ShowInPanel(stored, rows));
+				var back = Restart(stored);
+				Assert.Equal(shown, ShowInPanel(back, rows));
+				Assert.Equal("2/3", back.Features[MobileLookupEnum.Doorcounts].Single().DisplayName);
+
+				// "Filter bearbeiten" shows the stored values and stores the changed ones.
+				var edit = new FilterManagerViewModel(stored);
+				Assert.Equal(new[] { "5000", "", "4711" }, new[] { edit.PriceMin, edit.PriceMax, edit.SellerCustomerId });
+				Assert.True(edit.ExclusionModels.Single(m => m.Key.CarbonValue == "X5").Value);
+				edit.PriceMax = "9000";
+				edit.SellerCustomerId = "";
+				edit.CurrentFilter.doFilterMobile = true;
+				edit.Ezmonatvon = "x";
+				Assert.True(edit.Save());
+				shown = new[] { "AutoScout24, mobile.de, eBay Kleinanzeigen", $"ab {5000:N0} € - bis {9000:N0} € (Brutto)", "ab 2015 - bis 2020", "Name: Autohaus (Contains), Berlin" };
+				rows = new[] { "Börsen", "Preis", "Erstzulassung", "Händlerfilter" };
+				Assert.Equal(shown, ShowInPanel(Filter.GetFilterByFilterId(stored.FilterId), rows));
+				Assert.Equal(shown, ShowInPanel(Restart(stored), rows));
+			}
+			finally
+			{
+				Filter.Delete(Filter.GetFilterByFilterId(stored.FilterId));
+				VO.Classes.PluginManager.HasAutomaticPhoneCall = VO.Classes.PluginManager.HasEbayKleinanzeigen = false;
+			}
+		}
+
+		/// <summary> What the details panel shows for the filter in the named rows, as selecting it shows them. </summary>
+		private static IEnumerable<string> ShowInPanel(FilterContainer filter, string[] rows)
+		{
+			var controller = new Carbon.Controllers.MainFilterDetailsController(new FilterDetailsUserControl());
+			controller.Initialize();
+			controller.UpdateView(filter);
+			var table = (System.Data.DataTable) TestSupport.Get(controller, "dataTable_FilterDetails");
+			return rows.Select(row => (string) table.Rows[0][" " + row]);
+		}
+
+		/// <summary> The filter as a restart reads it from the saved store file. </summary>
+		private static FilterContainer Restart(FilterContainer filter)
+		{
+			var reloaded = new FilterContainerRepository();
+			Assert.True(reloaded.LoadFromXml(App.AppPaths.FilterPathWithFile(FilterContainerRepository.CRYPT_DATA_FILE_NAME, FilterContainerRepository.CRYPT_DATA_FILE_END)));
+			return reloaded.GetFilterByFilterId(filter.FilterId);
+		}
+
+		[Fact]
+		public void EveryBindingOfTheEditorsXamlNamesAMember()
+		{
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "src", "WPF_FilterInput");
+			foreach (var file in new Dictionary<string, Type> { { "View/GenerellUserControll.xaml", typeof(FilterManagerViewModel) },
+				{ "View/FurnishingUserControll.xaml", typeof(FilterManagerViewModel) }, { "FilterPricingWindow.xaml", typeof(FilterPricingWindowViewModel) } })
+			{
+				foreach (var binding in XDocument.Load(Path.Combine(folder, file.Key)).Descendants().Attributes().Where(a => a.Value.StartsWith("{Binding")))
+				{
+					// In an item template the data is an item of the list that ItemsSource binds, else of a feature list (FilterManagerWindow sets those).
+					var list = binding.Parent.Ancestors().FirstOrDefault(e => e.Name.LocalName.EndsWith(".ItemTemplate"))?.Parent;
+					Type type = list == null ? file.Value : list.Attribute("ItemsSource") == null ? typeof(FeatureWrapperView)
+						: Resolve(file.Value, BindingPath(list.Attribute("ItemsSource").Value)).PropertyType.GetInterfaces().Single(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>)).GetGenericArguments()[0];
+					var member = Resolve(type, BindingPath(binding.Value));
+					Assert.True(member == null || member.CanWrite || binding.Value.Contains("OneWay") || binding.Name == "Content", file.Key + ": " + binding.Value + " is read-only");
+				}
+			}
+		}
+
+		private static string BindingPath(string binding) => Regex.Match(binding, @"^\{Binding\s*([\w.]*)").Groups[1].Value;
+
+		/// <summary> The property the path ends on (null for the whole item); fails when a part names no property. </summary>
+		private static PropertyInfo Resolve(Type type, string path)
+		{
+			PropertyInfo property = null;
+			foreach (var part in path.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				property = type.GetProperty(part);
+				Assert.True(property != null, type.Name + " has no " + part);
+				type = property.PropertyType;
+			}
+			return property;
 		}
 
 		[Fact]

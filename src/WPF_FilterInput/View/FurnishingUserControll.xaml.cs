@@ -122,6 +122,12 @@ namespace Carbon.WPF_FilterInput.View
             checkUncheck.CheckAndUncheckReference(sender, e, ParkingAssistItemsControl);
         }
 
+        private void FeaturesIsCheckedSwitch(object sender, RoutedEventArgs e)
+        {
+            CheckUncheck checkUncheck = new CheckUncheck();
+            checkUncheck.CheckAndUncheckReference(sender, e, FeaturesItemsControl);
+        }
+
         private void DropDownOpened(object sender, EventArgs e)
         {
             ComboBox theComboBox = sender as ComboBox;

@@ -6,6 +6,7 @@ using Carbon.WPF_FilterInput.ViewModels;
 using MergedLookupLibrary;
 using MergedLookupLibrary.DataModels;
 using Carbon.WPF_FilterInput.MasterCheckBox;
+using LookupLoader;
 
 namespace Carbon.WPF_FilterInput.View
 {
@@ -36,6 +37,41 @@ namespace Carbon.WPF_FilterInput.View
         {
             CheckUncheck check = new CheckUncheck();
             check.CheckAndUncheckReference(sender, e, VehicleComboBox);
+        }
+
+        private void GearIsCheckedSwitch(object sender, RoutedEventArgs e)
+        {
+            CheckUncheck check = new CheckUncheck();
+            check.CheckAndUncheckReference(sender, e, GearComboBox);
+        }
+
+        private void DoorcountIsCheckedSwitch(object sender, RoutedEventArgs e)
+        {
+            CheckUncheck check = new CheckUncheck();
+            check.CheckAndUncheckReference(sender, e, DoorcountComboBox);
+        }
+
+        private void EmissionClassIsCheckedSwitch(object sender, RoutedEventArgs e)
+        {
+            CheckUncheck check = new CheckUncheck();
+            check.CheckAndUncheckReference(sender, e, EmissionClassComboBox);
+        }
+
+        private void EmissionStickerIsCheckedSwitch(object sender, RoutedEventArgs e)
+        {
+            CheckUncheck check = new CheckUncheck();
+            check.CheckAndUncheckReference(sender, e, EmissionStickerComboBox);
+        }
+
+        /// <summary>
+        /// A model ticked or cleared in the exclusion list goes to the view model, which keeps
+        /// modellausschluss in step.
+        /// </summary>
+        private void ExclusionClick(object sender, RoutedEventArgs e)
+        {
+            CheckBox checkBox = (CheckBox)sender;
+            var model = (KeyValuePair<HierarchicalLookupData, bool>)checkBox.DataContext;
+            ((FilterManagerViewModel)DataContext).SetExclusion(model.Key, checkBox.IsChecked == true);
         }
 
         /// <summary>

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Carbon.DataModel;
+using Carbon.Helpers;
 using Carbon.LibraryDataCenter;
+using Carbon.Storage.Classes;
 using Carbon.WPF_ViewModelBase;
 using LookupLoader;
 using MobileLookupData.Enums;
@@ -37,6 +39,10 @@ namespace Carbon.WPF_FilterInput.ViewModels
 		{
 			storedFilter = filter;
 			currentFilter = filter != null ? filter.GetAsCopy() : new FilterContainer { Filtername = GetFreeFilterName() };
+			// The Händlerfilter fields of the Generell tab bind into the seller filter and its
+			// customer number, so both exist while the filter is edited.
+			currentFilter.Seller = currentFilter.Seller ?? new SellerFilter();
+			currentFilter.Seller.CustomerId = currentFilter.Seller.CustomerId ?? new FilterValue<int?>(null, FilterMode.None);
 			Makes = LibDataCenter.Instance.InstanceMergedLookupLib().GetMakes().Select(m => new MakeViewModel(m)).ToList();
 			var lookUp = LibDataCenter.Instance.InstanceFeatureLookUp();
 			foreach (var group in FeatureGroups)
@@ -61,6 +67,30 @@ namespace Carbon.WPF_FilterInput.ViewModels
 		public Dictionary<HierarchicalLookupData, bool> ExclusionModels { get; private set; }
 
 		public string Filtername { get => currentFilter.Filtername; set { currentFilter.Filtername = value ?? ""; OnPropertyChanged("Filtername"); } }
+
+		/// <summary> The filter being edited, for the fields of the Generell tab that bind straight to it. </summary>
+		public FilterContainer CurrentFilter => currentFilter;
+
+		// The number fields of the Generell tab. A text that is no number (or no month or year)
+		// leaves the bound unset, by the rule the store applies when it loads a filter.
+		public string PriceMin { get => ShowBound(currentFilter.PriceMin); set => CheckService.CheckPriceFrom(currentFilter, value); }
+		public string PriceMax { get => ShowBound(currentFilter.PriceMax); set => CheckService.CheckPriceTo(currentFilter, value); }
+		public string MileageMin { get => ShowBound(currentFilter.MileageMin); set => CheckService.CheckMileageFrom(currentFilter, value); }
+		public string MileageMax { get => ShowBound(currentFilter.MileageMax); set => CheckService.CheckMileageTo(currentFilter, value); }
+		public string Hubraumvon { get => ShowBound(currentFilter.Hubraumvon); set => CheckService.CheckCapacityFrom(currentFilter, value); }
+		public string Hubraumbis { get => ShowBound(currentFilter.Hubraumbis); set => CheckService.CheckCapacityTo(currentFilter, value); }
+		public string kwvon { get => ShowBound(currentFilter.kwvon); set => CheckService.CheckPowerFrom(currentFilter, value); }
+		public string kwbis { get => ShowBound(currentFilter.kwbis); set => CheckService.CheckPowerTo(currentFilter, value); }
+		public string Ezmonatvon { get => currentFilter.Ezmonatvon; set => CheckService.CheckEZMonatVonValue(currentFilter, value); }
+		public string Ezmonatbis { get => currentFilter.Ezmonatbis; set => CheckService.CheckEZMonatBisValue(currentFilter, value); }
+		public string Ezjahrvon { get => currentFilter.Ezjahrvon; set => CheckService.CheckEZJahrVonValue(currentFilter, value); }
+		public string Ezjahrbis { get => currentFilter.Ezjahrbis; set => CheckService.CheckEZJahrBisValue(currentFilter, value); }
+		public string SellerCustomerId { get => "" + currentFilter.Seller.CustomerId.Value; set => currentFilter.Seller.CustomerId.Value = ParseHelper.ParseToNullableInt(value); }
+
+		private static string ShowBound(int bound)
+		{
+			return bound > -1 ? bound.ToString() : "";
+		}
 
 		public MakeViewModel SelectedMake
 		{
@@ -112,6 +142,7 @@ namespace Carbon.WPF_FilterInput.ViewModels
 		private void UpdateExclusionModels()
 		{
 			ExclusionModels = ModelHelper.GetModels(currentFilter.modellausschluss, currentFilter.Make);
+			OnPropertyChanged("ExclusionModels");
 		}
 
 		public void ApplyPostCode(PostCodeViewModel postCode)

@@ -318,19 +318,10 @@ namespace Carbon
 
         private void AddLocation()
         {
-            LocationContainerEditWindow locationContainerEditWindow = new LocationContainerEditWindow(null);
+            using LocationContainerEditWindow locationContainerEditWindow = new LocationContainerEditWindow(null);
             if (locationContainerEditWindow.ShowDialog() == DialogResult.OK)
             {
-                this.AddLocation(locationContainerEditWindow.LocationContainer);
-            }
-        }
-
-        /// <summary>
-        /// Takes the location the edit window gave back after OK.
-        /// </summary>
-        internal void AddLocation(LocationContainer newLocation)
-        {
-            {
+                LocationContainer newLocation = locationContainerEditWindow.LocationContainer;
                 // A null result and a location the repository already knows are both rejected with
                 // the duplicate message. Neither one is added or marks changes.
                 if (newLocation != null && !LocationsRepository.IsKnownLocation(newLocation))
@@ -366,24 +357,17 @@ namespace Carbon
                 LocationContainer selectedLocation = selectedItem.Tag as LocationContainer;
                 if (selectedLocation != null)
                 {
-                    LocationContainerEditWindow locationContainerEditWindow = new LocationContainerEditWindow(selectedLocation);
+                    using LocationContainerEditWindow locationContainerEditWindow = new LocationContainerEditWindow(selectedLocation);
                     if (locationContainerEditWindow.ShowDialog() == DialogResult.OK)
                     {
-                        this.LocationEdited(selectedLocation, selectedItem);
+                        // The dialog gets the stored object itself, so the row is refreshed from
+                        // that same object after OK. Cancel leaves the change flag untouched.
+                        this.UpdateListViewItem(selectedLocation, selectedItem);
+
+                        this.LocationsHaveChanges = true;
                     }
                 }
             }
-        }
-
-        /// <summary>
-        /// The dialog gets the stored object itself, so the row is refreshed from that same
-        /// object after OK. Cancel leaves the change flag untouched.
-        /// </summary>
-        internal void LocationEdited(LocationContainer selectedLocation, ListViewItem selectedItem)
-        {
-            this.UpdateListViewItem(selectedLocation, selectedItem);
-
-            this.LocationsHaveChanges = true;
         }
 
         private void OnDeleteLocationButtonClick(Object sender, EventArgs e)

@@ -200,16 +200,9 @@ namespace Carbon
 
             if (meinOpenDialog.ShowDialog() == DialogResult.OK)
             {
-                this.SelectSoundFile(meinOpenDialog.FileName);
-            }
-        }
-
-        internal void SelectSoundFile(string fileName)
-        {
-            {
                 // Items.Add returns the new index. Selecting it stores the full path in soundTone.
                 // Choosing the same file again adds another entry.
-                comboBox_Tone.SelectedIndex = comboBox_Tone.Items.Add(fileName);     // Auswahl direkt selektieren
+                comboBox_Tone.SelectedIndex = comboBox_Tone.Items.Add(meinOpenDialog.FileName);     // Auswahl direkt selektieren
             }
         }
 
@@ -328,50 +321,38 @@ namespace Carbon
 
         /// <summary>
         /// AutoCheck is off, so these handlers keep the pair mutually exclusive themselves.
-        /// ballonPosition changes only when the other button is clicked.
+        /// Each click sets ballonPosition and both buttons.
         /// </summary>
         private void radio_Ballon_untenrechts_Click(object sender, EventArgs e)
         {
-            if (radio_Ballon_untenrechts.Checked == false)
-            {
-                ballonPosition = 1;
-                radio_Ballon_untenrechts.Checked = true;
-                radio_Ballon_untenlinks.Checked = false;
-            }
+            ballonPosition = 1;
+            radio_Ballon_untenrechts.Checked = true;
+            radio_Ballon_untenlinks.Checked = false;
         }
 
         private void radio_Ballon_untenlinks_Click(object sender, EventArgs e)
         {
-            if (radio_Ballon_untenlinks.Checked == false)
-            {
-                ballonPosition = 2;
-                radio_Ballon_untenlinks.Checked = true;
-                radio_Ballon_untenrechts.Checked = false;
-            }
+            ballonPosition = 2;
+            radio_Ballon_untenlinks.Checked = true;
+            radio_Ballon_untenrechts.Checked = false;
         }
 
         /// <summary>
-        /// AutoCheck is off here as well. filter_update_sounds_OptionAll changes only on a click
-        /// that switches the choice.
+        /// AutoCheck is off here as well. Each click sets filter_update_sounds_OptionAll and
+        /// both buttons.
         /// </summary>
         private void radioButton_UpdateFilterSound_All_Click(object sender, EventArgs e)
         {
-            if (radioButton_UpdateFilterSound_All.Checked == false)
-            {
-                radioButton_UpdateFilterSound_All.Checked = true;
-                radioButton_UpdateFilterSound_WithOldSound.Checked = false;
-                filter_update_sounds_OptionAll = true;
-            }
+            radioButton_UpdateFilterSound_All.Checked = true;
+            radioButton_UpdateFilterSound_WithOldSound.Checked = false;
+            filter_update_sounds_OptionAll = true;
         }
 
         private void radioButton_UpdateFilterSound_WithOldSound_Click(object sender, EventArgs e)
         {
-            if (radioButton_UpdateFilterSound_WithOldSound.Checked == false)
-            {
-                radioButton_UpdateFilterSound_WithOldSound.Checked = true;
-                radioButton_UpdateFilterSound_All.Checked = false;
-                filter_update_sounds_OptionAll = false;
-            }
+            radioButton_UpdateFilterSound_WithOldSound.Checked = true;
+            radioButton_UpdateFilterSound_All.Checked = false;
+            filter_update_sounds_OptionAll = false;
         }
 
         private void checkBox_UpdateFilterSound_CheckedChanged(object sender, EventArgs e)

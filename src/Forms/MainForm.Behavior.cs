@@ -41,7 +41,7 @@ namespace Carbon.Forms {
     /// <summary> Open Logging Window </summary>
     private void OpenLoggingWindow() {
       try {
-        LoggingWindow oLoggingWindow = new LoggingWindow();
+        using LoggingWindow oLoggingWindow = new LoggingWindow();
         oLoggingWindow.ShowDialog();
       } catch (Exception) { }
     }
@@ -201,7 +201,7 @@ namespace Carbon.Forms {
 
     /// <summary> Event handler for MainForm Load event </summary>
     private void OnMainFormLoad(object sender, EventArgs e) {
-      SplashForm logonForm = new SplashForm(LogOnAction.LogOn, this, ErrorLogging.GetInstance());
+      using SplashForm logonForm = new SplashForm(LogOnAction.LogOn, this, ErrorLogging.GetInstance());
       logonForm.Owner = this;
       // The logon dialog is modal and blocks loading until the licence logon has finished.
       logonForm.ShowDialog();

@@ -225,7 +225,7 @@ namespace Carbon.Forms
 
 		private void ShowOptionsWindow()
 		{
-			SettingsForm settingsForm = new SettingsForm();
+			using SettingsForm settingsForm = new SettingsForm();
 			settingsForm.ShowDialog();
 			// Settings are reapplied only after OK. The proxy and spider-route checks below run
 			// whatever the dialog result.

@@ -176,7 +176,7 @@ namespace Carbon.OptionWindow
             // label3
             // 
             this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(21, 120);
+            this.label3.Location = new System.Drawing.Point(21, 97);
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(343, 13);
             this.label3.TabIndex = 61;
@@ -196,7 +196,7 @@ namespace Carbon.OptionWindow
             // showPriceMargingInListCheckBox
             // 
             this.showPriceMargingInListCheckBox.AutoSize = true;
-            this.showPriceMargingInListCheckBox.Location = new System.Drawing.Point(3, 97);
+            this.showPriceMargingInListCheckBox.Location = new System.Drawing.Point(3, 120);
             this.showPriceMargingInListCheckBox.Name = "showPriceMargingInListCheckBox";
             this.showPriceMargingInListCheckBox.Size = new System.Drawing.Size(283, 17);
             this.showPriceMargingInListCheckBox.TabIndex = 4;

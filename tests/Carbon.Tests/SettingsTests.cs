@@ -17,6 +17,7 @@ using Carbon.Net_SelfRead;
 using Carbon.OptionWindow;
 using Carbon.Storage;
 using Carbon.Storage.Repositories;
+using Carbon.Tests.Support;
 using Xunit;
 
 namespace Carbon.Tests
@@ -194,28 +195,37 @@ namespace Carbon.Tests
 			bool warn = AppsConfig.ShowWarningsForVehicleDelete;
 			string name = "i4 " + Guid.NewGuid().ToString("N").Substring(0, 6);
 			var host = new Form();
+			var windows = new List<LocationContainerEditWindow>();
 			try
 			{
-				var window = new LocationContainerEditWindow();
-				Get<TextBox>(window, "descriptionTextBox").Text = name;
-				Get<TextBox>(window, "zipTextBox").Text = "80331";
-				Call(window, "OnZipTextBoxValidating", null, new CancelEventArgs());
-				Assert.Equal("München", Get<TextBox>(window, "cityTextBox").Text);
-				Call(window, "OnOkButtonClick", null, EventArgs.Empty);
-				LocationContainer location = window.LocationContainer;
-				Assert.Equal(DialogResult.OK, window.DialogResult);
-
 				var page = new OptionenEigeneStandorteControl { DefaultRadius = "50" };
 				host.Controls.Add(page);
 				host.Show();
-				page.AddLocation(location);
+				Action check = TestSupport.WhenShown<LocationContainerEditWindow>(window =>
+				{
+					windows.Add(window);
+					Get<TextBox>(window, "descriptionTextBox").Text = name;
+					Get<TextBox>(window, "zipTextBox").Text = "80331";
+					window.ValidateChildren();
+					Assert.Equal("München", Get<TextBox>(window, "cityTextBox").Text);
+					Get<Button>(window, "okButton").PerformClick();
+				});
+				Get<Button>(page, "newLocationButton").PerformClick();
+				check();
 				ListViewItem item = page.locationsListView.Items.Cast<ListViewItem>().Single(i => i.Text == name);
 
-				window = new LocationContainerEditWindow(location);
-				Get<TextBox>(window, "streetTextBox").Text = "Marienplatz 1";
-				Call(window, "OnOkButtonClick", null, EventArgs.Empty);
-				page.LocationEdited(location, item);
+				check = TestSupport.WhenShown<LocationContainerEditWindow>(window =>
+				{
+					windows.Add(window);
+					Get<TextBox>(window, "streetTextBox").Text = "Marienplatz 1";
+					Get<Button>(window, "okButton").PerformClick();
+				});
+				item.Selected = true;
+				Get<Button>(page, "editButton").PerformClick();
+				check();
 				Assert.Equal("Marienplatz 1", item.SubItems[4].Text);
+				// Both dialogs are disposed once closed.
+				Assert.Equal(2, windows.Count(w => w.IsDisposed));
 				page.SaveLocationsIfNeeded();
 				Assert.False(page.LocationsHaveChanges);
 				string xml = File.ReadAllText(AppPaths.ConfigPathWithFile("locations", "xml"));
@@ -306,14 +316,16 @@ namespace Carbon.Tests
 				Call(page, "btn_sound_play_Click", null, EventArgs.Empty);
 				Assert.Contains(lines, l => l.Contains("Datei fehlt: " + AppPaths.SoundsPath + tone));
 
-				((OptionenSoundBallonControl)page).SelectSoundFile(picked);
+				// What the file dialog's OK does: the picked file is added to the tones and selected.
+				ComboBox tones = Get<ComboBox>(page, "comboBox_Tone");
+				tones.SelectedIndex = tones.Items.Add(picked);
 				File.WriteAllBytes(picked, new byte[44]);
 				Call(page, "btn_sound_play_Click", null, EventArgs.Empty);
 				Assert.Equal(picked, SoundNotification.LastPlayedPath);
 				CheckBox update = Get<CheckBox>(page, "checkBox_UpdateFilterSound");
 				Assert.True(update.Enabled);
 				update.Checked = true;
-				Call(page, "radioButton_UpdateFilterSound_WithOldSound_Click", null, EventArgs.Empty);
+				Get<RadioButton>(page, "radioButton_UpdateFilterSound_WithOldSound").PerformClick();
 				Ok(form);
 				Assert.Equal(picked, AppsConfig.sound_tone);
 				Assert.Equal(picked, withOld.FilterSound);
@@ -334,6 +346,45 @@ namespace Carbon.Tests
 				Filter.GetFilterList().Remove(other);
 				AppsConfig.SoundDeviceFound = device;
 				AppsConfig.sound_tone = oldTone;
+				AppsConfig.Save();
+			}
+		}
+
+		[Fact]
+		public void BalloonPositionClickedInTheSettingsFromTheMainMenuIsKeptAndTheDialogDisposed()
+		{
+			int position = AppsConfig.ballonPosition;
+			bool active = AppsConfig.ballonActive;
+			SettingsForm shown = null;
+			try
+			{
+				AppsConfig.ballonPosition = 1;
+				AppsConfig.ballonActive = true;
+				using (var main = new MainForm())
+				{
+					Action check = TestSupport.WhenShown<SettingsForm>(form =>
+					{
+						shown = form;
+						ListBox pages = Get<ListBox>(form, "pageListBox");
+						Control page = pages.Items.Cast<Control>().First(p => p.Text == "Sound und Ballon");
+						pages.SelectedItem = page;
+						Get<RadioButton>(page, "radio_Ballon_untenlinks").PerformClick();
+						Assert.False(Get<RadioButton>(page, "radio_Ballon_untenrechts").Checked);
+						((Button)form.AcceptButton).PerformClick();
+					});
+					Get<ToolStripMenuItem>(main, "optionsMenuItem").PerformClick();
+					check();
+				}
+				Assert.True(shown.IsDisposed);
+				Assert.Equal(2, AppsConfig.ballonPosition);
+				AppsConfig.ballonPosition = 1;
+				Assert.True(AppsConfig.Load());
+				Assert.Equal(2, AppsConfig.ballonPosition);
+			}
+			finally
+			{
+				AppsConfig.ballonPosition = position;
+				AppsConfig.ballonActive = active;
 				AppsConfig.Save();
 			}
 		}

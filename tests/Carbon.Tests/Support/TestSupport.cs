@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -57,6 +58,26 @@ namespace Carbon.Tests.Support
 				throw new TimeoutException("STA action did not end within " + timeoutMs + " ms");
 			}
 			error?.Throw();
+		}
+
+		/// <summary>
+		/// Works the first visible form of type T (a modal dialog) from the dialog's own message
+		/// loop, as a user would; the returned action rethrows what the work threw.
+		/// </summary>
+		public static Action WhenShown<T>(Action<T> work) where T : System.Windows.Forms.Form
+		{
+			Exception error = null;
+			var timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				T form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (form == null) return;
+				timer.Dispose();
+				try { work(form); }
+				catch (Exception ex) { error = ex; form.Close(); }
+			};
+			timer.Start();
+			return () => { if (error != null) ExceptionDispatchInfo.Capture(error).Throw(); };
 		}
 
 		/// <summary>Calls a (private) method of an object, or of a type when target is a Type.</summary>

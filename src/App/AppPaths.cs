@@ -9,11 +9,6 @@ namespace Carbon.App
 	/// </summary>
 	public static class AppPaths
 	{
-		public static string BasePath
-		{
-			get { return Folder(null); }
-		}
-
 		public static string FilterPath { get { return Folder("Filter"); } }
 		public static string ConfigPath { get { return Folder("Config"); } }
 		public static string SoundsPath { get { return Folder("Sounds"); } }
@@ -29,11 +24,6 @@ namespace Carbon.App
 		public static string ConfigPathWithFile(string name, string extension)
 		{
 			return WithFile(ConfigPath, name, extension);
-		}
-
-		public static string SoundsPathWithFile(string name, string extension)
-		{
-			return WithFile(SoundsPath, name, extension);
 		}
 
 		public static string LogsPathWithFile(string name, string extension)
@@ -53,11 +43,7 @@ namespace Carbon.App
 
 		private static string Folder(string name)
 		{
-			string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Carbon");
-			if (!string.IsNullOrEmpty(name))
-			{
-				path = Path.Combine(path, name);
-			}
+			string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Carbon", name);
 			Directory.CreateDirectory(path);
 			return path + Path.DirectorySeparatorChar;
 		}

@@ -13,9 +13,6 @@ namespace Carbon.Classes
 		/// <summary>While true nothing is played (the main menu's "Sound aus").</summary>
 		public static bool Muted { get; set; }
 
-		/// <summary>The last file handed to the player.</summary>
-		public static string LastPlayedPath { get; private set; }
-
 		/// <summary>False when muted, or when the file is missing or cannot be played (logged).</summary>
 		public static bool PlaySoundAsync(string path)
 		{
@@ -28,7 +25,6 @@ namespace Carbon.Classes
 				ErrorLogging.GetInstance().WriteLogMessage("SoundNotification.PlaySoundAsync", "Datei fehlt: " + path);
 				return false;
 			}
-			LastPlayedPath = path;
 			try
 			{
 				new SoundPlayer(path).Play();

@@ -119,7 +119,6 @@ namespace Carbon.Configs
 		public static string Host_InterfaceBridge = string.Empty;
 
 		/// <summary> Bases of the markets' listing pages (phone lookups, picture reloads). </summary>
-		public static string MarketPageBase_Mobile = string.Empty;
 		public static string MarketPageBase_AS24 = string.Empty;
 		public static string MarketPageBase_EbayKleinanzeigen = string.Empty;
 

@@ -34,17 +34,6 @@ namespace Carbon.Forms
 			RefreshRows();
 		}
 
-		/// <summary>Rows as (filter name, hit count), in list order.</summary>
-		public List<KeyValuePair<string, string>> GetRows()
-		{
-			List<KeyValuePair<string, string>> rows = new List<KeyValuePair<string, string>>();
-			foreach (ListViewItem item in filterListView.Items)
-			{
-				rows.Add(new KeyValuePair<string, string>(item.Text, item.SubItems[1].Text));
-			}
-			return rows;
-		}
-
 		public void RefreshRows()
 		{
 			if (IsDisposed)

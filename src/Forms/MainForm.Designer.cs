@@ -76,14 +76,10 @@ namespace Carbon.Forms
 			this.allVehiclesShowDetailsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.allVehiclesSaleContractSeparator = new System.Windows.Forms.ToolStripSeparator();
 			this.createSaleContractAllVehiclesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.allVehiclesClearSeparator = new System.Windows.Forms.ToolStripSeparator();
-			this.allVehiclesClearMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.filteredVehiclesOpenBrowserMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.filteredVehiclesShowDetailsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.filteredVehiclesSaleContractSeparator = new System.Windows.Forms.ToolStripSeparator();
 			this.createSaleContractFilteredVehiclesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.filteredVehiclesClearSeparator = new System.Windows.Forms.ToolStripSeparator();
-			this.filteredVehiclesClearMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.filterContextNewFilterMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.filterContextActivateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.filterContextDeactivateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -294,13 +290,13 @@ namespace Carbon.Forms
 			// allVehiclesContextMenu
 			//
 			this.allVehiclesContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.allVehiclesOpenBrowserMenuItem, this.allVehiclesShowDetailsMenuItem, this.allVehiclesSaleContractSeparator, this.createSaleContractAllVehiclesToolStripMenuItem, this.allVehiclesClearSeparator, this.allVehiclesClearMenuItem});
+				this.allVehiclesOpenBrowserMenuItem, this.allVehiclesShowDetailsMenuItem, this.allVehiclesSaleContractSeparator, this.createSaleContractAllVehiclesToolStripMenuItem});
 			this.allVehiclesContextMenu.Name = "allVehiclesContextMenu";
 			//
 			// filteredVehiclesContextMenuStrip
 			//
 			this.filteredVehiclesContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.filteredVehiclesOpenBrowserMenuItem, this.filteredVehiclesShowDetailsMenuItem, this.filteredVehiclesSaleContractSeparator, this.createSaleContractFilteredVehiclesToolStripMenuItem, this.filteredVehiclesClearSeparator, this.filteredVehiclesClearMenuItem});
+				this.filteredVehiclesOpenBrowserMenuItem, this.filteredVehiclesShowDetailsMenuItem, this.filteredVehiclesSaleContractSeparator, this.createSaleContractFilteredVehiclesToolStripMenuItem});
 			this.filteredVehiclesContextMenuStrip.Name = "filteredVehiclesContextMenuStrip";
 			//
 			// filterContextMenuStrip
@@ -337,16 +333,6 @@ namespace Carbon.Forms
 			this.createSaleContractAllVehiclesToolStripMenuItem.Name = "createSaleContractAllVehiclesToolStripMenuItem";
 			this.createSaleContractAllVehiclesToolStripMenuItem.Text = "Kaufvertrag erstellen";
 			//
-			// allVehiclesClearSeparator
-			//
-			this.allVehiclesClearSeparator.Name = "allVehiclesClearSeparator";
-			//
-			// allVehiclesClearMenuItem
-			//
-			this.allVehiclesClearMenuItem.Name = "allVehiclesClearMenuItem";
-			this.allVehiclesClearMenuItem.Text = "Liste leeren";
-			this.allVehiclesClearMenuItem.Click += new System.EventHandler(this.OnVehicleListClearClick);
-			//
 			// filteredVehiclesOpenBrowserMenuItem
 			//
 			this.filteredVehiclesOpenBrowserMenuItem.Name = "filteredVehiclesOpenBrowserMenuItem";
@@ -367,16 +353,6 @@ namespace Carbon.Forms
 			//
 			this.createSaleContractFilteredVehiclesToolStripMenuItem.Name = "createSaleContractFilteredVehiclesToolStripMenuItem";
 			this.createSaleContractFilteredVehiclesToolStripMenuItem.Text = "Kaufvertrag erstellen";
-			//
-			// filteredVehiclesClearSeparator
-			//
-			this.filteredVehiclesClearSeparator.Name = "filteredVehiclesClearSeparator";
-			//
-			// filteredVehiclesClearMenuItem
-			//
-			this.filteredVehiclesClearMenuItem.Name = "filteredVehiclesClearMenuItem";
-			this.filteredVehiclesClearMenuItem.Text = "Liste leeren";
-			this.filteredVehiclesClearMenuItem.Click += new System.EventHandler(this.OnVehicleListClearClick);
 			//
 			// filterContextNewFilterMenuItem
 			//
@@ -740,14 +716,10 @@ namespace Carbon.Forms
 		private System.Windows.Forms.ToolStripMenuItem allVehiclesShowDetailsMenuItem;
 		private System.Windows.Forms.ToolStripSeparator allVehiclesSaleContractSeparator;
 		private System.Windows.Forms.ToolStripMenuItem createSaleContractAllVehiclesToolStripMenuItem;
-		private System.Windows.Forms.ToolStripSeparator allVehiclesClearSeparator;
-		private System.Windows.Forms.ToolStripMenuItem allVehiclesClearMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem filteredVehiclesOpenBrowserMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem filteredVehiclesShowDetailsMenuItem;
 		private System.Windows.Forms.ToolStripSeparator filteredVehiclesSaleContractSeparator;
 		private System.Windows.Forms.ToolStripMenuItem createSaleContractFilteredVehiclesToolStripMenuItem;
-		private System.Windows.Forms.ToolStripSeparator filteredVehiclesClearSeparator;
-		private System.Windows.Forms.ToolStripMenuItem filteredVehiclesClearMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem filterContextNewFilterMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem filterContextActivateMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem filterContextDeactivateMenuItem;

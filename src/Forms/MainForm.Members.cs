@@ -688,15 +688,6 @@ namespace Carbon.Forms
 			}
 		}
 
-		private void OnVehicleListClearClick(object sender, EventArgs e)
-		{
-			ListView listView = GetContextMenuListView(sender);
-			if (listView != null)
-			{
-				listView.Items.Clear();
-			}
-		}
-
 		private static ListView GetContextMenuListView(object menuItemSender)
 		{
 			ToolStripItem item = menuItemSender as ToolStripItem;

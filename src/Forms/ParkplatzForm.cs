@@ -73,14 +73,6 @@ namespace Carbon.Forms
 			}
 		}
 
-		public void SelectAll()
-		{
-			foreach (ListViewItem item in vehicleListView.Items)
-			{
-				item.Selected = true;
-			}
-		}
-
 		private void OnRemoveButtonClick(object sender, EventArgs e)
 		{
 			RemoveSelected();

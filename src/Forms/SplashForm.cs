@@ -53,12 +53,6 @@ namespace Carbon.Forms
 		/// <summary>Result of the logon; not OK until the server has said OK.</summary>
 		public IxneNiaLogOnResult LogOnResult { get; private set; }
 
-		/// <summary>The text shown to the user.</summary>
-		public string StatusText
-		{
-			get { return statusLabel.Text; }
-		}
-
 		private void OnSplashFormShown(object sender, EventArgs e)
 		{
 			if (action != LogOnAction.LogOn)

@@ -23,12 +23,6 @@ namespace Carbon.PopupWindows
 
 		public Form Owner { get; private set; }
 
-		/// <summary>The balloons now open, oldest first.</summary>
-		public IList<Form> Balloons
-		{
-			get { return balloons.AsReadOnly(); }
-		}
-
 		/// <summary>Shows the balloon of a vehicle unless balloons are switched off.</summary>
 		public void ShowPopup(CarContainer vehicle, Action<CarContainer> clickAction)
 		{

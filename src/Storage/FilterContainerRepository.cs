@@ -1912,14 +1912,14 @@ namespace Carbon.Storage
             version.Value = AppsConfig.filterVersionNumber.ToString();
             lock (filterContainerListLockObject) // Der ZuKlickende-FilterReader hantiert interaktuell mit diesem Filter.
             {
-            var numberOfFilterInDocument = filterContainerList.Count;
-            var numberAttribut = buildDocument.CreateAttribute("Anzahl");
-            numberAttribut.Value = numberOfFilterInDocument.ToString("N0");
+                var numberOfFilterInDocument = filterContainerList.Count;
+                var numberAttribut = buildDocument.CreateAttribute("Anzahl");
+                numberAttribut.Value = numberOfFilterInDocument.ToString("N0");
 
-            myNode.Attributes.Append(version);
-            myNode.Attributes.Append(numberAttribut);
+                myNode.Attributes.Append(version);
+                myNode.Attributes.Append(numberAttribut);
 
-            buildDocument.AppendChild(myNode);
+                buildDocument.AppendChild(myNode);
                 try
                 {
                     for (int index = 0; index < numberOfFilterInDocument; index++)

@@ -12,6 +12,7 @@ using Carbon.Debugging.Windows;
 using Carbon.Enums;
 using Carbon.Filtering;
 using Carbon.Forms;
+using Carbon.Logger;
 using Carbon.Storage;
 using Carbon.Storage.Repositories;
 using Carbon.Telephony;
@@ -147,8 +148,11 @@ namespace Carbon.Tests
 			bool[] old = { AppsConfig.soundActive, AppsConfig.soundSpeaker };
 			CarContainer car = Kit.Car();
 			car.FoundFromFilterSound = "off-" + Guid.NewGuid().ToString("N") + ".wav";
+			// The file is missing, so a sound handed to the player would be logged as missing.
 			string soundFile = Path.Combine(Carbon.App.AppPaths.SoundsPath, car.FoundFromFilterSound);
-			File.WriteAllBytes(soundFile, new byte[0]);
+			List<string> lines = new List<string>();
+			Action<string> log = lines.Add;
+			ErrorLogging.GetInstance().LineWritten += log;
 			using (MainForm form = new MainForm())
 			{
 				try
@@ -156,13 +160,13 @@ namespace Carbon.Tests
 					AppsConfig.soundActive = soundActive;
 					AppsConfig.soundSpeaker = soundSpeaker;
 					Kit.Call(form, "PlaySound", car);
-					Assert.NotEqual(soundFile, SoundNotification.LastPlayedPath);
+					Assert.DoesNotContain(lines, l => l.Contains(soundFile));
 				}
 				finally
 				{
+					ErrorLogging.GetInstance().LineWritten -= log;
 					AppsConfig.soundActive = old[0];
 					AppsConfig.soundSpeaker = old[1];
-					File.Delete(soundFile);
 				}
 			}
 		}
@@ -248,8 +252,11 @@ namespace Carbon.Tests
 					Kit.Set(form, "parkplatzForm", parking);
 					Kit.Call(form, "ShowParkplatzDialog", null, EventArgs.Empty);
 					Assert.Equal(new[] { "p1", "p2" }, parking.GetVehicles().Select(v => v.carid).ToArray());
-					parking.SelectAll();
-					parking.RemoveSelected();
+					foreach (ListViewItem item in Kit.Get<ListView>(parking, "vehicleListView").Items)
+					{
+						item.Selected = true;
+					}
+					parking.Controls.OfType<Button>().Single(b => b.Text == "Entfernen").PerformClick();
 					Assert.Empty(manager.Load());
 					parking.Dispose();
 				}
@@ -274,7 +281,7 @@ namespace Carbon.Tests
 					Kit.Call(form, "InitFilterTrefferVerwaltung");
 					FilterTrefferVerwaltungForm window = Kit.Get<FilterTrefferVerwaltungForm>(form, "filterTrefferVerwaltungForm");
 					new FilterManagingWorker(null).FilterVehicle(Kit.Car());
-					Assert.Contains(new KeyValuePair<string, string>(filter.Filtername, "1"), window.GetRows());
+					Assert.Contains(Kit.Get<ListView>(window, "filterListView").Items.Cast<ListViewItem>(), i => i.Text == filter.Filtername && i.SubItems[1].Text == "1");
 					window.Dispose();
 				}
 			}

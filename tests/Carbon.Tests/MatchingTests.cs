@@ -17,6 +17,7 @@ using Carbon.Filtering;
 using Carbon.Forms;
 using Carbon.Net_SelfRead;
 using Carbon.PopupWindows;
+using Carbon.Logger;
 using Carbon.Storage;
 using Carbon.Storage.Classes;
 using Carbon.Storage.Repositories;
@@ -132,8 +133,11 @@ namespace Carbon.Tests
 				UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
 			};
 			string browserRecord = Path.GetTempFileName();
+			// The sound file is missing, so the player logs the path it was handed.
 			string soundFile = Path.Combine(Carbon.App.AppPaths.SoundsPath, "hit-" + Guid.NewGuid().ToString("N") + ".wav");
-			File.WriteAllBytes(soundFile, new byte[0]);
+			List<string> lines = new List<string>();
+			Action<string> log = line => { lock (lines) lines.Add(line); };
+			ErrorLogging.GetInstance().LineWritten += log;
 			List<string> dialled = new List<string>();
 			Action<string> oldDialer = CallOfferer.GetInstance().Dialer;
 			string[] oldMail = { AppsConfig.email_servername, AppsConfig.email_serverport, AppsConfig.email_absenderadresse, AppsConfig.email_empfaengeradresse, AppsConfig.email_server_security, AppsConfig.useBrowser, AppsConfig.browserPath };
@@ -189,16 +193,16 @@ namespace Carbon.Tests
 					ListViewItem row = VehicleTestKit.Get<ListView>(form, "filterListView").Items.Cast<ListViewItem>().Single(i => i.Tag == matching);
 					Assert.Equal("1", row.SubItems["Treffer"].Text);
 					Assert.Contains("BMW 320d Touring", VehicleTestKit.Get<VehicleDetailsView>(form, "vehicleDetailsView").DocumentText);
-					Assert.Equal(soundFile, SoundNotification.LastPlayedPath);
+					lock (lines) Assert.Contains(lines, l => l.Contains("Datei fehlt: " + soundFile));
 					Assert.Equal(new[] { "+49301234567" }, dialled);
 					string subject = System.Text.RegularExpressions.Regex.Match(smtpOutput.ToString(), @"Subject:(.*(?:\r?\n[ \t].*)*)").Groups[1].Value;
 					subject = System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(subject, @"\?=\s+=\?", "?==?"), @"=\?utf-8\?B\?(.*?)\?=", m => Encoding.UTF8.GetString(Convert.FromBase64String(m.Groups[1].Value)), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 					Assert.Contains("Carbon: BMW 320d Touring 15000 EUR", subject);
 
 					PopupWindowsManager balloons = VehicleTestKit.Get<PopupWindowsManager>(form, "popupWindowsManager");
-					Form balloon = Assert.Single(balloons.Balloons);
+					Form balloon = Assert.Single(VehicleTestKit.Get<List<Form>>(balloons, "balloons"));
 					typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(balloon, new object[] { EventArgs.Empty });
-					Assert.Empty(balloons.Balloons);
+					Assert.Empty(VehicleTestKit.Get<List<Form>>(balloons, "balloons"));
 					Assert.True(VehicleTestKit.Until(() => File.ReadAllText(browserRecord).Contains(car.carurl), 5000));
 				}
 				finally
@@ -221,7 +225,7 @@ namespace Carbon.Tests
 					AppsConfig.email_activenotificationallcars = oldFlags[5]; AppsConfig.useAutomatischeWahlAlleFilter = oldFlags[6];
 					AppsConfig.soundActive = oldFlags[7]; AppsConfig.soundSpeaker = oldFlags[8];
 					smtp.Kill();
-					File.Delete(soundFile);
+					ErrorLogging.GetInstance().LineWritten -= log;
 				}
 			}
 		}

@@ -317,11 +317,11 @@ namespace Carbon.Tests
 				Assert.Contains(lines, l => l.Contains("Datei fehlt: " + AppPaths.SoundsPath + tone));
 
 				// What the file dialog's OK does: the picked file is added to the tones and selected.
+				// It is missing too, so the player logs the path it was handed.
 				ComboBox tones = Get<ComboBox>(page, "comboBox_Tone");
 				tones.SelectedIndex = tones.Items.Add(picked);
-				File.WriteAllBytes(picked, new byte[44]);
 				Call(page, "btn_sound_play_Click", null, EventArgs.Empty);
-				Assert.Equal(picked, SoundNotification.LastPlayedPath);
+				Assert.Contains(lines, l => l.Contains("Datei fehlt: " + picked));
 				CheckBox update = Get<CheckBox>(page, "checkBox_UpdateFilterSound");
 				Assert.True(update.Enabled);
 				update.Checked = true;
@@ -331,17 +331,16 @@ namespace Carbon.Tests
 				Assert.Equal(picked, withOld.FilterSound);
 				Assert.Equal("other.wav", other.FilterSound);
 				// A hit of that filter plays the picked file.
-				typeof(SoundNotification).GetProperty("LastPlayedPath").SetValue(null, null);
+				lines.Clear();
 				using (var main = new MainForm())
 				{
 					Call(main, "PlaySound", new CarContainer { FoundFromFilterSound = withOld.FilterSound });
 				}
-				Assert.Equal(picked, SoundNotification.LastPlayedPath);
+				Assert.Contains(lines, l => l.Contains("Datei fehlt: " + picked));
 			}
 			finally
 			{
 				ErrorLogging.GetInstance().LineWritten -= log;
-				File.Delete(picked);
 				Filter.GetFilterList().Remove(withOld);
 				Filter.GetFilterList().Remove(other);
 				AppsConfig.SoundDeviceFound = device;

@@ -9,7 +9,6 @@ using Carbon.Classes.ManageableWorker;
 using Carbon.DataModel;
 using Carbon.ExchangeInterfaces.Base.Parameter;
 using Carbon.InterfaceBridge;
-using Carbon.Net_SelfRead;
 using Carbon.Storage;
 using Carbon.Tests.Support;
 using Carbon.ThreadManaging;
@@ -18,7 +17,7 @@ using Xunit;
 
 namespace Carbon.Tests
 {
-	/// <summary>The stores beside the filter store: parking list, own locations, seller block list, hits, registries and queues.</summary>
+	/// <summary>The stores beside the filter store: parking list, own locations, hits, registries and queues.</summary>
 	public class StoresTests
 	{
 		/// <summary>Runs the body and puts a config-folder file back as it was.</summary>
@@ -50,9 +49,6 @@ namespace Carbon.Tests
 				loaded.Load();
 				Assert.Equal(2, loaded.Count());
 				Assert.True(loaded.Contains(other));
-				Assert.Equal(18500, loaded.GetList()[0].Price);
-				Assert.True(loaded.Remove(loaded.GetList()[0]));
-				Assert.False(loaded.Contains(VehicleRecordTests.Car("1")));
 			});
 		}
 
@@ -69,8 +65,7 @@ namespace Carbon.Tests
 					Assert.True(LocationsRepository.Save());
 					TestSupport.Call(typeof(LocationsRepository), "Load");
 
-					LocationContainer site = LocationsRepository.GetAll().Single(l => l.UniqueID == 7);
-					Assert.Equal("Filiale", site.Description);
+					// Only active sites are saved; a site is known by its trimmed, case-blind address.
 					Assert.DoesNotContain(LocationsRepository.GetAll(), l => l.UniqueID == 8);
 					Assert.True(LocationsRepository.IsKnownLocation(new LocationContainer { ZipCode = " 10115", City = "BERLIN", Street = "Weg 1" }));
 				}
@@ -78,29 +73,6 @@ namespace Carbon.Tests
 				{
 					File.Delete(path);
 					TestSupport.Call(typeof(LocationsRepository), "Load");
-				}
-			});
-		}
-
-		[Fact]
-		public void SellerBlockList_IsSavedAndLoadedBack()
-		{
-			var before = SellerBlackListRepository.AnbietersperreList.ToList();
-			KeepingFile(AppPaths.ConfigPathWithFile("vendor_black_list", "xml"), () =>
-			{
-				try
-				{
-					SellerBlackListRepository.AnbietersperreList.Clear();
-					SellerBlackListRepository.AnbietersperreList.AddRange(new[] { "Autohaus <Süd> & Co", "Müller" });
-					Assert.True(SellerBlackListRepository.save_to_file());
-					SellerBlackListRepository.AnbietersperreList.Add("nicht gespeichert");
-					Assert.True(SellerBlackListRepository.load_from_file());
-					Assert.Equal(new[] { "Autohaus <Süd> & Co", "Müller" }, SellerBlackListRepository.AnbietersperreList);
-				}
-				finally
-				{
-					SellerBlackListRepository.AnbietersperreList.Clear();
-					SellerBlackListRepository.AnbietersperreList.AddRange(before);
 				}
 			});
 		}

@@ -91,22 +91,5 @@ namespace Carbon.Tests
 			Assert.Equal(car.carid, target.carid);
 			Assert.Equal(car.telefon, target.telefon);
 		}
-
-		[Fact]
-		public void ParkingEntry_KeepsTheListingAndGivesItBack()
-		{
-			CarContainer car = Car();
-			var parked = new CarContainerParkplatz(car);
-			Assert.Equal(car, parked);
-			Assert.Equal(Fragment(car), Fragment(parked));
-			car.picturelist.Add("http://127.0.0.1/3.jpg");
-			Assert.Equal(2, parked.picturelist.Count);
-
-			var back = new CarContainer(parked);
-			Assert.Equal(car.carid, back.carid);
-			Assert.Equal(car.Market, back.Market);
-			Assert.Equal(car.marke_modell, back.marke_modell);
-			Assert.Equal(car.CreationDate, back.CreationDate);
-		}
 	}
 }

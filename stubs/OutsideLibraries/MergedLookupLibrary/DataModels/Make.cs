@@ -12,7 +12,7 @@ namespace MergedLookupLibrary.DataModels
 
         public Make(string displayValue, string mMesaKey, string asApiKey, List<Models> models, List<ModelGroup> modelGroups)
         {
-            DisplayValue = MMesaValue = AsApiValue = ASPublicApiValue = displayValue;
+            DisplayValue = MMesaValue = AsApiValue = displayValue;
             MMesaKey = MHomepageKey = MMobileHomepageKey = mMesaKey;
             AsApiKey = ASPublicApiKey = asApiKey;
             ASHomepageKey = displayValue.ToLowerInvariant().Replace(' ', '-');
@@ -34,10 +34,9 @@ namespace MergedLookupLibrary.DataModels
         public string AsApiKey { get; }
         public string AsApiValue { get; }
 
-        /// <summary>Key on the AutoScout24 web pages and key and name in its public API.</summary>
+        /// <summary>Key on the AutoScout24 web pages and key in its public API.</summary>
         public string ASHomepageKey { get; }
         public string ASPublicApiKey { get; }
-        public string ASPublicApiValue { get; }
 
         /// <summary>
         /// The make's models, one container per vehicle class (container keys are class names).

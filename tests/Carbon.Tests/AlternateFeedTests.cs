@@ -11,6 +11,7 @@ using Carbon.ExchangeInterfaces.Mobile;
 using Carbon.StandIns;
 using Carbon.Tests.MarketFeeds;
 using MobileLookupData.Enums;
+using Carbon.Tests.Support;
 using Xunit;
 
 namespace Carbon.Tests
@@ -33,7 +34,7 @@ namespace Carbon.Tests
 		public void PushFeedDeliversTheStandInsCarsAndCountsThem(string channel, VehicleMarket market)
 		{
 			List<XElement> expected = FeedTestHelper.Data("push.xml").Elements("Car").Where(x => (string)x.Attribute("Channel") == channel).ToList();
-			int port = FeedTestHelper.FreePort();
+			int port = TestSupport.FreePort();
 			string softwareId = AppsConfig.SoftwareId;
 			bool logThroughput = AppsConfig.LogSocketsVehicleThroughput;
 			ConcurrentQueue<CarContainer> found = new ConcurrentQueue<CarContainer>();
@@ -87,7 +88,7 @@ namespace Carbon.Tests
 			List<string> expected = FeedTestHelper.Data("push.xml").Elements("Car").Select(x => (string)x.Element("ID")).ToList();
 			string[] hosts = { AppsConfig.Host_AlternateMobile, AppsConfig.Host_AlternateEbayKl, AppsConfig.SoftwareId };
 			bool[] switches = { AppsConfig.runMobile, AppsConfig.MobileOverSpider, AppsConfig.MobileOverAlternate, AppsConfig.runAutoscout, AppsConfig.runEbayKleinanzeigen, AppsConfig.EbayKleinanzeigenOverSpider, AppsConfig.EbayKleinanzeigenOverAlternate };
-			int port = FeedTestHelper.FreePort();
+			int port = TestSupport.FreePort();
 			Carbon.Forms.MainForm form = null;
 			using (new AlternatePushServer(port))
 			{
@@ -139,7 +140,7 @@ namespace Carbon.Tests
 		[Fact]
 		public void RefusedIdIsRetriedFiveTimesWithCountedAttemptsThenGivenUp()
 		{
-			int port = FeedTestHelper.FreePort();
+			int port = TestSupport.FreePort();
 			string softwareId = AppsConfig.SoftwareId;
 			List<string> log = new List<string>();
 			using (AlternatePushServer server = new AlternatePushServer(port))

@@ -14,6 +14,7 @@ using Carbon.Logger;
 using Carbon.StandIns;
 using Carbon.Tests.MarketFeeds;
 using MobileLookupData.Enums;
+using Carbon.Tests.Support;
 using Xunit;
 
 namespace Carbon.Tests
@@ -58,7 +59,7 @@ namespace Carbon.Tests
 		{
 			// Without an address: the spider stand-in's vehicle, as ./start.sh serves it.
 			url = url ?? (string)XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SpiderExchangeServer.xml")).Descendants("Vehicle").Single(x => (string)x.Attribute("id") == id).Attribute("url");
-			int bridgePort = FeedTestHelper.FreePort(), listingPort = FeedTestHelper.FreePort();
+			int bridgePort = TestSupport.FreePort(), listingPort = TestSupport.FreePort();
 			string bridge = AppsConfig.Host_InterfaceBridge, as24 = AppsConfig.MarketPageBase_AS24, klebay = AppsConfig.MarketPageBase_EbayKleinanzeigen, softwareId = AppsConfig.SoftwareId;
 			List<string> expected = market == VehicleMarket.Mobile
 				? FeedTestHelper.Data("bridge.xml").Elements("Ad").Single(x => (string)x.Attribute("Key") == id).Elements("Image").Select(x => x.Value).ToList()
@@ -92,7 +93,7 @@ namespace Carbon.Tests
 		[InlineData("", "381234567", "ClientUnknown")]
 		public void BridgeRefusalIsLoggedAndLeavesTheVehicle(string softwareId, string id, string expectedError)
 		{
-			int port = FeedTestHelper.FreePort();
+			int port = TestSupport.FreePort();
 			string bridge = AppsConfig.Host_InterfaceBridge, oldId = AppsConfig.SoftwareId;
 			List<string> log = new List<string>();
 			Action<string> listener = line => { lock (log) log.Add(line); };
@@ -124,7 +125,7 @@ namespace Carbon.Tests
 		public void AutomaticCallWithFourSiteSearchDialsTheListingOnce(string id)
 		{
 			XElement listing = FeedTestHelper.Data("listing.xml").Elements("Listing").Single(x => (string)x.Attribute("Id") == id);
-			int port = FeedTestHelper.FreePort();
+			int port = TestSupport.FreePort();
 			string as24 = AppsConfig.MarketPageBase_AS24;
 			bool allFilters = AppsConfig.useAutomatischeWahlAlleFilter;
 			Action<string> dialer = Telephony.CallOfferer.GetInstance().Dialer;
@@ -157,7 +158,7 @@ namespace Carbon.Tests
 		[Fact]
 		public void ImageDownloadingWorkerCachesThePreviewPictureOfAFoundVehicle()
 		{
-			int port = FeedTestHelper.FreePort();
+			int port = TestSupport.FreePort();
 			string cache = Path.Combine(Path.GetTempPath(), "carbon-imagecache-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(cache);
 			using (new ListingPageServer(port))

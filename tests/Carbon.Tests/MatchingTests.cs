@@ -25,6 +25,7 @@ using Carbon.Telephony;
 using Carbon.Views.Browser;
 using Features.DataModels;
 using MobileLookupData.Enums;
+using Carbon.Tests.Support;
 using Xunit;
 
 namespace Carbon.Tests
@@ -97,15 +98,6 @@ namespace Carbon.Tests
 			};
 		}
 
-		public static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint) listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
-
 		/// <summary>A browser stand-in: a script that writes its argument to a file.</summary>
 		public static string BrowserScript(string recordFile)
 		{
@@ -126,7 +118,7 @@ namespace Carbon.Tests
 		[Fact]
 		public void FoundVehicle_ReachesOnlyMatchingFilter_AndEveryNoticeFollows()
 		{
-			int port = VehicleTestKit.FreePort();
+			int port = TestSupport.FreePort();
 			StringBuilder smtpOutput = new StringBuilder();
 			ProcessStartInfo smtpInfo = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port)
 			{

@@ -17,6 +17,7 @@ using Carbon.IxneNia.Classes;
 using Carbon.Logger;
 using Carbon.SingleInstances;
 using Carbon.StandIns;
+using Carbon.Tests.Support;
 using Xunit;
 
 namespace Carbon.Tests
@@ -41,7 +42,7 @@ namespace Carbon.Tests
 		public void LogonTick_EachRefusal_CountsOrCloses(string refusal, int before, int after, bool closes)
 		{
 			string data = TempFile(refusal == "locked" ? Id + " locked" : Id + " 00-00-5E-00-53-00");
-			int port = FreePort();
+			int port = TestSupport.FreePort();
 			using (new Saved())
 			using (refusal == "mac" || refusal == "locked" ? new LicenceServer(port, data) : refusal == "unknown" ? new LicenceServer(port) : null)
 			using (MainForm form = new MainForm())
@@ -67,7 +68,7 @@ namespace Carbon.Tests
 		public void LogonTick_ReadsServerRoutesOfItsId()
 		{
 			string routes = TempFile(Id + " Mobile Spider 127.0.0.1:1111\n" + Id + " EbayKleinanzeigen Alternate 127.0.0.1:2222\nOTHER Mobile Alternate 127.0.0.1:3333");
-			int port = FreePort();
+			int port = TestSupport.FreePort();
 			using (new Saved())
 			using (new LicenceServer(port, TempFile(Id + " 00-00-5E-00-53-00")))
 			using (new RoutingServer(port, "licence", routes))
@@ -103,7 +104,7 @@ namespace Carbon.Tests
 			{
 				File.Delete(Path.Combine(folder, "CarbonSetup.exe"));
 			}
-			int port = FreePort();
+			int port = TestSupport.FreePort();
 			using (new Saved())
 			using (new UpdateServer(port, folder))
 			using (MainForm form = new MainForm())
@@ -137,7 +138,7 @@ namespace Carbon.Tests
 		[InlineData("99.0.0.0", true)] // an update file is already there
 		public void CheckVersion_DownloadsNothing(string serverVersion, bool localFile)
 		{
-			int port = FreePort();
+			int port = TestSupport.FreePort();
 			string local = Path.Combine(AppPaths.UpdatePath, "Waiting.exe");
 			using (new Saved())
 			using (serverVersion != null ? new UpdateServer(port, UpdateData(serverVersion)) : null)
@@ -165,7 +166,7 @@ namespace Carbon.Tests
 		[Fact]
 		public void ShutdownNotification_ChecksDoubleIdAndCloses()
 		{
-			int port = FreePort();
+			int port = TestSupport.FreePort();
 			using (new Saved())
 			using (LicenceServer licence = new LicenceServer(port, TempFile(Id + " 00-00-5E-00-53-00")))
 			using (MainForm form = new MainForm())
@@ -191,7 +192,7 @@ namespace Carbon.Tests
 		public void SupportUpload_SendsFileToFtpThenMailsSupport()
 		{
 			string ftpDir = TempDir();
-			int ftpPort = FreePort(), smtpPort = FreePort();
+			int ftpPort = TestSupport.FreePort(), smtpPort = TestSupport.FreePort();
 			string file = Path.Combine(TempDir(), "logs.zip");
 			File.WriteAllText(file, "small log archive");
 			using (new Saved())
@@ -222,13 +223,13 @@ namespace Carbon.Tests
 		[Fact]
 		public void MailForm_RetryOnRetryPortHoldsForOneSend()
 		{
-			int smtpPort = FreePort();
+			int smtpPort = TestSupport.FreePort();
 			using (new Saved())
 			using (Server smtp = new Server("-m aiosmtpd -n -l 127.0.0.1:" + smtpPort, smtpPort))
 			using (Lines errors = new Lines(ErrorLogging.GetInstance()))
 			{
 				AppsConfig.ARHOST_MAIL = "127.0.0.1";
-				AppsConfig.ARHOST_MAIL_Port = FreePort(); // nobody listens there
+				AppsConfig.ARHOST_MAIL_Port = TestSupport.FreePort(); // nobody listens there
 				AppsConfig.ARHOST_MAIL_RetryPort = smtpPort;
 				using (MailForm mail = new MailForm(true))
 				{
@@ -351,15 +352,6 @@ namespace Carbon.Tests
 			File.WriteAllText(Path.Combine(folder, "version.txt"), version + "\n");
 			File.WriteAllBytes(Path.Combine(folder, "CarbonSetup.exe"), new byte[] { 77, 90, 1, 2, 3 });
 			return folder;
-		}
-
-		private static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint) listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
 		}
 
 		private static string TempDir()

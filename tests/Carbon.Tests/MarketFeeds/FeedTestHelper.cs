@@ -8,18 +8,9 @@ using System.Xml.Linq;
 
 namespace Carbon.Tests.MarketFeeds
 {
-	/// <summary> Free ports, the stand-ins' shipped data files and waiting for a condition. </summary>
+	/// <summary> The stand-ins' shipped data files and waiting for a condition. </summary>
 	internal static class FeedTestHelper
 	{
-		public static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
-
 		public static XElement Data(string name)
 		{
 			return XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name)).Root;

@@ -147,10 +147,10 @@ namespace Carbon.Tests
 			try
 			{
 				string[] rows = { "Börsen", "Autom. Wahl", "Modellausschluss", "Preis", "Erstzulassung", "Kilometer", "Hubraum", "kW", "Anbieter", "Nur neue Inserate",
-					"Schadstoffklasse", "Umweltplakette", "Getriebeart", "Unfall/Beschädigt", "Ausstattung", "e-Mail Benachr.", "Händlerfilter" };
+					"Schadstoffklasse", "Umweltplakette", "Getriebeart", "Unfall/Beschädigt", "Ausstattung", "e-Mail Benachr.", "Händlerfilter", "Standort" };
 				var shown = new[] { "AutoScout24, eBay Kleinanzeigen", "Aktiviert", "X5", $"ab {5000:N0} € (Brutto)", "ab 3/2015 - bis 2020", $"bis {150000:N0} km",
 					$"ab {1600:N0} ccm - bis {2000:N0} ccm", "ab 100 kW", "Händlerinserate, Firmenfahrzeuge", "Ja", "Euro 4", "1 (Keine)", "Schaltgetriebe", "Unfallfrei", "ABS", "Ja",
-					"Name: Autohaus (Contains), Berlin, Kundennr.: 4711 (Exclude)" };
+					"Name: Autohaus (Contains), Berlin, Kundennr.: 4711 (Exclude)", "Alle PLZ in allen Ländern" };
 				Assert.Equal(shown, ShowInPanel(stored, rows));
 				var back = Restart(stored);
 				Assert.Equal(shown, ShowInPanel(back, rows));

@@ -38,7 +38,8 @@ namespace Carbon.WPF_FilterInput.ViewModels
 		public FilterManagerViewModel(FilterContainer filter)
 		{
 			storedFilter = filter;
-			currentFilter = filter != null ? filter.GetAsCopy() : new FilterContainer { Filtername = GetFreeFilterName() };
+			// A new filter searches all countries (what the store reads from an empty country list).
+			currentFilter = filter != null ? filter.GetAsCopy() : new FilterContainer { Filtername = GetFreeFilterName(), land = { PostCodeViewModel.ALL_COUNTRIES } };
 			// The Händlerfilter fields of the Generell tab bind into the seller filter and its
 			// customer number, so both exist while the filter is edited.
 			currentFilter.Seller = currentFilter.Seller ?? new SellerFilter();

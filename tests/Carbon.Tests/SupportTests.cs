@@ -208,11 +208,12 @@ namespace Carbon.Tests
 				AppsConfig.SoftwareId = Id;
 				using (FTPForm form = new FTPForm())
 				{
-					ErrorLogging.GetInstance().WriteLogMessage("old report", "sent with logs.zip");
+					SimpleLog report = new SimpleLog("uploadedreport");
+					report.WriteLog("sent with logs.zip");
 					form.UploadFtpWebRequest(file, true);
 					Assert.Equal("small log archive", File.ReadAllText(Path.Combine(ftpDir, "logs.zip")));
 					// The uploaded reports are deleted from the logs folder.
-					Assert.False(File.Exists(ErrorLogging.GetInstance().CurrentFilePath));
+					Assert.False(File.Exists(report.CurrentFilePath));
 					Pump(() => smtp.Output.Contains("automatisch hochgeladen (silent_mode)"), 10000);
 					Assert.Contains("Subject: Draromex-Support: " + Id, smtp.Output);
 					Assert.DoesNotContain(errors.All, l => l.Contains("calc_percentage"));
@@ -277,11 +278,13 @@ namespace Carbon.Tests
 		[Fact]
 		public void LoggingWindow_ShowsTheChosenLog()
 		{
-			ErrorLogging.GetInstance().WriteLogMessage("SupportTests", "line for the logging window");
+			// A log of its own, which no other test or worker writes to or deletes.
+			SimpleLog log = new SimpleLog("loggingwindow");
+			log.WriteLog("line for the logging window");
 			using (LoggingWindow window = new LoggingWindow())
 			{
 				TextBox text = window.Controls.OfType<TextBox>().Single();
-				window.Controls.OfType<ComboBox>().Single().SelectedItem = Path.GetFileName(ErrorLogging.GetInstance().CurrentFilePath);
+				window.Controls.OfType<ComboBox>().Single().SelectedItem = Path.GetFileName(log.CurrentFilePath);
 				Assert.Contains("line for the logging window", text.Text);
 			}
 		}

@@ -6,6 +6,7 @@ using Carbon.Classes;
 using Carbon.Configs;
 using Carbon.DataModel;
 using Carbon.Enums;
+using Carbon.KategorieVerwaltung;
 using Carbon.Net_SelfRead;
 using Carbon.Storage.Classes;
 using Carbon.Storage.Repositories;
@@ -220,7 +221,8 @@ namespace Carbon.Filtering
 			{
 				return false;
 			}
-			return MatchesList(categories, new[] { car.Category, car.CategoryOriginalKey }, false);
+			// A vehicle names its category by a market key or by the lookup's display name.
+			return MatchesList(categories.Concat(categories.Select(CategoryContainerRepository.GetDisplayNameBy)).ToList(), new[] { car.Category, car.CategoryOriginalKey }, false);
 		}
 
 		/// <summary>

@@ -59,9 +59,9 @@ namespace Carbon.Helpers
 			{
 				parts.Add(place);
 			}
-			if (seller.CustomerId != null && seller.CustomerId.Value.HasValue)
+			if (seller.IsCustomerIdValid())
 			{
-				parts.Add("Kundennr.: " + seller.CustomerId.Value.Value + (seller.CustomerId.Mode != FilterMode.None ? " (" + seller.CustomerId.Mode + ")" : string.Empty));
+				parts.Add("Kundennr.: " + seller.CustomerId.Value.Value + " (" + seller.CustomerId.Mode + ")");
 			}
 			if (seller.IgnoreEmptyValues)
 			{

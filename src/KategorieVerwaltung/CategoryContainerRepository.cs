@@ -5,7 +5,8 @@ using MobileLookupData.Enums;
 namespace Carbon.KategorieVerwaltung
 {
     /// <summary>
-    /// The vehicle categories of the old filter format (FilterCategories and Kategorien).
+    /// The vehicle categories of the old filter format (FilterCategories and Kategorien), for every
+    /// vehicle class the filter editor offers; outside the Pkw the keys are the lookup's mobile.de keys.
     /// </summary>
     public static class CategoryContainerRepository
     {
@@ -19,6 +20,33 @@ namespace Carbon.KategorieVerwaltung
             new CategoryContainer(VehicleClasses.Car, "Kleinwagen", "Kleinwagen"),
             new CategoryContainer(VehicleClasses.Car, "Van", "Van/Minibus"),
             new CategoryContainer(VehicleClasses.Car, "Andere", "Andere"),
+            new CategoryContainer(VehicleClasses.Motorbike, "Motorcycle", "Motorrad"),
+            new CategoryContainer(VehicleClasses.Motorbike, "Scooter", "Motorroller/Scooter"),
+            new CategoryContainer(VehicleClasses.Motorbike, "Quad", "Quad"),
+            new CategoryContainer(VehicleClasses.Motorbike, "MotorAssistedBicycleAndSmallMoped", "Mofa/Mokick/Moped"),
+            new CategoryContainer(VehicleClasses.MobileHome, "VanMotorhome", "Kastenwagen"),
+            new CategoryContainer(VehicleClasses.MobileHome, "Integrated", "Integrierter"),
+            new CategoryContainer(VehicleClasses.MobileHome, "Alcoves", "Alkoven"),
+            new CategoryContainer(VehicleClasses.MobileHome, "PartlyIntegrated", "Teilintegrierter"),
+            new CategoryContainer(VehicleClasses.MobileHome, "Caravan", "Wohnwagen"),
+            new CategoryContainer(VehicleClasses.VanUpTo7500, "BoxVan", "Kasten"),
+            new CategoryContainer(VehicleClasses.VanUpTo7500, "PlatformVan", "Pritsche"),
+            new CategoryContainer(VehicleClasses.TruckOver7500, "OtherTruckOver7500", "Andere Lkw"),
+            new CategoryContainer(VehicleClasses.SemiTrailerTruck, "StandardTractor", "Standard-Sattelzugmaschine"),
+            new CategoryContainer(VehicleClasses.SemiTrailerTruck, "HeavyLoadTractor", "Schwerlast-Sattelzugmaschine"),
+            new CategoryContainer(VehicleClasses.Trailer, "BoxTrailer", "Kofferanhänger"),
+            new CategoryContainer(VehicleClasses.Trailer, "PlatformTrailer", "Pritschenanhänger"),
+            new CategoryContainer(VehicleClasses.SemiTrailer, "RefrigeratedSemiTrailer", "Kühlauflieger"),
+            new CategoryContainer(VehicleClasses.SemiTrailer, "CurtainsiderSemiTrailer", "Planenauflieger"),
+            new CategoryContainer(VehicleClasses.Bus, "Coach", "Reisebus"),
+            new CategoryContainer(VehicleClasses.Bus, "CityBus", "Stadtbus"),
+            new CategoryContainer(VehicleClasses.Bus, "MiniBus", "Kleinbus"),
+            new CategoryContainer(VehicleClasses.ConstructionMachine, "Excavator", "Bagger"),
+            new CategoryContainer(VehicleClasses.ConstructionMachine, "WheelLoader", "Radlader"),
+            new CategoryContainer(VehicleClasses.AgriculturalVehicle, "Tractor", "Traktor"),
+            new CategoryContainer(VehicleClasses.AgriculturalVehicle, "CombineHarvester", "Mähdrescher"),
+            new CategoryContainer(VehicleClasses.ForkliftTruck, "FrontForklift", "Frontstapler"),
+            new CategoryContainer(VehicleClasses.ForkliftTruck, "SideForklift", "Seitenstapler"),
         };
 
         /// <summary>

@@ -142,6 +142,12 @@ namespace Carbon.Tests
 				vm.FeatureLists[group][1].IsChecked = true;
 			}
 			vm.SetExclusion(vm.ExclusionModels.Keys.Single(k => k.CarbonValue == "X5"), true);
+			// A category of every class (the Pkw's one by a key that is not its name).
+			foreach (var vehicleClass in vm.Categories.Classes)
+			{
+				vehicleClass.IsChecked = true;
+				vehicleClass.Categories.Last(c => c.DisplayName == "Sportwagen/Coupé" || vehicleClass.Group.VehicleClass != VehicleClasses.Car).IsChecked = true;
+			}
 			Assert.True(vm.Save());
 			var stored = Filter.GetFilterList().Single(x => x.Filtername == vm.Filtername);
 			try
@@ -155,20 +161,41 @@ namespace Carbon.Tests
 				var back = Restart(stored);
 				Assert.Equal(shown, ShowInPanel(back, rows));
 				Assert.Equal("2/3", back.Features[MobileLookupEnum.Doorcounts].Single().DisplayName);
+				// Panel and editor show the same categories before and after a restart, and the matching takes them.
+				string categories = "Car: Sportwagen/Coupé; Motorbike: Mofa/Mokick/Moped; MobileHome: Wohnwagen; VanUpTo7500: Pritsche; TruckOver7500: Andere Lkw; "
+					+ "SemiTrailerTruck: Schwerlast-Sattelzugmaschine; Trailer: Pritschenanhänger; SemiTrailer: Planenauflieger; Bus: Kleinbus; "
+					+ "ConstructionMachine: Radlader; AgriculturalVehicle: Mähdrescher; ForkliftTruck: Seitenstapler";
+				foreach (var filter in new[] { stored, back })
+				{
+					Assert.Equal(new[] { categories, categories }, new[] { ShowInPanel(filter, new[] { "Kategorie" }).Single(), ChosenInEditor(filter) });
+					Assert.Equal(new[] { true, false, true, false }, new[] { Vehicle(VehicleClasses.Car, "Sportwagen/Coupé", "SportsCar"), Vehicle(VehicleClasses.Car, "Kombi", "EstateCar"),
+						Vehicle(VehicleClasses.Motorbike, "Mofa/Mokick/Moped", "MotorAssistedBicycleAndSmallMoped"), Vehicle(VehicleClasses.Motorbike, "Quad", "Quad") }.Select(c => Matches(filter, c)));
+				}
 
 				// "Filter bearbeiten" shows the stored values and stores the changed ones.
 				var edit = new FilterManagerViewModel(stored);
 				Assert.Equal(new[] { "5000", "", "4711" }, new[] { edit.PriceMin, edit.PriceMax, edit.SellerCustomerId });
 				Assert.True(edit.ExclusionModels.Single(m => m.Key.CarbonValue == "X5").Value);
 				edit.PriceMax = "9000";
-				edit.SellerCustomerId = "";
+				// A customer number without a mode is not kept, so not shown.
+				edit.CurrentFilter.Seller.CustomerId.Mode = FilterMode.None;
 				edit.CurrentFilter.doFilterMobile = true;
 				edit.Ezmonatvon = "x";
+				// A class ticked alone stands for all of its categories.
+				foreach (var vehicleClass in edit.Categories.Classes)
+				{
+					vehicleClass.IsChecked = vehicleClass.Group.VehicleClass == VehicleClasses.Bus;
+					vehicleClass.Categories.ForEach(c => c.IsChecked = false);
+				}
 				Assert.True(edit.Save());
-				shown = new[] { "AutoScout24, mobile.de, eBay Kleinanzeigen", $"ab {5000:N0} € - bis {9000:N0} € (Brutto)", "ab 2015 - bis 2020", "Name: Autohaus (Contains), Berlin" };
-				rows = new[] { "Börsen", "Preis", "Erstzulassung", "Händlerfilter" };
-				Assert.Equal(shown, ShowInPanel(Filter.GetFilterByFilterId(stored.FilterId), rows));
-				Assert.Equal(shown, ShowInPanel(Restart(stored), rows));
+				shown = new[] { "AutoScout24, mobile.de, eBay Kleinanzeigen", $"ab {5000:N0} € - bis {9000:N0} € (Brutto)", "ab 2015 - bis 2020", "Name: Autohaus (Contains), Berlin", "Bus: Reisebus, Stadtbus, Kleinbus" };
+				rows = new[] { "Börsen", "Preis", "Erstzulassung", "Händlerfilter", "Kategorie" };
+				foreach (var filter in new[] { Filter.GetFilterByFilterId(stored.FilterId), Restart(stored) })
+				{
+					Assert.Equal(shown, ShowInPanel(filter, rows));
+					Assert.Equal(shown.Last(), ChosenInEditor(filter));
+					Assert.Equal(new[] { true, false }, new[] { Vehicle(VehicleClasses.Bus, "Stadtbus", "CityBus"), Vehicle(VehicleClasses.Car, "Kombi", "EstateCar") }.Select(c => Matches(filter, c)));
+				}
 			}
 			finally
 			{
@@ -185,6 +212,31 @@ namespace Carbon.Tests
 			controller.UpdateView(filter);
 			var table = (System.Data.DataTable) TestSupport.Get(controller, "dataTable_FilterDetails");
 			return rows.Select(row => (string) table.Rows[0][" " + row]);
+		}
+
+		/// <summary> The ticked classes with their ticked categories as the editor opens the filter, in the panel's form. </summary>
+		private static string ChosenInEditor(FilterContainer filter)
+		{
+			return string.Join("; ", new FilterManagerViewModel(filter).Categories.Classes.Where(c => c.IsChecked)
+				.Select(c => c.Group.VehicleClass + ": " + string.Join(", ", FeatureWrapperView.GetChosen(c.Categories).Select(f => f.DisplayName))));
+		}
+
+		/// <summary> Whether the matching takes the vehicle, by the filter's categories alone. </summary>
+		private static bool Matches(FilterContainer filter, CarContainer vehicle)
+		{
+			var probe = VehicleTestKit.FilterFor("Kategorie");
+			probe.FilterCategories = filter.FilterCategories;
+			return Carbon.Filtering.FilterManagingWorker.Matches(probe, vehicle);
+		}
+
+		/// <summary> A vehicle of the class with the category as the mobile.de converter gives it: the lookup's name and the market key. </summary>
+		private static CarContainer Vehicle(VehicleClasses vehicleClass, string category, string key)
+		{
+			var vehicle = VehicleTestKit.Car();
+			vehicle.Class = vehicleClass;
+			vehicle.Category = category;
+			vehicle.CategoryOriginalKey = key;
+			return vehicle;
 		}
 
 		/// <summary> The filter as a restart reads it from the saved store file. </summary>

@@ -37,9 +37,10 @@ namespace Carbon.WPF_FilterInput.ViewModels
 		public List<VehicleClassView> Classes { get; } = new List<VehicleClassView>();
 
 		/// <summary>
-		/// Writes the chosen classes with their ticked categories into the filter (new format), and
-		/// the categories the old format knows into FilterCategories and its text Kategorien (the
-		/// details panel shows "Alle Kategorien" while that text is empty).
+		/// Writes the chosen classes with their ticked categories (a class ticked alone: all of its
+		/// categories) into the filter (new format), and the categories the old format knows into
+		/// FilterCategories and its text Kategorien (the details panel shows "Alle Kategorien" while
+		/// that text is empty).
 		/// </summary>
 		public void WriteTo(FilterContainer filter)
 		{
@@ -48,6 +49,10 @@ namespace Carbon.WPF_FilterInput.ViewModels
 			foreach (var vehicleClass in Classes.Where(c => c.IsChecked))
 			{
 				var categories = FeatureWrapperView.GetChosen(vehicleClass.Categories);
+				if (categories.Count == 0)
+				{
+					categories = vehicleClass.Group.FeatureWrappers.ToList();
+				}
 				filter.FilterCategoryFeatureWrapperGroup.Add(vehicleClass.Group.VehicleClass,
 					new FeatureWrapperGroup(vehicleClass.Group.DisplayValue, categories, vehicleClass.Group.FeatureOnMarkets, vehicleClass.Group.VehicleClass));
 				filter.FilterCategories.Add(vehicleClass.Group.VehicleClass, categories

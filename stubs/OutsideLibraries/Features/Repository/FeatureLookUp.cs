@@ -48,15 +48,15 @@ namespace Features.Repository
             { VehicleClasses.Car, new[] { "Pkw|Car|C", "Limousine|Limousine|6", "Kombi|EstateCar|5", "Cabrio/Roadster|Cabrio|2", "Sportwagen/Coupé|SportsCar|3", "SUV/Geländewagen/Pickup|OffRoad|4", "Kleinwagen|SmallCar|1", "Van/Minibus|Van|12", "Andere|OtherCar|7" } },
             { VehicleClasses.Motorbike, new[] { "Motorrad|Motorbike|B", "Motorrad|Motorcycle|101", "Motorroller/Scooter|Scooter|103", "Quad|Quad|104", "Mofa/Mokick/Moped|MotorAssistedBicycleAndSmallMoped|105" } },
             { VehicleClasses.MobileHome, new[] { "Wohnmobil|MobileHome|N", "Kastenwagen|VanMotorhome|", "Integrierter|Integrated|", "Alkoven|Alcoves|", "Teilintegrierter|PartlyIntegrated|", "Wohnwagen|Caravan|" } },
-            { VehicleClasses.VanUpTo7500, new[] { "Transporter bis 7,5 t|VanUpTo7500|X" } },
+            { VehicleClasses.VanUpTo7500, new[] { "Transporter bis 7,5 t|VanUpTo7500|X", "Kasten|BoxVan|", "Pritsche|PlatformVan|" } },
             { VehicleClasses.TruckOver7500, new[] { "Lkw über 7,5 t|TruckOver7500|T", "Andere Lkw|OtherTruckOver7500|" } },
-            { VehicleClasses.SemiTrailerTruck, new[] { "Sattelzugmaschine|SemiTrailerTruck|ST" } },
-            { VehicleClasses.Trailer, new[] { "Anhänger|Trailer|L" } },
-            { VehicleClasses.SemiTrailer, new[] { "Sattelauflieger|SemiTrailer|SL" } },
-            { VehicleClasses.Bus, new[] { "Bus|Bus|BU" } },
-            { VehicleClasses.ConstructionMachine, new[] { "Baumaschine|ConstructionMachine|BM" } },
-            { VehicleClasses.AgriculturalVehicle, new[] { "Landwirtschaftliches Fahrzeug|AgriculturalVehicle|AG" } },
-            { VehicleClasses.ForkliftTruck, new[] { "Stapler|ForkliftTruck|FT" } },
+            { VehicleClasses.SemiTrailerTruck, new[] { "Sattelzugmaschine|SemiTrailerTruck|ST", "Standard-Sattelzugmaschine|StandardTractor|", "Schwerlast-Sattelzugmaschine|HeavyLoadTractor|" } },
+            { VehicleClasses.Trailer, new[] { "Anhänger|Trailer|L", "Kofferanhänger|BoxTrailer|", "Pritschenanhänger|PlatformTrailer|" } },
+            { VehicleClasses.SemiTrailer, new[] { "Sattelauflieger|SemiTrailer|SL", "Kühlauflieger|RefrigeratedSemiTrailer|", "Planenauflieger|CurtainsiderSemiTrailer|" } },
+            { VehicleClasses.Bus, new[] { "Bus|Bus|BU", "Reisebus|Coach|", "Stadtbus|CityBus|", "Kleinbus|MiniBus|" } },
+            { VehicleClasses.ConstructionMachine, new[] { "Baumaschine|ConstructionMachine|BM", "Bagger|Excavator|", "Radlader|WheelLoader|" } },
+            { VehicleClasses.AgriculturalVehicle, new[] { "Landwirtschaftliches Fahrzeug|AgriculturalVehicle|AG", "Traktor|Tractor|", "Mähdrescher|CombineHarvester|" } },
+            { VehicleClasses.ForkliftTruck, new[] { "Stapler|ForkliftTruck|FT", "Frontstapler|FrontForklift|", "Seitenstapler|SideForklift|" } },
         };
 
         // Categories that describe the vehicle itself rather than its equipment.

@@ -128,6 +128,15 @@ namespace Carbon.Tests
 				Assert.Equal("Blau-metallic", audi.colorExterior);
 				Assert.Contains(audi.Features[MobileLookupEnum.Features], f => f.DisplayName == "Navigationssystem");
 				Assert.Equal("Radio", delivered.Single(v => v.carid == "2650010001").Features[MobileLookupEnum.RadioTypes][0].DisplayName);
+				// Each market's category key names the lookup's category, which the editor's Pkw categories take.
+				Assert.Equal("SUV/Geländewagen/Pickup", audi.Category);
+				var byCategory = new Dictionary<string, string[]> { { "Kombi", new[] { "350001002" } }, { "Gelaendewagen", new[] { "as24-7f3a9", "as24-81c02", "as24-91d17" } }, { "Kleinwagen", new[] { "2650010001", "2650010004", "350001005" } } };
+				foreach (var category in byCategory)
+				{
+					var filter = new FilterContainer();
+					filter.FilterCategories[VehicleClasses.Car] = new List<string> { category.Key };
+					Assert.Equal(category.Value, delivered.Where(v => Carbon.Filtering.FilterManagingWorker.Matches(filter, v)).Select(v => v.carid).OrderBy(id => id, StringComparer.Ordinal));
+				}
 				// AutoScout24's APIDelay (2 s) reached MainForm's APIDelayAction.
 				Assert.Equal(TimeSpan.FromSeconds(2), queue.Delay);
 

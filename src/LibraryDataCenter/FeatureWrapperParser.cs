@@ -217,6 +217,30 @@ namespace Carbon.LibraryDataCenter
         }
 
         /// <summary>
+        /// Sets the category: the key stays the original key and, where the lookup knows it for
+        /// the vehicle's class on the market, the category is shown by its display name.
+        /// </summary>
+        /// <param name="market">The market.</param>
+        /// <param name="carContainer">The car container.</param>
+        /// <param name="key">The key.</param>
+        public static void SetCategory(VehicleMarket market,
+            CarContainer carContainer, string key)
+        {
+            try
+            {
+                if (carContainer != null && !string.IsNullOrEmpty(key))
+                {
+                    carContainer.Category = key;
+                    carContainer.CategoryOriginalKey = key;
+                    carContainer.CategoryFeatureWrapper = LibDataCenter.Instance.InstanceFeatureLookUp().GetCategoryByKey(carContainer.Class, key, market);
+                    if (carContainer.CategoryFeatureWrapper != null)
+                        carContainer.Category = carContainer.CategoryFeatureWrapper.DisplayName;
+                }
+            }
+            catch (Exception) { }
+        }
+
+        /// <summary>
         /// Sets the gear.
         /// </summary>
         /// <param name="market">The market.</param>

@@ -88,17 +88,7 @@ namespace Carbon.ExchangeInterfaces.Mobile
             // The class comes from the same vehicle types as on Kleinanzeigen; mobile.de sends its
             // own category keys, which the lookup knows without a mapping.
             AlternateEbayCarConverter.SetVehicleClass(car, carContainer);
-            if (!string.IsNullOrEmpty(car.Kategorie))
-            {
-                carContainer.Category = car.Kategorie;
-                carContainer.CategoryOriginalKey = car.Kategorie;
-                FeatureWrapper category = LibDataCenter.Instance.InstanceFeatureLookUp().GetCategoryByKey(carContainer.Class, car.Kategorie, VehicleMarket.Mobile);
-                if (category != null)
-                {
-                    carContainer.Category = category.DisplayName;
-                    carContainer.CategoryFeatureWrapper = category;
-                }
-            }
+            FeatureWrapperParser.SetCategory(VehicleMarket.Mobile, carContainer, car.Kategorie);
             if (!string.IsNullOrEmpty(car.Beschreibung))
                 carContainer.freitext_info = car.Beschreibung;
             if (car.SellerType != ARClient.EnumSellerType.None)

@@ -123,8 +123,6 @@ namespace Carbon.ExchangeInterfaces.Base.Parser
                 carid = element.GetAttribute("id"),
                 carurl = element.GetAttribute("url"),
                 Class = EnumConverter.ToVehicleClass(Text(element, "vehicleclass")),
-                Category = Text(element, "category"),
-                CategoryOriginalKey = Text(element, "category"),
                 Price = ParseHelper.ParseToNullableInt(Text(element, "price")) ?? 0,
                 Mileage = ParseHelper.ParseToNullableInt(Text(element, "mileage")) ?? 0,
                 Power = ParseHelper.ParseToNullableInt(Text(element, "power")) ?? 0,
@@ -139,11 +137,6 @@ namespace Carbon.ExchangeInterfaces.Base.Parser
             XmlElement seller = element["seller"];
             if (seller != null && seller.HasAttribute("name"))
                 vehicle.SellerInfo = new Seller { Name = seller.GetAttribute("name"), Street = seller.GetAttribute("street"), CustomerId = ReadInt(seller, "customerId") ?? 0 };
-
-            // The category by the market's key (as the market converters take it), shown by its display name.
-            vehicle.CategoryFeatureWrapper = LibDataCenter.Instance.InstanceFeatureLookUp().GetCategoryByKey(vehicle.Class, vehicle.CategoryOriginalKey, keyMarket);
-            if (vehicle.CategoryFeatureWrapper != null)
-                vehicle.Category = vehicle.CategoryFeatureWrapper.DisplayName;
 
             DateTime firstRegistration;
             if (DateTime.TryParseExact(vehicle.FirstRegistration, "MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out firstRegistration))
@@ -178,6 +171,7 @@ namespace Carbon.ExchangeInterfaces.Base.Parser
         /// </summary>
         private static readonly Dictionary<string, Action<VehicleMarket, CarContainer, string>> FeatureSetters = new Dictionary<string, Action<VehicleMarket, CarContainer, string>>
         {
+            { "category", FeatureWrapperParser.SetCategory },
             { "fuel", FeatureWrapperParser.SetFuel },
             { "gear", FeatureWrapperParser.SetGear },
             { "color", FeatureWrapperParser.SetExteriorColour },

@@ -8,6 +8,7 @@ need=()
 command -v mono >/dev/null 2>&1 || need+=(mono-complete)
 command -v xvfb-run >/dev/null 2>&1 || need+=(xvfb)
 command -v xauth >/dev/null 2>&1 || need+=(xauth)
+command -v openssl >/dev/null 2>&1 || need+=(openssl)
 # Real SMTP and FTP servers for the mail and support-upload tests (the tests start them with
 # Debian's /usr/bin/python3 -m aiosmtpd / -m pyftpdlib on a free port).
 /usr/bin/python3 -c 'import aiosmtpd' >/dev/null 2>&1 || need+=(python3-aiosmtpd)

@@ -859,6 +859,11 @@ namespace Carbon.Controllers
                     view.dataGridView_Filterdetails.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                 }
                 view.dataGridView_Filterdetails.ResumeLayout();
+                // The new binding starts at the top; the rows shown before are scrolled back to.
+                if (displayedScollingRow > 0)
+                {
+                    view.dataGridView_Filterdetails.FirstDisplayedScrollingRowIndex = displayedScollingRow;
+                }
             }
             catch (Exception e)
             {

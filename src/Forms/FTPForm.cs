@@ -192,8 +192,9 @@ namespace Carbon.Forms
                         else
                             mailForm.StartMailSend(new ContactClass("Dies ist eine automatisch generierte Nachricht:\r\n\r\nFehlerberichte wurden automatisch hochgeladen (silent_mode)."));
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        ErrorLogging.GetInstance().WriteLogException("UploadFtpWebRequest:mail", "", ex.Message);
                     }
                 }
                 else if (state.FileName.Contains("filter_config.zip"))
@@ -205,8 +206,9 @@ namespace Carbon.Forms
                         else
                             mailForm.StartMailSend(new ContactClass("Dies ist eine automatisch generierte Nachricht:\r\n\r\nFilter- und Konfigurationsdateien wurden automatisch hochgeladen (silent_mode)."));
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        ErrorLogging.GetInstance().WriteLogException("UploadFtpWebRequest:mail", "", ex.Message);
                     }
                 }
 
@@ -254,6 +256,8 @@ namespace Carbon.Forms
             }
             catch (Exception ex)
             {
+                // Aborting releases the request stream and the connection of the failed upload.
+                state.Request.Abort();
                 state.OperationException = ex;
                 state.OperationComplete.Set();
                 return;
@@ -265,6 +269,11 @@ namespace Carbon.Forms
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                mailForm.Dispose();
+                closeTimer.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -59,6 +59,7 @@ namespace Carbon.Forms
 
             smtpClient = new System.Net.Mail.SmtpClient(AppsConfig.ARHOST_MAIL, AppsConfig.ARHOST_MAIL_Port);
             smtpClient.Credentials = new NetworkCredential(AppsConfig.CredentialsMail.UserName, AppsConfig.CredentialsMail.Password);
+            smtpClient.EnableSsl = true;
             smtpClient.SendCompleted += mySMTPClient_SendCompleted;
         }
 
@@ -192,6 +193,7 @@ namespace Carbon.Forms
                     sendStatus = mailSendStatus.Failed;
                     ErrorLogging.GetInstance().WriteLogException("MailForm:SendAsync", "", ex.Message);
                     closeTimer.Start();
+                    mailMessage.Dispose();
                 }
             }
             catch (Exception ex)
@@ -281,6 +283,12 @@ namespace Carbon.Forms
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                smtpClient.Dispose();
+                closeTimer.Dispose();
+                statusTimer.Dispose();
             }
             base.Dispose(disposing);
         }

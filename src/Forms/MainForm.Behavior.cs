@@ -676,9 +676,9 @@ namespace Carbon.Forms {
     private void InitMobileWorker() {
       string mobileHost = string.Empty;
 
-      // The backup host is used only when it is preferred and set; otherwise the main host is used
-      // even if it is empty.
-      if (AppsConfig.PrioritizeMobileBackupHost && !String.IsNullOrEmpty(AppsConfig.Host_MobileSpiderBackup)) {
+      // The backup host is used when it is set and either preferred or the only host; otherwise the
+      // main host is used.
+      if ((AppsConfig.PrioritizeMobileBackupHost || String.IsNullOrEmpty(AppsConfig.Host_MobileSpider)) && !String.IsNullOrEmpty(AppsConfig.Host_MobileSpiderBackup)) {
         mobileHost = AppsConfig.Host_MobileSpiderBackup;
       } else {
         mobileHost = AppsConfig.Host_MobileSpider;

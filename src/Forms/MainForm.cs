@@ -545,7 +545,7 @@ namespace Carbon.Forms
 			string latestFilterFilePath = string.Empty;
 			// Pick order: the current Autoreader .dfg file, then the newest timestamped Autoreader .dfg,
 			// then the current filter.xml, then the newest timestamped Filter .xml. The first hit
-			// wins, so an existing .dfg always beats any .xml.
+			// wins, so an existing .dfg always beats any .xml. Only a backup is asked about.
 			string regExDraromexFilter = "((A|a)utoreader_(\\d{4})-(\\d{2})-(\\d{2})_(\\d{6}).dfg)";
 			string regExNormalFilter = "((F|f)ilter_(\\d{4})-(\\d{2})-(\\d{2})_(\\d{6}).xml)";
 			string currentFilterFilePath = AppPaths.FilterPathWithFile("filter", "xml");
@@ -574,7 +574,8 @@ namespace Carbon.Forms
 			{
 				if (xmlFilePaths.Contains(currentFilterFilePath))
 				{
-					latestFilterFilePath = currentFilterFilePath;
+					// The current filter.xml is no backup: it is returned without the question.
+					return currentFilterFilePath;
 				}
 				else
 				{
@@ -586,8 +587,8 @@ namespace Carbon.Forms
 					}
 				}
 			}
-			// Every non-empty result from the dfg or xml branches reaches this question. Answering
-			// No returns an empty path, and LoadFilter then loads nothing.
+			// Every backup found in the dfg or xml branches reaches this question. Answering No
+			// returns an empty path, and LoadFilter then loads nothing.
 			if (string.IsNullOrEmpty(latestFilterFilePath) == false)
 			{
 				// The creation time on disk is shown, not the timestamp embedded in the file name.

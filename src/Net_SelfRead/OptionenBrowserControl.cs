@@ -148,7 +148,7 @@ namespace Carbon.Net_SelfRead
 		
 		void OnBrowserAuswahlClick(object sender, EventArgs e)
 		{
-			OpenFileDialog auswahl = new OpenFileDialog();
+			using OpenFileDialog auswahl = new OpenFileDialog();
 			auswahl.DefaultExt = "exe";
 			auswahl.Filter = "Ausführbare Dateien (*.exe)|*.exe";
 			auswahl.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);

@@ -166,10 +166,11 @@ namespace Carbon.OptionWindow
         private void OnZipTextBoxValidating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // e.Cancel is never set, so focus may leave the box even when the postcode is
-            // rejected. The OK button checks again.
+            // rejected. The OK button checks again. The postcode table is German, so only a German
+            // postcode names the city.
             string zipCode = this.zipTextBox.Text.Trim();
 
-            if (this.IsZipCodeValid(zipCode))
+            if (this.IsZipCodeValid(zipCode) && this.countriesComboBox.SelectedItem.ToString() == DEUTSCHLAND)
             {
                 this.UpdateCityNameLabel(zipCode);
             }

@@ -93,7 +93,7 @@ namespace Carbon.WPF_FilterInput
                         }
                     }
 
-                    if (!matched)
+                    if (!matched && !string.IsNullOrEmpty(item))
                     {
                             // The placeholder carries only CarbonValue, so GetDisplayName shows
                             // the raw key.

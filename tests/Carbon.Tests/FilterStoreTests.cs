@@ -97,14 +97,33 @@ namespace Carbon.Tests
 			Assert.True(Store(FullFilter("aktuell")).SaveToXml());
 			Store(FullFilter("export")).SaveToXmlUncrypted();
 			File.WriteAllText(AppPaths.FilterPathWithFile("Autoreader_2020-01-01_120000", "dfg"), "kaputt");
-			TestSupport.RunSta(() =>
+			bool asked = false;
+			Action loadFilter = () => TestSupport.RunSta(() =>
 			{
 				using (var form = new MainForm())
+				using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
 				{
+					// A backup question is answered No, as a user keeping the current file would.
+					timer.Tick += delegate
+					{
+						foreach (var box in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToList())
+						{
+							asked = true;
+							box.DialogResult = System.Windows.Forms.DialogResult.No;
+						}
+					};
+					timer.Start();
 					TestSupport.Call(form, "LoadFilter");
 				}
 			});
+			loadFilter();
 			Assert.Equal("aktuell", Carbon.Storage.Repositories.Filter.GetFilterList().Single().Filtername);
+
+			// With no .dfg left, the current filter.xml is loaded without a backup question.
+			foreach (string dfg in Directory.GetFiles(AppPaths.FilterPath, "*.dfg")) File.Delete(dfg);
+			loadFilter();
+			Assert.False(asked);
+			Assert.Equal("export", Carbon.Storage.Repositories.Filter.GetFilterList().Single().Filtername);
 		}
 
 		[Fact]

@@ -323,8 +323,16 @@ namespace Carbon.Tests
 			balancing.GetBalancedValues(out int receive, out int send, out int interval);
 			Assert.Equal(new[] { 1550, 3500, 500 }, new[] { receive, send, interval });
 
+			// 800 ms sends fit under a lowered send timeout, not under a lowered interval.
 			for (int i = 0; i < 50; i++)
 				balancing.AddDuration(BalancingDurationObject.Type.Send, 800);
+			balancing.GetBalancedValues(out receive, out send, out interval);
+			Assert.Equal(new[] { 1550, 3000, 500 }, new[] { receive, send, interval });
+
+			// A sixth timeout clears the durations; 50 fast sends then bring the interval down.
+			balancing.AddTimeout(BalancingTimeoutObject.Type.Send);
+			for (int i = 0; i < 50; i++)
+				balancing.AddDuration(BalancingDurationObject.Type.Send, 100);
 			balancing.GetBalancedValues(out receive, out send, out interval);
 			Assert.Equal(new[] { 1550, 3000, 250 }, new[] { receive, send, interval });
 		}

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
 using Carbon.App;
@@ -197,7 +198,7 @@ namespace Carbon.Tests
 			File.WriteAllText(file, "small log archive");
 			using (new Saved())
 			using (Server ftp = new Server("-m pyftpdlib -i 127.0.0.1 -p " + ftpPort + " -w -d " + ftpDir + " -u carbon -P secret", ftpPort))
-			using (Server smtp = new Server("-m aiosmtpd -n -l 127.0.0.1:" + smtpPort, smtpPort))
+			using (Server smtp = TlsSmtp(smtpPort))
 			using (Lines errors = new Lines(ErrorLogging.GetInstance()))
 			{
 				AppsConfig.ARHOST_FTP = "ftp://127.0.0.1:" + ftpPort;
@@ -214,7 +215,10 @@ namespace Carbon.Tests
 					Assert.Equal("small log archive", File.ReadAllText(Path.Combine(ftpDir, "logs.zip")));
 					// The uploaded reports are deleted from the logs folder.
 					Assert.False(File.Exists(report.CurrentFilePath));
-					Pump(() => smtp.Output.Contains("automatisch hochgeladen (silent_mode)"), 10000);
+					// The mail goes over TLS: the server takes no message before STARTTLS.
+					MailForm mail = (MailForm) Field(form, "mailForm");
+					Pump(() => Field(mail, "sendStatus").Equals(MailForm.mailSendStatus.Succeed), 10000);
+					Assert.Contains("automatisch hochgeladen (silent_mode)", smtp.Output);
 					Assert.Contains("Subject: Draromex-Support: " + Id, smtp.Output);
 					Assert.DoesNotContain(errors.All, l => l.Contains("calc_percentage"));
 				}
@@ -226,26 +230,27 @@ namespace Carbon.Tests
 		{
 			int smtpPort = TestSupport.FreePort();
 			using (new Saved())
-			using (Server smtp = new Server("-m aiosmtpd -n -l 127.0.0.1:" + smtpPort, smtpPort))
+			using (Server smtp = TlsSmtp(smtpPort))
 			using (Lines errors = new Lines(ErrorLogging.GetInstance()))
 			{
 				AppsConfig.ARHOST_MAIL = "127.0.0.1";
 				AppsConfig.ARHOST_MAIL_Port = TestSupport.FreePort(); // nobody listens there
 				AppsConfig.ARHOST_MAIL_RetryPort = smtpPort;
-				using (MailForm mail = new MailForm(true))
-				{
-					mail.StartMailSend(new ContactClass("first message"));
-					Pump(() => smtp.Output.Contains("first message"), 10000);
-					Assert.Contains("first message", smtp.Output);
-					// The next send starts on the mail port again (and has no retry left).
-					mail.StartMailSend(new ContactClass("second message"));
-					Pump(() => errors.All.Count(l => l.Contains("MailForm:SendCompleted")) == 2, 10000);
-					Assert.DoesNotContain("second message", smtp.Output);
-				}
+				// The form and its timers live on the UI thread, as in the program.
+				MailForm mail = null;
+				TestSupport.RunSta(() => (mail = new MailForm(true)).StartMailSend(new ContactClass("first message")));
+				Pump(() => Field(mail, "sendStatus").Equals(MailForm.mailSendStatus.Succeed), 10000);
+				Assert.Contains("first message", smtp.Output);
+				// The next send starts on the mail port again (and has no retry left).
+				TestSupport.RunSta(() => mail.StartMailSend(new ContactClass("second message")));
+				Pump(() => errors.All.Count(l => l.Contains("MailForm:SendCompleted")) == 2, 10000);
+				Assert.Equal(2, errors.All.Count(l => l.Contains("MailForm:SendCompleted")));
+				Assert.DoesNotContain("second message", smtp.Output);
+				TestSupport.RunSta(mail.Dispose);
 				// A message that cannot be built fails without throwing.
-				using (MailForm mail = new MailForm(true))
+				using (MailForm broken = new MailForm(true))
 				{
-					mail.StartMailSend(null);
+					broken.StartMailSend(null);
 					Assert.Contains(errors.All, l => l.Contains("MailForm:StartMailSend"));
 				}
 			}
@@ -364,6 +369,23 @@ namespace Carbon.Tests
 			return dir;
 		}
 
+		/// <summary>
+		/// An aiosmtpd server that takes a login and mail only after STARTTLS, with a new
+		/// self-signed certificate that the test trusts (Saved puts the certificate check back). It
+		/// allows old ciphers, because Mono's SmtpClient speaks TLS 1.0 only.
+		/// </summary>
+		private static Server TlsSmtp(int port)
+		{
+			string dir = TempDir(), cert = Path.Combine(dir, "cert.pem"), key = Path.Combine(dir, "key.pem");
+			Process.Start("openssl", "req -x509 -newkey ec -pkeyopt ec_paramgen_curve:prime256v1 -nodes -days 1 -subj /CN=127.0.0.1 -keyout " + key + " -out " + cert).WaitForExit();
+			string trusted = new X509Certificate2(cert).GetCertHashString();
+			ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => certificate.GetCertHashString() == trusted;
+			return new Server("-c \"import ssl,sys,threading;from aiosmtpd.controller import Controller;from aiosmtpd.handlers import Debugging;from aiosmtpd.smtp import AuthResult;"
+				+ "c=ssl.create_default_context(ssl.Purpose.CLIENT_AUTH);c.load_cert_chain(sys.argv[1],sys.argv[2]);c.set_ciphers('ALL:@SECLEVEL=0');"
+				+ "Controller(Debugging(),hostname='127.0.0.1',port=int(sys.argv[3]),tls_context=c,require_starttls=True,authenticator=lambda *a:AuthResult(success=True)).start();threading.Event().wait()\" "
+				+ cert + " " + key + " " + port, port);
+		}
+
 		private static string TempFile(string text)
 		{
 			string path = Path.Combine(TempDir(), "data.txt");
@@ -420,6 +442,7 @@ namespace Carbon.Tests
 			};
 			private readonly Dictionary<string, object> values = Names.ToDictionary(n => n, n => typeof(AppsConfig).GetField(n).GetValue(null));
 			private readonly string ftpUser = AppsConfig.CredentialsFTPDraromex.UserName, ftpPassword = AppsConfig.CredentialsFTPDraromex.Password;
+			private readonly System.Net.Security.RemoteCertificateValidationCallback certificateCheck = ServicePointManager.ServerCertificateValidationCallback;
 
 			public void Dispose()
 			{
@@ -429,6 +452,7 @@ namespace Carbon.Tests
 				}
 				AppsConfig.CredentialsFTPDraromex.UserName = ftpUser;
 				AppsConfig.CredentialsFTPDraromex.Password = ftpPassword;
+				ServicePointManager.ServerCertificateValidationCallback = certificateCheck;
 				// A close runs the shutdown, which stops the worker registry for good.
 				object workers = typeof(Carbon.Storage.Repositories.Workers).GetField("repository", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 				workers.GetType().GetProperty("ShuttingDown", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(workers, false);

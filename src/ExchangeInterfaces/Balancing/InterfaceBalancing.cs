@@ -262,28 +262,33 @@ namespace Carbon.ExchangeInterfaces.Balancing
                 }
             }
 
-            // The lowered value must stay strictly above the longest recent duration. For example,
-            // with a max duration of 1600 ms the receive timeout 2100 does not drop, because 2100
-            // - 550 = 1550 is not above 1600.
-            if (receive_timeout_count >= min_durations_count && (return_receive_timeout - receive_increment) > receive_timeout_max_duration && (return_receive_timeout - receive_increment) >= min_receive_timeout)
+            // The values are changed under the lock that AddTimeout raises them under.
+            lock (lockobject_balancingTimeoutObjects)
             {
-                return_receive_timeout -= receive_increment;
-            }
+                // The lowered value must stay strictly above the longest recent duration. For
+                // example, with a max duration of 1600 ms the receive timeout 2100 does not drop,
+                // because 2100 - 550 = 1550 is not above 1600.
+                if (receive_timeout_count >= min_durations_count && (return_receive_timeout - receive_increment) > receive_timeout_max_duration && (return_receive_timeout - receive_increment) >= min_receive_timeout)
+                {
+                    return_receive_timeout -= receive_increment;
+                }
 
-            if (send_timeout_count >= min_durations_count && (return_send_timeout - send_increment) > send_timeout_max_duration && (return_send_timeout - send_increment) >= min_send_timeout)
-            {
-                return_send_timeout -= send_increment;
-            }
+                if (send_timeout_count >= min_durations_count && (return_send_timeout - send_increment) > send_timeout_max_duration && (return_send_timeout - send_increment) >= min_send_timeout)
+                {
+                    return_send_timeout -= send_increment;
+                }
 
-            // The interval comes down one step at a time, like the timeouts, but not below 250 ms.
-            if (send_timeout_count >= min_durations_count && (return_interval - 250) >= 250)
-            {
-                return_interval -= 250;
-            }
+                // The interval comes down like the timeouts: the lowered interval must stay above
+                // the longest recent send duration, and not below 250 ms.
+                if (send_timeout_count >= min_durations_count && (return_interval - 250) > send_timeout_max_duration && (return_interval - 250) >= 250)
+                {
+                    return_interval -= 250;
+                }
 
-            _receive_timeout = return_receive_timeout;
-            _send_timeout = return_send_timeout;
-            _interval = return_interval;
+                _receive_timeout = return_receive_timeout;
+                _send_timeout = return_send_timeout;
+                _interval = return_interval;
+            }
 
             sw_getvalues.Stop();
             if (myWriteInterfaceLog != null)

@@ -600,7 +600,7 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                             return item;
                         }
                     }
-                    else if (modellDescriptionWithoutSpaces.ToLower().Contains(item.AsApiValue.ToLower().Replace(" ", "")) && !string.IsNullOrEmpty(item.AsApiValue))
+                    else if (!string.IsNullOrEmpty(item.AsApiValue) && modellDescriptionWithoutSpaces.ToLower().Contains(item.AsApiValue.ToLower().Replace(" ", "")))
                     {
                         return item;
                     }

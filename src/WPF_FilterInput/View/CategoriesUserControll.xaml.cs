@@ -12,8 +12,10 @@ namespace Carbon.WPF_FilterInput.View
         public CategoriesUserControll()
         {
             // Scrolldown uses the named ScrollViewer, which exists only after InitializeComponent,
-            // so the action must not fire before then.
-            CategoriesViewModel.ScrollDownAction += Scrolldown;
+            // so the action must not fire before then. The control listens only while it is
+            // shown, so a closed editor's control is neither called nor kept alive.
+            Loaded += (sender, e) => CategoriesViewModel.ScrollDownAction += Scrolldown;
+            Unloaded += (sender, e) => CategoriesViewModel.ScrollDownAction -= Scrolldown;
             InitializeComponent();
         }
         private void Scrolldown()

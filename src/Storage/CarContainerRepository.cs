@@ -64,7 +64,7 @@ namespace Carbon.Storage
 
         /// <summary>
         /// Returns false for null and for a carid that is already stored. Both collections change
-        /// under the same lock, so they stay in step there.
+        /// under the same lock in Add, Delete and Clear, so they stay in step.
         /// </summary>
         public bool Add(CarContainer container)
         {
@@ -98,8 +98,11 @@ namespace Carbon.Storage
         {
             if(container != null)
             {
-                carIdHashes.Remove(container.carid);
-                return CarContainers.Remove(container);
+                lock (CarContainers)
+                {
+                    carIdHashes.Remove(container.carid);
+                    return CarContainers.Remove(container);
+                }
             }
             else
             {
@@ -111,8 +114,11 @@ namespace Carbon.Storage
         {
             if (CarContainers != null)
             {
-                CarContainers.Clear();
-                carIdHashes.Clear();
+                lock (CarContainers)
+                {
+                    CarContainers.Clear();
+                    carIdHashes.Clear();
+                }
                 return true;
             }
             else
@@ -134,8 +140,11 @@ namespace Carbon.Storage
         {
             CarContainerRepository copy = new CarContainerRepository();
 
-            foreach (var container in CarContainers)
-                copy.Add(container);
+            lock (CarContainers)
+            {
+                foreach (var container in CarContainers)
+                    copy.Add(container);
+            }
 
             return copy;
         }

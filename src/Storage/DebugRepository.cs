@@ -24,8 +24,11 @@ namespace Carbon.Storage
 
         public void RemoveEventListener(DebugInfoEventDelegate eventListener)
         {
-            --EventsCount;
+            // Only a listener that was subscribed counts down, so the count stays that of Events.
+            DebugInfoEventDelegate before = Events;
             Events -= eventListener;
+            if (Events != before)
+                --EventsCount;
         }
     }
 }

@@ -241,7 +241,7 @@ namespace Carbon.Storage
                 {
                     ErrorLogging.GetInstance().WriteLogException(
                         "FilterContainerRepository:LoadFromFile",
-                        "Filterversion: " + versionAttribute.Value + " | Seperator: " + NumberDecimalSeperator, exception.Message);
+                        "Filterversion: " + versionAttribute?.Value + " | Seperator: " + NumberDecimalSeperator, exception.Message);
                     localFilterVersionFloat = 0.1;
                 }
 
@@ -275,20 +275,21 @@ namespace Carbon.Storage
                                 // A duplicate or zero ID in the file is replaced by a new random
                                 // one, and the file is marked for resave. Only IDs that are kept
                                 // are recorded in filterIds, so later filters in the same file are
-                                // checked against them.
-                                if (!IsFilterIdUnique(filterContainer.FilterId))
+                                // checked against them. A read-back check that loads nothing into
+                                // the program leaves the IDs and the flag alone.
+                                if (loadIntoProgramm && !IsFilterIdUnique(filterContainer.FilterId))
                                 {
                                     SetUniqueFilterId(filterContainer);
                                     RepositoryNeedsResave = true;
                                 }
-                                else
+                                else if (loadIntoProgramm)
                                 {
                                     filterIds.Add(filterContainer.FilterId);
                                 }
                             }
                         });
                     }
-                    if (filterContainer.FilterId == 0)
+                    if (filterContainer.FilterId == 0 && loadIntoProgramm)
                     {
                         SetUniqueFilterId(filterContainer);
                         RepositoryNeedsResave = true;
@@ -1573,15 +1574,16 @@ namespace Carbon.Storage
                         tempList = new List<string>();
                         var enumString = categoryGroupNode.Attributes["Value"].Value;
 
-                        // An undefined class name is logged, and the class parsed before it, or
-                        // Default if none was, is used for this group instead.
+                        // A group with an undefined class name is logged and skipped, so the other
+                        // groups still load.
                         if(Enum.IsDefined(enumType, enumString))
                         {
                             keyValuePair = (VehicleClasses)Enum.Parse(enumType, enumString);
                         }
                         else
                         {
-                            ErrorLogging.GetInstance().WriteLogMessage("FilterContainerRepository:LoadFilterCategories", "Das Enum \"{0}\" ist im Type VehicleClass nicht definiert!");
+                            ErrorLogging.GetInstance().WriteLogMessage("FilterContainerRepository:LoadFilterCategories", string.Format("Das Enum \"{0}\" ist im Type VehicleClass nicht definiert!", enumString));
+                            continue;
                         }
                         
                         var list = CategoryContainerRepository.GetAllCategoriesFrom(keyValuePair);

@@ -49,8 +49,8 @@ namespace Carbon.Storage
     }
 
     /// <summary>
-    /// With onlyActive, inactive entries are removed from the stored list itself, not just from the
-    /// returned one, so they are lost for later calls and for Save.
+    /// With onlyActive, a new list of the active entries is returned; the stored list keeps the
+    /// inactive ones.
     /// </summary>
     public static List<LocationContainer> GetAll(bool onlyActive = false)
     {
@@ -64,8 +64,7 @@ namespace Carbon.Storage
             newListe.Add(location);
         }
 
-        locations.Clear();
-        locations.AddRange(newListe);
+        return newListe;
       }
 
       // Returns the stored list itself, so callers share and can change it.
@@ -156,9 +155,8 @@ namespace Carbon.Storage
 
               if (atrUnique != null)
               {
-                // A non-numeric UniqueID throws here and ends the whole load in the catch, keeping
-                // the sites read so far.
-                uniqueTmp = int.Parse(atrUnique.InnerText);
+                // A non-numeric UniqueID is read as 0, so the site and those after it still load.
+                int.TryParse(atrUnique.InnerText, out uniqueTmp);
               }
 
               var atrBezeichnung = node.SelectSingleNode("Bezeichnung");

@@ -26,7 +26,10 @@ namespace Carbon.Storage
       // Once shutdown starts, new workers are refused so the wait below can reach zero.
       if (!ShuttingDown)
       {
-        Workers.Add(worker);
+        lock (Workers)
+        {
+          Workers.Add(worker);
+        }
       }
     }
 

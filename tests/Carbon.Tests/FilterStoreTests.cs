@@ -242,5 +242,20 @@ namespace Carbon.Tests
 			Assert.DoesNotContain(0, ids);
 			Assert.Equal(4, ids.Distinct().Count());
 		}
+
+		[Fact]
+		public void LoadFromXml_ReadsAFileWithoutVersionAndSkipsAnUnknownCategoryClass()
+		{
+			File.WriteAllText(XmlPath, @"<AutoreaderCarbon><filter><FilterIndex>7</FilterIndex><FilterName>ohne Version</FilterName>
+  <FilterCategories><Class Value=""Car""><InternalKey Value=""Kombi"" /></Class><Class Value=""Panzer""><InternalKey Value=""Kombi"" /></Class></FilterCategories></filter></AutoreaderCarbon>");
+			var repo = new FilterContainerRepository();
+
+			Assert.True(repo.LoadFromXml(XmlPath));
+
+			FilterContainer f = repo.GetFilterByFilterId(7);
+			Assert.Equal("ohne Version", f.Filtername);
+			Assert.Equal(new[] { VehicleClasses.Car }, f.FilterCategories.Keys.ToArray());
+			Assert.Equal(new[] { "Kombi" }, f.FilterCategories[VehicleClasses.Car]);
+		}
 	}
 }

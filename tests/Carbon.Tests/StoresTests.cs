@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Carbon.App;
 using Carbon.Classes;
 using Carbon.Classes.ManageableWorker;
@@ -68,6 +69,11 @@ namespace Carbon.Tests
 					// Only active sites are saved; a site is known by its trimmed, case-blind address.
 					Assert.DoesNotContain(LocationsRepository.GetAll(), l => l.UniqueID == 8);
 					Assert.True(LocationsRepository.IsKnownLocation(new LocationContainer { ZipCode = " 10115", City = "BERLIN", Street = "Weg 1" }));
+
+					// Asking for the active sites keeps the inactive ones in the list.
+					LocationsRepository.Add(new LocationContainer { UniqueID = 9, ZipCode = "50667", IsActive = false });
+					Assert.True(LocationsRepository.HasActiveLocations());
+					Assert.Contains(LocationsRepository.GetAll(), l => l.UniqueID == 9);
 				}
 				finally
 				{
@@ -165,6 +171,28 @@ namespace Carbon.Tests
 
 			repo.StopWorkOnShutdown();
 			Assert.True(SpinWait.SpinUntil(() => !stubborn.IsRunning, 5000));
+		}
+
+		/// <summary>Runs the actions side by side for half a second, each over and over.</summary>
+		private static void SideBySide(params Action[] actions)
+		{
+			DateTime stop = DateTime.UtcNow.AddMilliseconds(500);
+			Task.WaitAll(actions.Select(action => Task.Factory.StartNew(() => { while (DateTime.UtcNow < stop) action(); }, TaskCreationOptions.LongRunning)).ToArray());
+		}
+
+		[Fact]
+		public void Registries_StayInStepWhenUsedFromSeveralThreads()
+		{
+			var vehicles = new CarContainerRepository();
+			CarContainer a = VehicleRecordTests.Car("a"), b = VehicleRecordTests.Car("b");
+			SideBySide(() => { vehicles.Add(a); vehicles.Delete(a); }, () => { vehicles.Add(b); vehicles.Clear(); }, () => vehicles.GetCopy());
+			Assert.Equal(0, vehicles.GetCount());
+			Assert.Empty((HashSet<string>) TestSupport.Get(vehicles, "carIdHashes"));
+
+			var workers = new WorkerRepository();
+			IdleWorker one = new IdleWorker(false), two = new IdleWorker(false);
+			SideBySide(() => { workers.Add(one); workers.Remove(one); }, () => { workers.Add(two); workers.Remove(two); });
+			Assert.Empty((List<ManageableWorker>) TestSupport.Get(workers, "Workers"));
 		}
 
 		[Fact]

@@ -213,19 +213,18 @@ namespace Carbon.Classes
 
         public static Dictionary<FilterContainer, int> GetFilterTrefferDict()
         {
-            // Locks the dictionary instance instead of lockObject_dictFilterTreffer, so it does
-            // not exclude the writers. InitializeFilterTrefferManagement also swaps the instance
-            // that is locked.
-            lock (filterCarContainerDictionary)
+            // The copy is taken under the lock the writers hold.
+            lock (lockObject_dictFilterTreffer)
             {
                 return new Dictionary<FilterContainer, int>(filterCarContainerDictionary);
             }
         }
 
         /// <summary>
-        /// Shared static state used by the MatchCarContainer predicate; concurrent calls to
-        /// UpdateCarContainer_MarkAsRead overwrite each other's value.
+        /// State used by the MatchCarContainer predicate; each thread has its own, so concurrent
+        /// calls to UpdateCarContainer_MarkAsRead do not overwrite each other's value.
         /// </summary>
+        [ThreadStatic]
         private static CarContainer matchCC;
 
         private static bool MatchCarContainer(CarContainer c1)

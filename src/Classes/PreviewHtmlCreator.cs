@@ -602,6 +602,11 @@ namespace Carbon.Classes
 			// are left out: they would be found at every position without end.
 			keywords = new List<string>(keywords.Where(x => !String.IsNullOrEmpty(x)).OrderByDescending(x => x.Length));
 
+			// A position inside a tag (<br>) or an entity (&amp;) takes no span tag, which would
+			// break the markup.
+			bool IsInsideMarkup(int position) => originalText.LastIndexOf('<', position) > originalText.LastIndexOf('>', position)
+				|| originalText.LastIndexOf('&', position) > originalText.LastIndexOf(';', position);
+
 			List<IndexModel> markedIndexes = new List<IndexModel>();
 			for (int i = 0; i < keywords.Count; i++)
 			{
@@ -624,14 +629,13 @@ namespace Carbon.Classes
 					// length of the keyword to replace
 					int lengthOfKeywordToReplace = (keywords[i]).Length;
 
-					bool shouldInserted = true;
+					bool shouldInserted = !IsInsideMarkup(indexOfFoundValue + runningIndex) && !IsInsideMarkup(indexOfFoundValue + runningIndex + lengthOfKeywordToReplace - 1);
 
 					foreach (IndexModel TempIndexModel in markedIndexes)
 					{
-						// A hit is dropped when its start lies inside a span already marked by an
-						// earlier or longer keyword, so spans never start inside each other and
-						// tags never nest.
-						if (TempIndexModel.StartIndex <= indexOfFoundValue + runningIndex && TempIndexModel.EndIndex >= indexOfFoundValue + runningIndex)
+						// A hit is dropped when it overlaps a span already marked by an earlier or
+						// longer keyword, so spans never overlap and tags never nest.
+						if (TempIndexModel.StartIndex < indexOfFoundValue + runningIndex + lengthOfKeywordToReplace && TempIndexModel.EndIndex >= indexOfFoundValue + runningIndex)
 						{
 							shouldInserted = false;
 							break;

@@ -829,8 +829,8 @@ namespace Carbon.DataModel
             this.marke_modell = car.marke_modell;
             this.Modellbeschreibung = car.Modellbeschreibung;
             this.mwst = car.mwst;
-            this.picturelist.AddRange(car.picturelist);
-            this.picture_dict_list.AddRange(car.picture_dict_list);
+            this.picturelist = new List<string>(car.picturelist);
+            this.picture_dict_list = new List<Dictionary<int, string>>(car.picture_dict_list);
             this.preis_netto = car.preis_netto;
             this.preis_mwst = car.preis_mwst;
             this.preis_haendler = car.preis_haendler;

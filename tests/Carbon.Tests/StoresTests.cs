@@ -124,6 +124,11 @@ namespace Carbon.Tests
 				FilterTrefferManagement.UpdateFilterContainer(two, three);
 				FilterTrefferManagement.RemoveFilter(one);
 				Assert.Equal(new[] { three }, FilterTrefferManagement.GetFilterTrefferDict().Keys);
+
+				// A copy taken while another thread adds and removes a filter is whole.
+				var four = new FilterContainer { FilterId = 4 };
+				SideBySide(() => { FilterTrefferManagement.AddFilter(four); FilterTrefferManagement.RemoveFilter(four); },
+					() => Assert.Contains(three, FilterTrefferManagement.GetFilterTrefferDict().Keys));
 			}
 			finally
 			{

@@ -90,6 +90,12 @@ namespace Carbon.Tests
 			Assert.Equal(car.Price, target.Price);
 			Assert.Equal(car.carid, target.carid);
 			Assert.Equal(car.telefon, target.telefon);
+
+			// A second vehicle in the same view shows its own pictures only.
+			CarContainer next = Car("4712");
+			next.picturelist = new List<string> { "http://127.0.0.1/3.jpg" };
+			target.TransferVehicleData(next);
+			Assert.Equal(next.picturelist, target.picturelist);
 		}
 	}
 }

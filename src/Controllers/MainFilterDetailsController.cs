@@ -174,7 +174,7 @@ namespace Carbon.Controllers
 
             // Daten aktualisieren
 
-            DataTable dovalDataTable_FilterDetails_reflected = new DataTable("Filterdetails_reflected");
+            DataTable dataTable_FilterDetails_reflected = new DataTable("Filterdetails_reflected");
             int row = 0;
 
             // Zuerst Daten entfernen !
@@ -825,27 +825,27 @@ namespace Carbon.Controllers
 
             for (int i1 = 0; i1 < dataTable_FilterDetails.Rows.Count; i1++)
             {
-                dovalDataTable_FilterDetails_reflected.Columns.Add(i1.ToString());
+                dataTable_FilterDetails_reflected.Columns.Add(i1.ToString());
             }
 
             // Spalte durchgehen
             for (int i3 = 0; i3 < dataTable_FilterDetails.Columns.Count; i3++)
             {
-                DataRow dataRow = dovalDataTable_FilterDetails_reflected.NewRow();
+                DataRow dataRow = dataTable_FilterDetails_reflected.NewRow();
 
                 // Zeile durchgehen
                 for (int i4 = 0; i4 < dataTable_FilterDetails.Rows.Count; i4++)
                 {
                     dataRow[i4] = dataTable_FilterDetails.Rows[i4][i3];
                 }
-                dovalDataTable_FilterDetails_reflected.Rows.Add(dataRow);
+                dataTable_FilterDetails_reflected.Rows.Add(dataRow);
             }
 
             try
             {
                 // Binding a new DataSource regenerates the grid columns, so column 0 must be
                 // re-configured after each bind.
-                view.dataGridView_Filterdetails.DataSource = dovalDataTable_FilterDetails_reflected;
+                view.dataGridView_Filterdetails.DataSource = dataTable_FilterDetails_reflected;
 
                 view.dataGridView_Filterdetails.SuspendLayout();
                 // This measures the width column 0 would get as Fill, then switches to content

@@ -14,7 +14,6 @@ using Carbon.DataModel;
 using Carbon.Views;
 using Features.DataModels;
 using MobileLookupData.Enums;
-using ImportSource = MobileLookupData.Enums;
 using System.Collections.Generic;
 using System.Linq;
 using Carbon;
@@ -505,28 +504,28 @@ namespace Carbon.Controllers
             row++;
 
             // Klimatisierung
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Climatisations);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Climatisations);
             row++;
 
 
             // Kraftstoffart
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Fuels);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Fuels);
             row++;
 
             // Schadstoffklasse
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.EmissionClasses);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.EmissionClasses);
             row++;
 
             // Umweltplakette
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.EmissionStickers);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.EmissionStickers);
             row++;
 
             // Getriebeart
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Gears);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Gears);
             row++;
 
             // Fahrzeugart
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Conditions);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Conditions);
             row++;
 
             // Unfallfahrzeug

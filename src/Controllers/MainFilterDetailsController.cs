@@ -673,17 +673,17 @@ namespace Carbon.Controllers
                 {
                     // Unknown search, include or connector values fall back to the first case:
                     // free text, must contain, and AND.
-                    switch ((int)filterContainer.VolltextItemList[i].SearchType)
+                    switch (filterContainer.VolltextItemList[i].SearchType)
                     {
-                        case 0:
+                        case SearchType.FreeText:
                             volltextFilter += "Freitext ";
                             break;
 
-                        case 1:
+                        case SearchType.Features:
                             volltextFilter += "Ausstattung ";
                             break;
 
-                        case 2:
+                        case SearchType.FreeTextOrFeatures:
                             volltextFilter += "Freitext oder Ausstattung ";
                             break;
 
@@ -691,13 +691,13 @@ namespace Carbon.Controllers
                             volltextFilter += "Freitext ";
                             break;
                     }
-                    switch ((int)filterContainer.VolltextItemList[i].IncludeType)
+                    switch (filterContainer.VolltextItemList[i].IncludeType)
                     {
-                        case 0:
+                        case IncludeType.Include:
                             volltextFilter += "soll enthalten ";
                             break;
 
-                        case 1:
+                        case IncludeType.Exclude:
                             volltextFilter += "soll nicht enthalten ";
                             break;
 
@@ -706,13 +706,13 @@ namespace Carbon.Controllers
                             break;
                     }
                     volltextFilter += "\"" + filterContainer.VolltextItemList[i].Content + "\" ";
-                    switch ((int)filterContainer.VolltextItemList[i].AndOrType)
+                    switch (filterContainer.VolltextItemList[i].AndOrType)
                     {
-                        case 0:
+                        case AndOrType.And:
                             volltextFilter += "UND ";
                             break;
 
-                        case 1:
+                        case AndOrType.Or:
                             volltextFilter += "ODER ";
                             break;
 

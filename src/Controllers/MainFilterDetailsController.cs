@@ -880,11 +880,11 @@ namespace Carbon.Controllers
         /// Joins the display names of one feature category with ", ". It returns an empty string
         /// when the filter has no entry for that category.
         /// </summary>
-        private string GetJoindStringFromFeature(FilterContainer filterContainer, MobileLookupEnum enumerator)
+        private string GetJoindStringFromFeature(FilterContainer filterContainer, MobileLookupEnum category)
         {
             List<string> toRet = new List<string>();
 
-            KeyValuePair<MobileLookupEnum, List<FeatureWrapper>> foundPairs = filterContainer.Features.FirstOrDefault(x => x.Key.Equals(enumerator));
+            KeyValuePair<MobileLookupEnum, List<FeatureWrapper>> foundPairs = filterContainer.Features.FirstOrDefault(x => x.Key.Equals(category));
 
             // If nothing matches, FirstOrDefault yields the default pair, whose Value is null.
             // Comparing against that default keeps the loop from running over null.

@@ -931,7 +931,7 @@ namespace Carbon.Controllers
                 // Only the background is painted before the text. Content painting is left out so
                 // the bound value is not drawn twice.
                 e.PaintBackground(e.ClipBounds, true);
-                e.Graphics.DrawString(dataTable_FilterDetails.Columns[e.RowIndex].ColumnName.ToString(), font, Brushes.Black, e.CellBounds, sformat);
+                e.Graphics.DrawString(dataTable_FilterDetails.Columns[e.RowIndex].ColumnName, font, Brushes.Black, e.CellBounds, sformat);
                 e.Handled = true;
             }
 

@@ -35,8 +35,7 @@ namespace Carbon.UserControls
 		/// </summary>
 		private void OnPricingForFilteredVehiclesCheckBoxCheckedChanged(object sender, EventArgs e)
 		{
-			var checkState = this.doPricingForFilteredVehiclesCheckBox.Checked;
-			this.SetControlEnabled(checkState);
+			this.SetControlEnabled(this.doPricingForFilteredVehiclesCheckBox.Checked);
 		}
 
 		/// <summary>

@@ -512,11 +512,11 @@ namespace Carbon.Forms {
       }
 
       if (AppsConfig.runAutoscout && this.autoscout24Worker == null) {
-        AS24SpiderExchange spiderChange = new AS24SpiderExchange();
-        spiderChange.FoundVehicleEvent = FoundVehicleEntry;
-        spiderChange.APIDelayAction = APIDelayAction;
+        AS24SpiderExchange spiderExchange = new AS24SpiderExchange();
+        spiderExchange.FoundVehicleEvent = FoundVehicleEntry;
+        spiderExchange.APIDelayAction = APIDelayAction;
 
-        autoscout24Worker = new SpiderExchangeWorker(spiderChange);
+        autoscout24Worker = new SpiderExchangeWorker(spiderExchange);
         autoscout24Worker.Start();
       } else if (!AppsConfig.runAutoscout && this.autoscout24Worker != null) {
         // The field is cleared only in the stop callback, so a new AutoScout24 worker can be
@@ -538,11 +538,11 @@ namespace Carbon.Forms {
 
         // EbayKleinanzeigen ist eine deaktivierbare Komponente
         if (AppsConfig.EbayKleinanzeigenOverSpider && AppsConfig.runEbayKleinanzeigen && this.ebayKleinanzeigenSpiderWorker == null) {
-          EbayKleinanzeigenSpiderExchange spiderChange = new EbayKleinanzeigenSpiderExchange();
-          spiderChange.FoundVehicleEvent = FoundVehicleEntry;
-          spiderChange.APIDelayAction = APIDelayAction;
+          EbayKleinanzeigenSpiderExchange spiderExchange = new EbayKleinanzeigenSpiderExchange();
+          spiderExchange.FoundVehicleEvent = FoundVehicleEntry;
+          spiderExchange.APIDelayAction = APIDelayAction;
 
-          ebayKleinanzeigenSpiderWorker = new SpiderExchangeWorker(spiderChange);
+          ebayKleinanzeigenSpiderWorker = new SpiderExchangeWorker(spiderExchange);
           ebayKleinanzeigenSpiderWorker.Start();
         } else if ((!AppsConfig.EbayKleinanzeigenOverSpider || !AppsConfig.runEbayKleinanzeigen) && this.ebayKleinanzeigenSpiderWorker != null) {
           ebayKleinanzeigenSpiderWorker.StopAndExecuteWhenStopped(delegate() {
@@ -684,11 +684,11 @@ namespace Carbon.Forms {
         mobileHost = AppsConfig.Host_MobileSpider;
       }
 
-      MobileSpiderExchange spiderChange = new MobileSpiderExchange(mobileHost);
-      spiderChange.FoundVehicleEvent = FoundVehicleEntry;
-      spiderChange.APIDelayAction = APIDelayAction;
+      MobileSpiderExchange spiderExchange = new MobileSpiderExchange(mobileHost);
+      spiderExchange.FoundVehicleEvent = FoundVehicleEntry;
+      spiderExchange.APIDelayAction = APIDelayAction;
 
-      this.mobileWorker = new SpiderExchangeWorker(spiderChange);
+      this.mobileWorker = new SpiderExchangeWorker(spiderExchange);
     }
 
     private void StartMobileSpider() {

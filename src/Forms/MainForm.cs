@@ -593,11 +593,11 @@ namespace Carbon.Forms
 			{
 				// The creation time on disk is shown, not the timestamp embedded in the file name.
 				// The two can differ after a copy.
-				DateTime result = File.GetCreationTime(latestFilterFilePath);
+				DateTime creationTime = File.GetCreationTime(latestFilterFilePath);
 				string message = string.Concat(
 					"Die aktuelle Filterdatei konnte nicht gefunden werden!\r\r",
 					"Möchten sie das aktuellste Backup laden? \r\r",
-					"Es wird dann ein Backup vom " + result + " Uhr verwendet."
+					"Es wird dann ein Backup vom " + creationTime + " Uhr verwendet."
 				);
 				if (MessageBox.Show(message, "Filter wurde nicht gefunden, Backup laden?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{

@@ -14,7 +14,6 @@ using Carbon.DataModel;
 using Carbon.Views;
 using Features.DataModels;
 using MobileLookupData.Enums;
-using ImportSource = MobileLookupData.Enums;
 using System.Collections.Generic;
 using System.Linq;
 using Carbon;
@@ -174,7 +173,7 @@ namespace Carbon.Controllers
 
             // Daten aktualisieren
 
-            DataTable dovalDataTable_FilterDetails_reflected = new DataTable("Filterdetails_reflected");
+            DataTable dataTable_FilterDetails_reflected = new DataTable("Filterdetails_reflected");
             int row = 0;
 
             // Zuerst Daten entfernen !
@@ -505,28 +504,28 @@ namespace Carbon.Controllers
             row++;
 
             // Klimatisierung
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Climatisations);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Climatisations);
             row++;
 
 
             // Kraftstoffart
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Fuels);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Fuels);
             row++;
 
             // Schadstoffklasse
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.EmissionClasses);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.EmissionClasses);
             row++;
 
             // Umweltplakette
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.EmissionStickers);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.EmissionStickers);
             row++;
 
             // Getriebeart
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Gears);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Gears);
             row++;
 
             // Fahrzeugart
-            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, ImportSource.MobileLookupEnum.Conditions);
+            dt_FilterDetails_Row[row] = GetJoindStringFromFeature(filterContainer, MobileLookupEnum.Conditions);
             row++;
 
             // Unfallfahrzeug
@@ -674,17 +673,17 @@ namespace Carbon.Controllers
                 {
                     // Unknown search, include or connector values fall back to the first case:
                     // free text, must contain, and AND.
-                    switch ((int)filterContainer.VolltextItemList[i].SearchType)
+                    switch (filterContainer.VolltextItemList[i].SearchType)
                     {
-                        case 0:
+                        case SearchType.FreeText:
                             volltextFilter += "Freitext ";
                             break;
 
-                        case 1:
+                        case SearchType.Features:
                             volltextFilter += "Ausstattung ";
                             break;
 
-                        case 2:
+                        case SearchType.FreeTextOrFeatures:
                             volltextFilter += "Freitext oder Ausstattung ";
                             break;
 
@@ -692,13 +691,13 @@ namespace Carbon.Controllers
                             volltextFilter += "Freitext ";
                             break;
                     }
-                    switch ((int)filterContainer.VolltextItemList[i].IncludeType)
+                    switch (filterContainer.VolltextItemList[i].IncludeType)
                     {
-                        case 0:
+                        case IncludeType.Include:
                             volltextFilter += "soll enthalten ";
                             break;
 
-                        case 1:
+                        case IncludeType.Exclude:
                             volltextFilter += "soll nicht enthalten ";
                             break;
 
@@ -707,13 +706,13 @@ namespace Carbon.Controllers
                             break;
                     }
                     volltextFilter += "\"" + filterContainer.VolltextItemList[i].Content + "\" ";
-                    switch ((int)filterContainer.VolltextItemList[i].AndOrType)
+                    switch (filterContainer.VolltextItemList[i].AndOrType)
                     {
-                        case 0:
+                        case AndOrType.And:
                             volltextFilter += "UND ";
                             break;
 
-                        case 1:
+                        case AndOrType.Or:
                             volltextFilter += "ODER ";
                             break;
 
@@ -825,27 +824,27 @@ namespace Carbon.Controllers
 
             for (int i1 = 0; i1 < dataTable_FilterDetails.Rows.Count; i1++)
             {
-                dovalDataTable_FilterDetails_reflected.Columns.Add(i1.ToString());
+                dataTable_FilterDetails_reflected.Columns.Add(i1.ToString());
             }
 
             // Spalte durchgehen
             for (int i3 = 0; i3 < dataTable_FilterDetails.Columns.Count; i3++)
             {
-                DataRow dataRow = dovalDataTable_FilterDetails_reflected.NewRow();
+                DataRow dataRow = dataTable_FilterDetails_reflected.NewRow();
 
                 // Zeile durchgehen
                 for (int i4 = 0; i4 < dataTable_FilterDetails.Rows.Count; i4++)
                 {
                     dataRow[i4] = dataTable_FilterDetails.Rows[i4][i3];
                 }
-                dovalDataTable_FilterDetails_reflected.Rows.Add(dataRow);
+                dataTable_FilterDetails_reflected.Rows.Add(dataRow);
             }
 
             try
             {
                 // Binding a new DataSource regenerates the grid columns, so column 0 must be
                 // re-configured after each bind.
-                view.dataGridView_Filterdetails.DataSource = dovalDataTable_FilterDetails_reflected;
+                view.dataGridView_Filterdetails.DataSource = dataTable_FilterDetails_reflected;
 
                 view.dataGridView_Filterdetails.SuspendLayout();
                 // This measures the width column 0 would get as Fill, then switches to content
@@ -881,11 +880,11 @@ namespace Carbon.Controllers
         /// Joins the display names of one feature category with ", ". It returns an empty string
         /// when the filter has no entry for that category.
         /// </summary>
-        private string GetJoindStringFromFeature(FilterContainer filterContainer, MobileLookupEnum enumerator)
+        private string GetJoindStringFromFeature(FilterContainer filterContainer, MobileLookupEnum category)
         {
             List<string> toRet = new List<string>();
 
-            KeyValuePair<MobileLookupEnum, List<FeatureWrapper>> foundPairs = filterContainer.Features.FirstOrDefault(x => x.Key.Equals(enumerator));
+            KeyValuePair<MobileLookupEnum, List<FeatureWrapper>> foundPairs = filterContainer.Features.FirstOrDefault(x => x.Key.Equals(category));
 
             // If nothing matches, FirstOrDefault yields the default pair, whose Value is null.
             // Comparing against that default keeps the loop from running over null.
@@ -932,7 +931,7 @@ namespace Carbon.Controllers
                 // Only the background is painted before the text. Content painting is left out so
                 // the bound value is not drawn twice.
                 e.PaintBackground(e.ClipBounds, true);
-                e.Graphics.DrawString(dataTable_FilterDetails.Columns[e.RowIndex].ColumnName.ToString(), font, Brushes.Black, e.CellBounds, sformat);
+                e.Graphics.DrawString(dataTable_FilterDetails.Columns[e.RowIndex].ColumnName, font, Brushes.Black, e.CellBounds, sformat);
                 e.Handled = true;
             }
 

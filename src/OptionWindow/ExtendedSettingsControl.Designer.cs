@@ -120,7 +120,7 @@ namespace Carbon.OptionWindow
             this.CB_PriroritizeBackupMobileHost.TabIndex = 16;
             this.CB_PriroritizeBackupMobileHost.Text = "Prioriziere Backup Route (Nur 'über Server')";
             this.CB_PriroritizeBackupMobileHost.UseVisualStyleBackColor = true;
-            this.CB_PriroritizeBackupMobileHost.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.CB_PriroritizeBackupMobileHost.CheckedChanged += new System.EventHandler(this.OnPrioritizeBackupMobileHostCheckedChanged);
             // 
             // ExtendedSettingsControl
             // 

@@ -80,7 +80,7 @@ namespace Carbon.OptionWindow
             ShowVehiclesCounter = showVehicleCounterCheckBox.Checked;
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void OnPrioritizeBackupMobileHostCheckedChanged(object sender, EventArgs e)
         {
             PrioritizeMobileBackUpSpiderHost = CB_PriroritizeBackupMobileHost.Checked;
         }

@@ -193,7 +193,7 @@ namespace Carbon.OptionWindow
         /// </summary>
         private Int32 ColorToColorref(System.Drawing.Color clr)
         {
-            return clr.R | (Int32)(clr.G << 8) | (Int32)(clr.B << 16);
+            return clr.R | (clr.G << 8) | (clr.B << 16);
         }
 
         /// <summary>

@@ -87,14 +87,14 @@ namespace Carbon.Net_SelfRead
 
 			for (var i = 0; i < num; i++)
 			{
-				var xmlNode2 = xmlDocument.CreateElement("anbietersperre");
-				xmlNode.AppendChild(xmlNode2);
+				var anbietersperreNode = xmlDocument.CreateElement("anbietersperre");
+				xmlNode.AppendChild(anbietersperreNode);
 
-				var xmlNode3 = xmlDocument.CreateElement("AnbieterText");
+				var anbieterTextNode = xmlDocument.CreateElement("AnbieterText");
 				// Text nodes are escaped on save, so seller names containing markup characters
 				// load back unchanged.
-				xmlNode3.AppendChild(xmlDocument.CreateTextNode(AnbietersperreList[i]));
-				xmlNode2.AppendChild(xmlNode3);
+				anbieterTextNode.AppendChild(xmlDocument.CreateTextNode(AnbietersperreList[i]));
+				anbietersperreNode.AppendChild(anbieterTextNode);
 			}
 
 			try

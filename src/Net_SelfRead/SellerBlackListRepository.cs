@@ -83,9 +83,8 @@ namespace Carbon.Net_SelfRead
 		  }
 
 			xmlDocument.AppendChild(xmlNode);
-			var num = AnbietersperreList.Count;
 
-			for (var i = 0; i < num; i++)
+			for (var i = 0; i < AnbietersperreList.Count; i++)
 			{
 				var anbietersperreNode = xmlDocument.CreateElement("anbietersperre");
 				xmlNode.AppendChild(anbietersperreNode);

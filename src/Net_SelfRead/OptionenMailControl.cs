@@ -101,8 +101,8 @@ namespace Carbon.Net_SelfRead
 			{
 				// Any value other than the two encryption names, "None" included, is stored as
 				// "Keine". A null value throws at Trim.
-				string a = value.Trim();
-				if (a == "SSL/TLS" || a == "STARTTLS")
+				string security = value.Trim();
+				if (security == "SSL/TLS" || security == "STARTTLS")
 				{
 					_server_security = value.Trim();
 					return;
@@ -125,8 +125,8 @@ namespace Carbon.Net_SelfRead
 			set
 			{
 				// Only "Basic" selects username/password; every other value falls back to "Keine".
-				string a = value.Trim();
-				if (a == "Basic")
+				string authentication = value.Trim();
+				if (authentication == "Basic")
 				{
 					_server_authentication = "Benutzername/Passwort";
 					return;

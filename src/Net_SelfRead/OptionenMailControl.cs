@@ -305,8 +305,7 @@ namespace Carbon.Net_SelfRead
 		private void combo_security_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			_server_security = combo_security.SelectedItem.ToString();
-			string a = _server_security;
-			if (a == "SSL/TLS")
+			if (_server_security == "SSL/TLS")
 			{
 				txt_port.Text = "465";
 				return;

@@ -243,10 +243,10 @@ namespace Carbon.Net_SelfRead
 		/// Original is set before ProgramStart so that, when ProgramStart gets checked, its handler
 		/// runs last and leaves false.
 		/// </summary>
-		private void ChangeCheckedSaveVehiclesRadioButtons(bool state1, bool state2)
+		private void ChangeCheckedSaveVehiclesRadioButtons(bool originalChecked, bool programStartChecked)
 		{
-			saveVehiclesOriginalDatetime.Checked = state1;
-			saveVehiclesProgramStartDatetime.Checked = state2;
+			saveVehiclesOriginalDatetime.Checked = originalChecked;
+			saveVehiclesProgramStartDatetime.Checked = programStartChecked;
 		}
 
 		private void saveVehiclesOriginalDatetime_CheckedChanged(object sender, EventArgs e)

@@ -197,9 +197,9 @@ namespace Carbon.Net_SelfRead
 		/// These radios have AutoCheck off, so the other two are cleared here by hand. 1 opens the
 		/// listing, 2 dials, 3 does both; any other value checks option 1 but is stored as given.
 		/// </summary>
-		private void SetDoubleclickBehavior(int i)
+		private void SetDoubleclickBehavior(int behavior)
 		{
-			switch (i)
+			switch (behavior)
 			{
 				case 1:
 					{
@@ -230,7 +230,7 @@ namespace Carbon.Net_SelfRead
 						break;
 					}
 			}
-			this.DoubleclickBehavior = i;
+			this.DoubleclickBehavior = behavior;
 		}
 
 		private void ChangeStateSaveVehiclesRadioButtons(bool state)

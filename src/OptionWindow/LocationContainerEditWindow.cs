@@ -172,15 +172,15 @@ namespace Carbon.OptionWindow
 
             if (this.IsZipCodeValid(zipCode) && this.countriesComboBox.SelectedItem.ToString() == DEUTSCHLAND)
             {
-                this.UpdateCityNameLabel(zipCode);
+                this.UpdateCityTextBox(zipCode);
             }
         }
 
         /// <summary>
-        /// Updates the city name label depending on value of the zip code.
+        /// Updates the city text box depending on value of the zip code.
         /// </summary>
         /// <param name="zipCode">The zip code.</param>
-        private void UpdateCityNameLabel(string zipCode)
+        private void UpdateCityTextBox(string zipCode)
         {
             string cityName = string.Empty;
 

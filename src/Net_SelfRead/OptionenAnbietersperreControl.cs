@@ -22,7 +22,7 @@ namespace Carbon.Net_SelfRead
 		private Button button_hinzufuegen;
 		private Button button_aendern;
 		private Button button_loeschen;
-		private ColumnHeader columnHeader_Numbers;
+		private ColumnHeader columnHeader_Anbietertexte;
 		internal ListView listView_anbietertexte;
 		private Label label_AnbietersperreInfo;
 		
@@ -144,7 +144,7 @@ namespace Carbon.Net_SelfRead
 			this.LabelAnbietersperre = new System.Windows.Forms.Label();
 			this.check_ActiveAnbietersperre = new System.Windows.Forms.CheckBox();
 			this.listView_anbietertexte = new System.Windows.Forms.ListView();
-			this.columnHeader_Numbers = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader_Anbietertexte = new System.Windows.Forms.ColumnHeader();
 			this.textBox_anbietertext = new System.Windows.Forms.TextBox();
 			this.button_hinzufuegen = new System.Windows.Forms.Button();
 			this.button_aendern = new System.Windows.Forms.Button();
@@ -177,7 +177,7 @@ namespace Carbon.Net_SelfRead
 			// listView_anbietertexte
 			// 
 			this.listView_anbietertexte.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-			this.columnHeader_Numbers});
+			this.columnHeader_Anbietertexte});
 			this.listView_anbietertexte.FullRowSelect = true;
 			this.listView_anbietertexte.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 			this.listView_anbietertexte.HideSelection = false;
@@ -190,10 +190,10 @@ namespace Carbon.Net_SelfRead
 			this.listView_anbietertexte.View = System.Windows.Forms.View.Details;
 			this.listView_anbietertexte.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.listView_anbietertexte_ItemSelectionChanged);
 			// 
-			// columnHeader_Numbers
+			// columnHeader_Anbietertexte
 			// 
-			this.columnHeader_Numbers.Text = "Zu filterternde Zeichenfolgen";
-			this.columnHeader_Numbers.Width = 250;
+			this.columnHeader_Anbietertexte.Text = "Zu filterternde Zeichenfolgen";
+			this.columnHeader_Anbietertexte.Width = 250;
 			// 
 			// textBox_anbietertext
 			// 

@@ -21,7 +21,7 @@ namespace Carbon.WPF_FilterInput.ViewModels
 
             var modelGroups = dataModel.GetModelGroup();
             var models = dataModel.GetModels();
-            var _models = dataModel.GetMakes();
+            var makes = dataModel.GetMakes();
             var noModels = dataModel.GetNoModels();
 
             // Every source may be null; each is skipped independently so a make with no data
@@ -58,10 +58,10 @@ namespace Carbon.WPF_FilterInput.ViewModels
                 }
             }
 
-            if(_models != null)
+            if(makes != null)
             {
                 // Each entry here counts as one model; its own children are not counted.
-                modelCount += _models.Count;
+                modelCount += makes.Count;
             }
 
             if (noModels != null)

@@ -115,19 +115,19 @@ namespace Carbon.WPF_FilterInput
         public static bool IsMatch(HierarchicalLookupData model, List<string> selectedItems)
         {
 
-            var isModelMatch = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.MobileMesaValue));
+            var matchingKey = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.MobileMesaValue));
 
-            if (string.IsNullOrEmpty(isModelMatch))
+            if (string.IsNullOrEmpty(matchingKey))
             {
-                isModelMatch = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.AS24Value));
+                matchingKey = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.AS24Value));
             }
 
-            if (string.IsNullOrEmpty(isModelMatch))
+            if (string.IsNullOrEmpty(matchingKey))
             {
-                isModelMatch = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.CarbonValue));
+                matchingKey = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.CarbonValue));
             }
 
-            return !string.IsNullOrEmpty(isModelMatch);
+            return !string.IsNullOrEmpty(matchingKey);
         }
 
         /// <summary>

@@ -136,8 +136,6 @@ namespace Carbon.WPF_FilterInput
         /// </summary>
         public static string GetDisplayName(HierarchicalLookupData data)
         {
-            var modelName = string.Empty;
-
             if (!string.IsNullOrEmpty(data.MobileMesaValue))
             {
                 return data.MobileMesaValue;
@@ -151,7 +149,7 @@ namespace Carbon.WPF_FilterInput
                 return data.CarbonValue;
             }
 
-            return modelName;
+            return string.Empty;
         }
     }
 }

@@ -19,7 +19,6 @@ namespace Carbon.WPF_FilterInput
 
             var allModels = new Dictionary<HierarchicalLookupData, bool>();
 
-            var selectedItems = new List<string>();
             var modelKeys = new List<string>();
 
             if (!string.IsNullOrEmpty(modelOrExclusion))

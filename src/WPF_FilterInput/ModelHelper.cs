@@ -41,7 +41,7 @@ namespace Carbon.WPF_FilterInput
 
                 // Add throws on a duplicate key, so this relies on each lookup object occurring
                 // only once in the list of models.
-                allModels.Add(model, isMatch ? true : false);
+                allModels.Add(model, isMatch);
             }
             return allModels;
 

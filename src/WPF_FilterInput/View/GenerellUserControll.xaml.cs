@@ -127,8 +127,6 @@ namespace Carbon.WPF_FilterInput.View
                         list.Remove(featureWrapperView);
                     }
 
-                    var res = list.FindAll(x => x.IsChecked);
-
                     // When the helper returns null, nothing is inserted and index 0 stays the
                     // first real feature.
                     if (FeatureWrapperHelper.CreateSelectedDisplayValue(list) != null)

@@ -197,9 +197,9 @@ namespace Carbon.Net_SelfRead
 		/// These radios have AutoCheck off, so the other two are cleared here by hand. 1 opens the
 		/// listing, 2 dials, 3 does both; any other value checks option 1 but is stored as given.
 		/// </summary>
-		private void SetDoubleclickBehavior(int i)
+		private void SetDoubleclickBehavior(int behavior)
 		{
-			switch (i)
+			switch (behavior)
 			{
 				case 1:
 					{
@@ -230,7 +230,7 @@ namespace Carbon.Net_SelfRead
 						break;
 					}
 			}
-			this.DoubleclickBehavior = i;
+			this.DoubleclickBehavior = behavior;
 		}
 
 		private void ChangeStateSaveVehiclesRadioButtons(bool state)
@@ -243,10 +243,10 @@ namespace Carbon.Net_SelfRead
 		/// Original is set before ProgramStart so that, when ProgramStart gets checked, its handler
 		/// runs last and leaves false.
 		/// </summary>
-		private void ChangeCheckedSaveVehiclesRadioButtons(bool state1, bool state2)
+		private void ChangeCheckedSaveVehiclesRadioButtons(bool originalChecked, bool programStartChecked)
 		{
-			saveVehiclesOriginalDatetime.Checked = state1;
-			saveVehiclesProgramStartDatetime.Checked = state2;
+			saveVehiclesOriginalDatetime.Checked = originalChecked;
+			saveVehiclesProgramStartDatetime.Checked = programStartChecked;
 		}
 
 		private void saveVehiclesOriginalDatetime_CheckedChanged(object sender, EventArgs e)

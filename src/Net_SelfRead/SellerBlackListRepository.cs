@@ -83,18 +83,17 @@ namespace Carbon.Net_SelfRead
 		  }
 
 			xmlDocument.AppendChild(xmlNode);
-			var num = AnbietersperreList.Count;
 
-			for (var i = 0; i < num; i++)
+			for (var i = 0; i < AnbietersperreList.Count; i++)
 			{
-				var xmlNode2 = xmlDocument.CreateElement("anbietersperre");
-				xmlNode.AppendChild(xmlNode2);
+				var anbietersperreNode = xmlDocument.CreateElement("anbietersperre");
+				xmlNode.AppendChild(anbietersperreNode);
 
-				var xmlNode3 = xmlDocument.CreateElement("AnbieterText");
+				var anbieterTextNode = xmlDocument.CreateElement("AnbieterText");
 				// Text nodes are escaped on save, so seller names containing markup characters
 				// load back unchanged.
-				xmlNode3.AppendChild(xmlDocument.CreateTextNode(AnbietersperreList[i]));
-				xmlNode2.AppendChild(xmlNode3);
+				anbieterTextNode.AppendChild(xmlDocument.CreateTextNode(AnbietersperreList[i]));
+				anbietersperreNode.AppendChild(anbieterTextNode);
 			}
 
 			try

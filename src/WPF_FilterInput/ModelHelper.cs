@@ -19,7 +19,6 @@ namespace Carbon.WPF_FilterInput
 
             var allModels = new Dictionary<HierarchicalLookupData, bool>();
 
-            var selectedItems = new List<string>();
             var modelKeys = new List<string>();
 
             if (!string.IsNullOrEmpty(modelOrExclusion))
@@ -42,7 +41,7 @@ namespace Carbon.WPF_FilterInput
 
                 // Add throws on a duplicate key, so this relies on each lookup object occurring
                 // only once in the list of models.
-                allModels.Add(model, isMatch ? true : false);
+                allModels.Add(model, isMatch);
             }
             return allModels;
 
@@ -115,19 +114,19 @@ namespace Carbon.WPF_FilterInput
         public static bool IsMatch(HierarchicalLookupData model, List<string> selectedItems)
         {
 
-            var isModelMatch = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.MobileMesaValue));
+            var matchingKey = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.MobileMesaValue));
 
-            if (string.IsNullOrEmpty(isModelMatch))
+            if (string.IsNullOrEmpty(matchingKey))
             {
-                isModelMatch = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.AS24Value));
+                matchingKey = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.AS24Value));
             }
 
-            if (string.IsNullOrEmpty(isModelMatch))
+            if (string.IsNullOrEmpty(matchingKey))
             {
-                isModelMatch = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.CarbonValue));
+                matchingKey = selectedItems.FirstOrDefault(stringToCheck => stringToCheck.Equals(model.CarbonValue));
             }
 
-            return !string.IsNullOrEmpty(isModelMatch);
+            return !string.IsNullOrEmpty(matchingKey);
         }
 
         /// <summary>
@@ -136,8 +135,6 @@ namespace Carbon.WPF_FilterInput
         /// </summary>
         public static string GetDisplayName(HierarchicalLookupData data)
         {
-            var modelName = string.Empty;
-
             if (!string.IsNullOrEmpty(data.MobileMesaValue))
             {
                 return data.MobileMesaValue;
@@ -151,7 +148,7 @@ namespace Carbon.WPF_FilterInput
                 return data.CarbonValue;
             }
 
-            return modelName;
+            return string.Empty;
         }
     }
 }

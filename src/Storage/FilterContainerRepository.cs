@@ -107,8 +107,7 @@ namespace Carbon.Storage
             {
                 try
                 {
-                    var datas = new Crypting().TryEncrypt(CRYPT_KEY, toEncrypt);
-                    return datas;
+                    return new Crypting().TryEncrypt(CRYPT_KEY, toEncrypt);
                 }
                 catch (Exception)
                 {
@@ -128,8 +127,7 @@ namespace Carbon.Storage
             {
                 try
                 {
-                    var datas = new Crypting().TryDecrypt(CRYPT_KEY, toDecrypt);                    
-                    return datas;
+                    return new Crypting().TryDecrypt(CRYPT_KEY, toDecrypt);
                 }
                 catch (Exception)
                 {
@@ -2686,8 +2684,7 @@ namespace Carbon.Storage
                 if (FilterListHasChanges)
                 {
                     filterClassList = GetFilterListAsCopy();
-                    var templist = filterClassList;
-                    templist.Sort(Comparer.Compare);
+                    filterClassList.Sort(Comparer.Compare);
                     FilterListHasChanges = false;
                 }
                 return filterClassList;

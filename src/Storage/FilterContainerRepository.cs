@@ -1982,13 +1982,13 @@ namespace Carbon.Storage
                         node_automatische_wahl.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].AutomatischeWahlAktiviert.BoolToString()));
                         filter.AppendChild(node_automatische_wahl);
 
-                        XmlNode node_modelle = buildDocument.CreateElement("Marke");
-                        node_modelle.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Make));
-                        filter.AppendChild(node_modelle);
+                        XmlNode node_marke = buildDocument.CreateElement("Marke");
+                        node_marke.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Make));
+                        filter.AppendChild(node_marke);
 
-                        XmlNode node_modellaus = buildDocument.CreateElement("Modelle");
-                        node_modellaus.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Models));
-                        filter.AppendChild(node_modellaus);
+                        XmlNode node_modelle = buildDocument.CreateElement("Modelle");
+                        node_modelle.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Models));
+                        filter.AppendChild(node_modelle);
 
                         XmlNode node_Modellausschluss = buildDocument.CreateElement("Modellausschluss");
                         node_Modellausschluss.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].modellausschluss));

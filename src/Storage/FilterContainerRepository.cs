@@ -1564,7 +1564,7 @@ namespace Carbon.Storage
                 if (categoriesNode != null)
                 {
                     var enumType = typeof(VehicleClasses);
-                    var keyValuePair = VehicleClasses.Default;
+                    var vehicleClass = VehicleClasses.Default;
                     var tempList = new List<string>();
 
                     foreach (XmlNode categoryGroupNode in categoriesNode.ChildNodes)
@@ -1576,7 +1576,7 @@ namespace Carbon.Storage
                         // groups still load.
                         if(Enum.IsDefined(enumType, enumString))
                         {
-                            keyValuePair = (VehicleClasses)Enum.Parse(enumType, enumString);
+                            vehicleClass = (VehicleClasses)Enum.Parse(enumType, enumString);
                         }
                         else
                         {
@@ -1584,7 +1584,7 @@ namespace Carbon.Storage
                             continue;
                         }
                         
-                        var list = CategoryContainerRepository.GetAllCategoriesFrom(keyValuePair);
+                        var list = CategoryContainerRepository.GetAllCategoriesFrom(vehicleClass);
 
                         foreach (XmlNode category in categoryGroupNode.ChildNodes)
                         {
@@ -1603,7 +1603,7 @@ namespace Carbon.Storage
                                 }
                             }
                         }
-                        filterCategories.Add(keyValuePair, tempList);
+                        filterCategories.Add(vehicleClass, tempList);
                     }
                 }
             }

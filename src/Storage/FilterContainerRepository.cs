@@ -784,11 +784,11 @@ namespace Carbon.Storage
                             var climatisations = LibDataCenter.Instance.InstanceFeatureLookUp().GetClimatisations();
                             if (climatisations != null && climatisations.Count > 0)
                             {
-                                var climatisationAllKlimatisations = climatisations.FirstOrDefault(x => x.FeatureOnMarkets.ContainsKey("NO_CLIMATISATION"));
+                                var noClimatisation = climatisations.FirstOrDefault(x => x.FeatureOnMarkets.ContainsKey("NO_CLIMATISATION"));
 
-                                if(climatisationAllKlimatisations != null)
+                                if(noClimatisation != null)
                                 {
-                                    climatisations.Remove(climatisationAllKlimatisations);
+                                    climatisations.Remove(noClimatisation);
 
                                     foreach (var climaFeature in climatisations)
                                     {

@@ -1421,7 +1421,7 @@ namespace Carbon.Storage
                                     currentFeatureList = LibDataCenter.Instance.InstanceFeatureLookUp().GetFeaturesByMobileEnum(currentEnum);
                                 }
 
-                                FeatureWrapper emissionFeature = null;
+                                FeatureWrapper foundFeature = null;
 
                                 foreach(XmlNode display in displayNodeSet)
                                 {
@@ -1430,39 +1430,39 @@ namespace Carbon.Storage
                                     // that branch no duplicate check is made.
                                     if (currentEnum.Equals(MobileLookupEnum.Conditions) || currentEnum.Equals(MobileLookupEnum.Usages))
                                     {
-                                        emissionFeature = combinedAllList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
+                                        foundFeature = combinedAllList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
                                     }
                                     else
                                     {
-                                        emissionFeature = currentFeatureList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
+                                        foundFeature = currentFeatureList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
                                     }
 
-                                    if (emissionFeature != null)
+                                    if (foundFeature != null)
                                     {
                                         //USAGE ITS TO BE MERGED WITH CONDITIONS!!! DEVICES
                                         if (currentEnum.Equals(MobileLookupEnum.Usages))
                                         {
                                             if (filterContainer.Features.ContainsKey(MobileLookupEnum.Conditions))
                                             {
-                                                filterContainer.Features[MobileLookupEnum.Conditions].Add(emissionFeature);
+                                                filterContainer.Features[MobileLookupEnum.Conditions].Add(foundFeature);
                                             }
                                             else
                                             {
-                                                filterContainer.Features.Add(MobileLookupEnum.Conditions, new List<FeatureWrapper> { emissionFeature });
+                                                filterContainer.Features.Add(MobileLookupEnum.Conditions, new List<FeatureWrapper> { foundFeature });
                                             }
                                         }
                                         else
                                         {
                                             if (filterContainer.Features.ContainsKey(currentEnum))
                                             {
-                                                if (!filterContainer.Features[currentEnum].Contains(emissionFeature))
+                                                if (!filterContainer.Features[currentEnum].Contains(foundFeature))
                                                 {
-                                                    filterContainer.Features[currentEnum].Add(emissionFeature);
+                                                    filterContainer.Features[currentEnum].Add(foundFeature);
                                                 }
                                             }
                                             else
                                             {
-                                                filterContainer.Features.Add(currentEnum, new List<FeatureWrapper> { emissionFeature });
+                                                filterContainer.Features.Add(currentEnum, new List<FeatureWrapper> { foundFeature });
                                             }
                                         }                                    
                                     }

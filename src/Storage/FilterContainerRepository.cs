@@ -2415,16 +2415,16 @@ namespace Carbon.Storage
                     {
                         string displayTag = "";
 
-                        var list = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Mobile))
+                        var mobileKeys = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Mobile))
                             .Select(x => x.Key).ToList();
 
-                        var list2 = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Autoscout24))
+                        var autoscoutKeys = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Autoscout24))
                             .Select(x => x.Key).ToList();
 
                         var categoryNode = document.CreateElement("category");
                         categoryNode.SetAttribute("Display", featureWrapperElement.DisplayName);
-                        categoryNode.SetAttribute("mkey", string.Join(",", list.ToArray()));
-                        categoryNode.SetAttribute("akey", string.Join(",", list2.ToArray()));
+                        categoryNode.SetAttribute("mkey", string.Join(",", mobileKeys.ToArray()));
+                        categoryNode.SetAttribute("akey", string.Join(",", autoscoutKeys.ToArray()));
                         vehicleGroupNode.AppendChild(categoryNode);
                     }
                 }

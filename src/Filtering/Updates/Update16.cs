@@ -571,16 +571,16 @@ namespace Carbon.Filtering.Updates
 			if (getriebeArt != null && !getriebeArt.InnerText.Equals("beliebig"))
 			{
 				var value = getriebeArt.InnerText;
-				var emissionsticker_item = Carbon.LibraryDataCenter.LibDataCenter.Instance.InstanceFeatureLookUp().GetGears().FirstOrDefault(x => x.DisplayName.ToLower().Equals(value.ToLower()));
-                if (emissionsticker_item != null)
+				var gear_item = Carbon.LibraryDataCenter.LibDataCenter.Instance.InstanceFeatureLookUp().GetGears().FirstOrDefault(x => x.DisplayName.ToLower().Equals(value.ToLower()));
+                if (gear_item != null)
                 {
                     if (!filter.Features.ContainsKey(MobileLookupEnum.Gears))
                     {
-                        filter.Features.Add(MobileLookupEnum.Gears, new List<FeatureWrapper>() { emissionsticker_item });
+                        filter.Features.Add(MobileLookupEnum.Gears, new List<FeatureWrapper>() { gear_item });
                     }
                     else
                     {
-                        filter.Features[MobileLookupEnum.Gears].Add(emissionsticker_item);
+                        filter.Features[MobileLookupEnum.Gears].Add(gear_item);
                     }
                 }
                 else

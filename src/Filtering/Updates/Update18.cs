@@ -406,11 +406,11 @@ namespace Carbon.Filtering.Updates
                         // like any other wrapper.
                         parentModel.NEWModel = new Model(modelGroup);
 
-                        var ram = MergedLookUpHelper.GetExtendedModelListFromModelGroup(selectedMake, modelGroup);
+                        var groupModels = MergedLookUpHelper.GetExtendedModelListFromModelGroup(selectedMake, modelGroup);
 
                         List<ModelWrapper> childs = new List<ModelWrapper>();
 
-                        foreach (var item in ram)
+                        foreach (var item in groupModels)
 	                    {
                             ModelWrapper childModelWrap = new ModelWrapper(ModelTypeEnum.Child);
                             childModelWrap.DisplayName = item.DisplayValue;

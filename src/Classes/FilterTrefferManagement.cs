@@ -159,22 +159,22 @@ namespace Carbon.Classes
                     {
                         if (filterCarContainerDictionary.ContainsKey(fc))
                         {
-                            List<CarContainer> filterContainer = new List<CarContainer>();
+                            List<CarContainer> addedVehicles = new List<CarContainer>();
 
                             foreach (CarContainer carContainer in ccList)
                             {
-                                CarContainer filterContainerToDelete;
+                                CarContainer sameIdVehicle;
                                 if (carContainer.GetFoundFilter() != null && fc.Equals(carContainer.GetFoundFilter()))
                                 {
                                     // Deduplicates by carid inside this call, so the local list
                                     // keeps the last listing with a given id. Each duplicate still
                                     // raises the add event.
-                                    if ((filterContainerToDelete = filterContainer.FirstOrDefault(x => x.carid.Equals(carContainer.carid))) != null)
+                                    if ((sameIdVehicle = addedVehicles.FirstOrDefault(x => x.carid.Equals(carContainer.carid))) != null)
                                     {
-                                        filterContainer.Remove(filterContainerToDelete);
+                                        addedVehicles.Remove(sameIdVehicle);
                                     }
 
-                                    filterContainer.Add(carContainer);
+                                    addedVehicles.Add(carContainer);
                                     if (myFilterTrefferManagement_AddCarContainer != null)
                                         myFilterTrefferManagement_AddCarContainer(carContainer, fc);
                                 }

@@ -530,7 +530,7 @@ namespace Carbon.Classes
 			else
 			{
 				List<string> allFeatures = new List<string>();
-				Dictionary<MobileLookupEnum, List<Features.DataModels.FeatureWrapper>> allFeatures2 = new Dictionary<MobileLookupEnum, List<Features.DataModels.FeatureWrapper>>();
+				Dictionary<MobileLookupEnum, List<Features.DataModels.FeatureWrapper>> featureGroups = new Dictionary<MobileLookupEnum, List<Features.DataModels.FeatureWrapper>>();
 
 				// Features are collected in the order of featuresToGet. Line 523 then sorts the
 				// names alphabetically, so the final text is ordered by name.
@@ -540,11 +540,11 @@ namespace Carbon.Classes
 					// listed twice in featuresToGet would make Add throw.
 					foreach (var keyValuePair in carContainer.Features.Where(x => x.Key.Equals(featureToGet)).ToDictionary(t => t.Key, t => t.Value))
 					{
-						allFeatures2.Add(keyValuePair.Key, keyValuePair.Value);
+						featureGroups.Add(keyValuePair.Key, keyValuePair.Value);
 					}
 				}
 
-				foreach (var keyValuePair in allFeatures2)
+				foreach (var keyValuePair in featureGroups)
 				{
 					foreach (var featureWrapper in keyValuePair.Value)
 					{

@@ -162,7 +162,7 @@ namespace Carbon.Classes
 			template = template.Replace("<!--Mileage-->", FormatHelper.GetNumberWithUnit(carContainer.Mileage, "km"));
 
 			List<Features.DataModels.FeatureWrapper> emissionClasses;
-			// The first emission class feature takes the tag when it has a name. Line 171 only
+			// The first emission class feature takes the tag when it has a name. The later Replace only
 			// fills the tag when it is still there, so schadstoff is the fallback value.
 			if (carContainer.Features.TryGetValue(MobileLookupEnum.EmissionClasses, out emissionClasses))
 			{
@@ -281,7 +281,7 @@ namespace Carbon.Classes
 			template = template.Replace("<!--Description-->", description);
 			template = template.Replace("<!--Headline-->", headline);
 
-			// This check searches for a substring and is tested before "gewerblich". Line 294 uses
+			// This check searches for a substring and is tested before "gewerblich". The colour check below uses
 			// exact equality, so "Privat" plus other text gets the private advert label but not
 			// the private headline colour.
 			if (carContainer.haendler_privat.Contains("Privat"))
@@ -532,7 +532,7 @@ namespace Carbon.Classes
 				List<string> allFeatures = new List<string>();
 				Dictionary<MobileLookupEnum, List<Features.DataModels.FeatureWrapper>> featureGroups = new Dictionary<MobileLookupEnum, List<Features.DataModels.FeatureWrapper>>();
 
-				// Features are collected in the order of featuresToGet. Line 523 then sorts the
+				// Features are collected in the order of featuresToGet. The Sort below then sorts the
 				// names alphabetically, so the final text is ordered by name.
 				foreach (var featureToGet in featuresToGet) // needed keep the order of the featuresToGet, because that is the order that they will displayed
 				{

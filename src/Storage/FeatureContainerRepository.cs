@@ -22,11 +22,11 @@ namespace Carbon.Storage
         /// <summary>
         /// Uses the FeatureContainer equality check, so an equal container is not stored twice.
         /// </summary>
-        public static void Add(FeatureContainer av2c)
+        public static void Add(FeatureContainer featureContainer)
         {
-            if (!sourceAll.Contains(av2c))
+            if (!sourceAll.Contains(featureContainer))
             {
-                sourceAll.Add(av2c);
+                sourceAll.Add(featureContainer);
             }
         }
 

@@ -107,8 +107,7 @@ namespace Carbon.Storage
             {
                 try
                 {
-                    var datas = new Crypting().TryEncrypt(CRYPT_KEY, toEncrypt);
-                    return datas;
+                    return new Crypting().TryEncrypt(CRYPT_KEY, toEncrypt);
                 }
                 catch (Exception)
                 {
@@ -128,8 +127,7 @@ namespace Carbon.Storage
             {
                 try
                 {
-                    var datas = new Crypting().TryDecrypt(CRYPT_KEY, toDecrypt);                    
-                    return datas;
+                    return new Crypting().TryDecrypt(CRYPT_KEY, toDecrypt);
                 }
                 catch (Exception)
                 {
@@ -786,11 +784,11 @@ namespace Carbon.Storage
                             var climatisations = LibDataCenter.Instance.InstanceFeatureLookUp().GetClimatisations();
                             if (climatisations != null && climatisations.Count > 0)
                             {
-                                var climatisationAllKlimatisations = climatisations.FirstOrDefault(x => x.FeatureOnMarkets.ContainsKey("NO_CLIMATISATION"));
+                                var noClimatisation = climatisations.FirstOrDefault(x => x.FeatureOnMarkets.ContainsKey("NO_CLIMATISATION"));
 
-                                if(climatisationAllKlimatisations != null)
+                                if(noClimatisation != null)
                                 {
-                                    climatisations.Remove(climatisationAllKlimatisations);
+                                    climatisations.Remove(noClimatisation);
 
                                     foreach (var climaFeature in climatisations)
                                     {
@@ -1423,7 +1421,7 @@ namespace Carbon.Storage
                                     currentFeatureList = LibDataCenter.Instance.InstanceFeatureLookUp().GetFeaturesByMobileEnum(currentEnum);
                                 }
 
-                                FeatureWrapper emissionFeature = null;
+                                FeatureWrapper foundFeature = null;
 
                                 foreach(XmlNode display in displayNodeSet)
                                 {
@@ -1432,39 +1430,39 @@ namespace Carbon.Storage
                                     // that branch no duplicate check is made.
                                     if (currentEnum.Equals(MobileLookupEnum.Conditions) || currentEnum.Equals(MobileLookupEnum.Usages))
                                     {
-                                        emissionFeature = combinedAllList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
+                                        foundFeature = combinedAllList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
                                     }
                                     else
                                     {
-                                        emissionFeature = currentFeatureList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
+                                        foundFeature = currentFeatureList.FirstOrDefault(x => x.DisplayName.Equals(display.InnerText.Trim()));
                                     }
 
-                                    if (emissionFeature != null)
+                                    if (foundFeature != null)
                                     {
                                         //USAGE ITS TO BE MERGED WITH CONDITIONS!!! DEVICES
                                         if (currentEnum.Equals(MobileLookupEnum.Usages))
                                         {
                                             if (filterContainer.Features.ContainsKey(MobileLookupEnum.Conditions))
                                             {
-                                                filterContainer.Features[MobileLookupEnum.Conditions].Add(emissionFeature);
+                                                filterContainer.Features[MobileLookupEnum.Conditions].Add(foundFeature);
                                             }
                                             else
                                             {
-                                                filterContainer.Features.Add(MobileLookupEnum.Conditions, new List<FeatureWrapper> { emissionFeature });
+                                                filterContainer.Features.Add(MobileLookupEnum.Conditions, new List<FeatureWrapper> { foundFeature });
                                             }
                                         }
                                         else
                                         {
                                             if (filterContainer.Features.ContainsKey(currentEnum))
                                             {
-                                                if (!filterContainer.Features[currentEnum].Contains(emissionFeature))
+                                                if (!filterContainer.Features[currentEnum].Contains(foundFeature))
                                                 {
-                                                    filterContainer.Features[currentEnum].Add(emissionFeature);
+                                                    filterContainer.Features[currentEnum].Add(foundFeature);
                                                 }
                                             }
                                             else
                                             {
-                                                filterContainer.Features.Add(currentEnum, new List<FeatureWrapper> { emissionFeature });
+                                                filterContainer.Features.Add(currentEnum, new List<FeatureWrapper> { foundFeature });
                                             }
                                         }                                    
                                     }
@@ -1566,7 +1564,7 @@ namespace Carbon.Storage
                 if (categoriesNode != null)
                 {
                     var enumType = typeof(VehicleClasses);
-                    var keyValuePair = VehicleClasses.Default;
+                    var vehicleClass = VehicleClasses.Default;
                     var tempList = new List<string>();
 
                     foreach (XmlNode categoryGroupNode in categoriesNode.ChildNodes)
@@ -1578,7 +1576,7 @@ namespace Carbon.Storage
                         // groups still load.
                         if(Enum.IsDefined(enumType, enumString))
                         {
-                            keyValuePair = (VehicleClasses)Enum.Parse(enumType, enumString);
+                            vehicleClass = (VehicleClasses)Enum.Parse(enumType, enumString);
                         }
                         else
                         {
@@ -1586,7 +1584,7 @@ namespace Carbon.Storage
                             continue;
                         }
                         
-                        var list = CategoryContainerRepository.GetAllCategoriesFrom(keyValuePair);
+                        var list = CategoryContainerRepository.GetAllCategoriesFrom(vehicleClass);
 
                         foreach (XmlNode category in categoryGroupNode.ChildNodes)
                         {
@@ -1605,7 +1603,7 @@ namespace Carbon.Storage
                                 }
                             }
                         }
-                        filterCategories.Add(keyValuePair, tempList);
+                        filterCategories.Add(vehicleClass, tempList);
                     }
                 }
             }
@@ -1984,13 +1982,13 @@ namespace Carbon.Storage
                         node_automatische_wahl.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].AutomatischeWahlAktiviert.BoolToString()));
                         filter.AppendChild(node_automatische_wahl);
 
-                        XmlNode node_modelle = buildDocument.CreateElement("Marke");
-                        node_modelle.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Make));
-                        filter.AppendChild(node_modelle);
+                        XmlNode node_marke = buildDocument.CreateElement("Marke");
+                        node_marke.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Make));
+                        filter.AppendChild(node_marke);
 
-                        XmlNode node_modellaus = buildDocument.CreateElement("Modelle");
-                        node_modellaus.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Models));
-                        filter.AppendChild(node_modellaus);
+                        XmlNode node_modelle = buildDocument.CreateElement("Modelle");
+                        node_modelle.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].Models));
+                        filter.AppendChild(node_modelle);
 
                         XmlNode node_Modellausschluss = buildDocument.CreateElement("Modellausschluss");
                         node_Modellausschluss.AppendChild(buildDocument.CreateTextNode(filterContainerList[index].modellausschluss));
@@ -2417,16 +2415,16 @@ namespace Carbon.Storage
                     {
                         string displayTag = "";
 
-                        var list = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Mobile))
+                        var mobileKeys = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Mobile))
                             .Select(x => x.Key).ToList();
 
-                        var list2 = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Autoscout24))
+                        var autoscoutKeys = featureWrapperElement.FeatureOnMarkets.Where(x => x.Value.Equals(VehicleMarket.Autoscout24))
                             .Select(x => x.Key).ToList();
 
                         var categoryNode = document.CreateElement("category");
                         categoryNode.SetAttribute("Display", featureWrapperElement.DisplayName);
-                        categoryNode.SetAttribute("mkey", string.Join(",", list.ToArray()));
-                        categoryNode.SetAttribute("akey", string.Join(",", list2.ToArray()));
+                        categoryNode.SetAttribute("mkey", string.Join(",", mobileKeys.ToArray()));
+                        categoryNode.SetAttribute("akey", string.Join(",", autoscoutKeys.ToArray()));
                         vehicleGroupNode.AppendChild(categoryNode);
                     }
                 }
@@ -2686,8 +2684,7 @@ namespace Carbon.Storage
                 if (FilterListHasChanges)
                 {
                     filterClassList = GetFilterListAsCopy();
-                    var templist = filterClassList;
-                    templist.Sort(Comparer.Compare);
+                    filterClassList.Sort(Comparer.Compare);
                     FilterListHasChanges = false;
                 }
                 return filterClassList;

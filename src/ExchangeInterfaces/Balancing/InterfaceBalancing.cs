@@ -151,9 +151,9 @@ namespace Carbon.ExchangeInterfaces.Balancing
 
                         if (timeout_count % 5 == 0)
                         {
-                            if (return_interval + 250 <= max_interval)
+                            if (return_interval + interval_increment <= max_interval)
                             {
-                                return_interval += 250;
+                                return_interval += interval_increment;
                             }
                         }
                         break;
@@ -280,9 +280,9 @@ namespace Carbon.ExchangeInterfaces.Balancing
 
                 // The interval comes down like the timeouts: the lowered interval must stay above
                 // the longest recent send duration, and not below 250 ms.
-                if (send_timeout_count >= min_durations_count && (return_interval - 250) > send_timeout_max_duration && (return_interval - 250) >= 250)
+                if (send_timeout_count >= min_durations_count && (return_interval - interval_increment) > send_timeout_max_duration && (return_interval - interval_increment) >= min_interval)
                 {
-                    return_interval -= 250;
+                    return_interval -= interval_increment;
                 }
 
                 _receive_timeout = return_receive_timeout;

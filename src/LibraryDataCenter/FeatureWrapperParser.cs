@@ -1074,12 +1074,12 @@ namespace Carbon.LibraryDataCenter
                     {
                         // Entries are matched on their exact German display names, so a change in
                         // the lookup's display text stops them from matching.
-                        var tmpHjq = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Neufahrzeug"));
-                        var tmpDemo = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Gebrauchtfahrzeug"));
+                        var tmpNeufahrzeug = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Neufahrzeug"));
+                        var tmpGebrauchtfahrzeug = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Gebrauchtfahrzeug"));
                         var tmpJw = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Jahreswagen"));
                         var tmpOldtimer = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Oldtimer"));
                         var tmpVorfuhrfahrzeug = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Vorführfahrzeug"));
-                        var tmpDemo2 = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Tageszulassung"));
+                        var tmpTageszulassung = featureWrapperList.FirstOrDefault(x => x.DisplayName.Equals("Tageszulassung"));
 
                         // When any of these more specific conditions is present, the generic
                         // entries for new and used vehicles are removed from the Conditions list.
@@ -1087,15 +1087,15 @@ namespace Carbon.LibraryDataCenter
                         if (tmpJw != null ||
                             tmpOldtimer != null ||
                             tmpVorfuhrfahrzeug != null ||
-                            tmpDemo2 != null)
+                            tmpTageszulassung != null)
                         {
-                            if (tmpHjq != null)
+                            if (tmpNeufahrzeug != null)
                             {
-                                featureWrapperList.Remove(tmpHjq);
+                                featureWrapperList.Remove(tmpNeufahrzeug);
                             }
-                            if (tmpDemo != null)
+                            if (tmpGebrauchtfahrzeug != null)
                             {
-                                featureWrapperList.Remove(tmpDemo);
+                                featureWrapperList.Remove(tmpGebrauchtfahrzeug);
                             }
                         }
 

@@ -157,13 +157,13 @@ namespace Carbon.HierachicalLookup
         }
         string GetAnyValue(XmlNode node)
         {
-            var key = GetSaveAttributeText(node, "as_HomepageValue");
-            if (key == "")
+            var value = GetSaveAttributeText(node, "as_HomepageValue");
+            if (value == "")
             {
                 // then check mobile
-                key = GetSaveAttributeText(node, "m_HomepageValue");
+                value = GetSaveAttributeText(node, "m_HomepageValue");
             }
-            return key;
+            return value;
         }
 
         string GetAS24Value(XmlNode node)
@@ -193,8 +193,8 @@ namespace Carbon.HierachicalLookup
         bool HasAutoscoutAttributes(XmlNode node)
         {
             var hasAttributes = false;
-            var mobileValue = GetSaveAttributeText(node, "as_HomepageValue");
-            if (!string.IsNullOrEmpty(mobileValue))
+            var as24Value = GetSaveAttributeText(node, "as_HomepageValue");
+            if (!string.IsNullOrEmpty(as24Value))
             {
                 hasAttributes = true;
             }

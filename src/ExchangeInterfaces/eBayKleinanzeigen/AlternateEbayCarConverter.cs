@@ -534,14 +534,14 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                 return null;
             }
 
-            var getModel = make.GetModels();
+            var modelContainers = make.GetModels();
 
-            if (getModel != null)
+            if (modelContainers != null)
             {
                 // Takes the first model group whose key is the car or the motorbike class, and
                 // only then reads its models. If neither group exists, the call on the null group
                 // throws, and TryGetPosibleModelData turns that into a null model.
-                List<Model> modelModel = getModel.FirstOrDefault(x => x.MMesaKey.Equals(VehicleClasses.Car.ToString()) || x.MMesaKey.Equals(VehicleClasses.Motorbike.ToString())).GetModels();
+                List<Model> models = modelContainers.FirstOrDefault(x => x.MMesaKey.Equals(VehicleClasses.Car.ToString()) || x.MMesaKey.Equals(VehicleClasses.Motorbike.ToString())).GetModels();
 
                 modellDescription = HttpUtility.HtmlDecode(modellDescription);
 
@@ -555,9 +555,9 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                     {
                         var splittedModelByComata = modellDescription.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
-                        if (modelModel != null && modelModel.Count > 0)
+                        if (models != null && models.Count > 0)
                         {
-                            var mMesaModel = modelModel.Where(x => x.MMesaValue.ToLower().Equals(splittedModelByComata[0].ToLower())).ToList();
+                            var mMesaModel = models.Where(x => x.MMesaValue.ToLower().Equals(splittedModelByComata[0].ToLower())).ToList();
 
                             // An exact match counts only when it is unique. Two or more hits on
                             // the MMesa value fall through to the substring search below, and the
@@ -568,7 +568,7 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                             }
                             else if (mMesaModel != null && mMesaModel.Count == 0)
                             {
-                                var apiModel = modelModel.Where(x => x.AsApiValue.ToLower().Equals(splittedModelByComata[0].ToLower())).ToList();
+                                var apiModel = models.Where(x => x.AsApiValue.ToLower().Equals(splittedModelByComata[0].ToLower())).ToList();
 
                                 if (apiModel != null && apiModel.Count == 1)
                                 {
@@ -582,7 +582,7 @@ namespace Carbon.ExchangeInterfaces.eBayKleinanzeigen
                 // Longest names are tried first, so a longer model name wins over a shorter one it
                 // contains. For example, with "Golf Plus" and "Golf", the text "Golf Plus 1.4"
                 // matches "Golf Plus" first.
-                var modelList = modelModel.OrderByDescending(x => x.MMesaValue.Length).ToList();
+                var modelList = models.OrderByDescending(x => x.MMesaValue.Length).ToList();
 
                 // Spaces are removed on both sides before comparing, so "3er BMW" and "3erBMW"
                 // match. The comparison ignores case through ToLower.

@@ -1135,8 +1135,6 @@ namespace Carbon.DataModel
         /// </summary>
         protected string ReadKeysFromFeatures(MobileLookupEnum lookupenum, Dictionary<MobileLookupEnum, List<FeatureWrapper>> features)
         {
-            var result = string.Empty;
-
             List<FeatureWrapper> lookupFeaturesItems = new List<FeatureWrapper>();
             List<string> lookupfeaturekeyitems = new List<string>();
 
@@ -1193,9 +1191,7 @@ namespace Carbon.DataModel
             // features always serialises identically.
             lookupfeaturekeyitems.Sort();
 
-            result = string.Join(",", lookupfeaturekeyitems.ToArray());
-
-            return result;
+            return string.Join(",", lookupfeaturekeyitems.ToArray());
         }
 
         /// <summary>

@@ -908,7 +908,7 @@ namespace Carbon.DataModel
         /// </summary>
         public int GetHashCodeForFiltering()
         {
-            if (string.IsNullOrEmpty(JsonString)) { JsonString = JsonConvert.SerializeObject(this); };
+            if (string.IsNullOrEmpty(JsonString)) { JsonString = JsonConvert.SerializeObject(this); }
             return JsonString.GetHashCode();
         }
 

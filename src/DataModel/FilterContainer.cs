@@ -276,9 +276,9 @@ namespace Carbon.DataModel
             Ezmonatbis = "";
             Ezjahrvon = "";
             Ezjahrbis = "";
-            Eznichtaelterals = -1; ;
-            Eznichtjuengerals = -1; ;
-            Hubraumvon = -1; ;
+            Eznichtaelterals = -1;
+            Eznichtjuengerals = -1;
+            Hubraumvon = -1;
             Hubraumbis = -1;
 
             kwvon = -1;
@@ -753,7 +753,7 @@ namespace Carbon.DataModel
         /// </summary>
         Dictionary<VehicleClasses, List<string>> CreateFilterCategoriesCopy()
         {
-            Dictionary<VehicleClasses, List<string>> filters = null; ;
+            Dictionary<VehicleClasses, List<string>> filters = null;
 
             if (FilterCategories != null)
             {
